@@ -1,0 +1,40 @@
+using UnityEngine;
+using System.Collections;
+
+public class AssetBundleTest : MonoBehaviour {
+	
+	private string assetRootDir;
+	private string url; 
+	
+	// Use this for initialization
+	void Start () {
+		Caching.CleanCache ();
+		
+#if UNITY_IPHONE
+		assetRootDir = "AssetBundles/iOS/";
+#elif UNITY_ANDROID
+        assetRootDir = "AssetBundles/Android/";
+#endif
+		url = "file://" + System.IO.Path.Combine(Application.dataPath, "AssetBundles/Android/"+
+					"TestEarth.unity3d");		
+		StartCoroutine("load");
+	}
+
+	IEnumerator load()
+	{
+		WWW www = WWW.LoadFromCacheOrDownload (url, 1);
+		
+		yield return www;
+		
+		// Load and retrieve the AssetBundle
+		AssetBundle bundle = www.assetBundle;
+		Texture2D texture = bundle.Load("earth", typeof(Texture2D)) as Texture2D;
+		guiTexture.texture = texture;
+	}
+
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Full-screen overlay. FadeOut ramps alpha from 0 to 1, and FadeIn ramps it from 1 to 0.
+/// </summary>
+public class FadeInOut : MonoBehaviour {
+
+	public tk2dSprite sprite;
+	public float animationTime;
+
+	// Use this for initialization
+	void Start () 
+	{
+		float r,g,b,a;
+		r = sprite.color.r;
+		g = sprite.color.g;
+		b = sprite.color.b;
+		a = sprite.color.a;
+		sprite.color = new Color(r, g, b, 0);
+		sprite.GetComponent<MeshRenderer>().enabled = false;
+	}
+	
+	public void FadeOut() 
+	{
+		float r,g,b,a;
+		r = sprite.color.r;
+		g = sprite.color.g;
+		b = sprite.color.b;
+		a = sprite.color.a;
+		sprite.color = new Color(r, g, b, 0);
+		sprite.GetComponent<MeshRenderer>().enabled = true;
+		StartCoroutine (AlphaAnimation (false));
+	}
+	
+	public void FadeIn()
+	{
+		float r,g,b,a;
+		r = sprite.color.r;
+		g = sprite.color.g;
+		b = sprite.color.b;
+		a = sprite.color.a;
+		sprite.color = new Color(r, g, b, 1);
+		sprite.GetComponent<MeshRenderer>().enabled = true;
+		StartCoroutine (AlphaAnimation (true));
+	}
+
+	public void FadeHide()
+	{
+		sprite.GetComponent<MeshRenderer>().enabled = false;
+	}
+	
+	public void FadeShow()
+	{
+		sprite.GetComponent<MeshRenderer>().enabled = true;
+	}
+
+	public void SetAlpha(float alpha)
+	{
+		float r,g,b,a;
+		r = sprite.color.r;
+		g = sprite.color.g;
+		b = sprite.color.b;
+		a = sprite.color.a;
+		sprite.color = new Color(r,g,b,alpha);
+	}
+
+	IEnumerator AlphaAnimation( bool fadeIn ) 
+	{
+		int alphaCount = 0;
+		// Ten steps per second of animationTime. For 0.5 that is 5 steps of 0.2 alpha, each
+		// waiting 0.2 s, about 1 s in all. Below 0.1 the count is 0 and the loop never runs.
+		int totalFrame = (int)(animationTime * 10);
+		
+		float interval = 1f/totalFrame;
+		
+		while(alphaCount < totalFrame)
+		{
+			if( fadeIn )
+				sprite.color -= new Color( 0, 0, 0, interval );
+			else
+				sprite.color += new Color( 0, 0, 0, interval );
+			
+			alphaCount++;
+			yield return new WaitForSeconds(interval);
+		}
+	}
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class IPhoneBillingManager : BillingManager
+{
+	public IPhoneBillingManager()
+	{
+	}
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// The mesh side of a SpriteRoot, holding vertex, UV and color data.
+/// </summary>
+public interface ISpriteMesh
+{
+	SpriteRoot sprite 	{ get;	set;}
+	Texture texture		{ get; }
+	Material material	{ get; }
+	Vector3[] vertices	{ get; }
+	Vector2[] uvs		{ get; }
+	Vector2[] uvs2		{ get; }
+	
+	/// <summary>
+	/// Controls whether the second UV set is used.
+	/// </summary>
+	bool UseUV2			{ get; set; }
+	
+	void Init();
+	void UpdateVerts   	();
+	void UpdateUVs	 	();
+	void UpdateColors	( Color color );
+	void Hide			( bool tf );
+	bool IsHidden		();
+}

@@ -1,0 +1,7 @@
+[System.Serializable]
+public enum PoolExceededMode
+{
+    Ignore,
+    StopSpawning,
+    ReUse
+}
