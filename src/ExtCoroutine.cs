@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 
-public delegate IEnumerator CoroutineDelegate();
-
 /**
  * Add pause button, reset button and extended status
  * 
