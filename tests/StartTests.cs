@@ -20,4 +20,23 @@ public class StartTests
 		Assert.Equal(new[] { "welcome" }, welcome.played);
 		Assert.Empty(Player.Errors);
 	}
+
+	[Fact]
+	public void ExtCoroutineSamplePausesResumesAndResetsAtItsTimes()
+	{
+		Player.Reset();
+		new GameObject("sample").AddComponent<ExtCoroutineSample>();
+		System.Func<string, int> count = line => Player.Log.Count(l => l.EndsWith(line));
+
+		Player.Run(2.9f);
+		Assert.Equal(0, count("Coroutine_Main: Start!"));
+		Player.Run(0.3f);
+		Assert.Equal(1, count("Coroutine_Main: Start!"));
+		Player.Run(3.1f);
+		int atPause = Player.Log.Count;
+		Player.Run(2.5f);
+		Assert.Equal(atPause, Player.Log.Count);
+		Player.Run(4f);
+		Assert.Equal(2, count("Coroutine_Main: Start!"));
+	}
 }

@@ -1,0 +1,34 @@
+// A plain stand-in for the UI plug-in's radio button, written from this project's calls.
+using UnityEngine;
+
+/// <summary>Setting it clears the other radio buttons of its group (same radioGroup under the same root object); a tap sets it.</summary>
+public class UIRadioBtn : AutoSpriteControlBase, IRadioButton
+{
+	public int radioGroup;
+	bool m_value;
+
+	public bool Value
+	{
+		get { return m_value; }
+		set
+		{
+			m_value = value;
+			if (!value)
+				return;
+			Transform root = transform;
+			while (root.parent != null)
+				root = root.parent;
+			foreach (UIRadioBtn other in root.GetComponentsInChildren<UIRadioBtn>(true))
+			{
+				if (other != this && other.radioGroup == radioGroup)
+					other.m_value = false;
+			}
+		}
+	}
+
+	protected override void OnTap()
+	{
+		Value = true;
+		ValueChanged();
+	}
+}
