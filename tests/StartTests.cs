@@ -39,4 +39,38 @@ public class StartTests
 		Player.Run(4f);
 		Assert.Equal(2, count("Coroutine_Main: Start!"));
 	}
+
+	[Fact]
+	public void SoundManagerPlaysFromTheSoundsBundleOnlyWhileItsSwitchesAreOn()
+	{
+		Player.Reset();
+		AssetManager.instance.StartCoroutine(GameManager.instance.LoadAssets("logo"));
+		Assert.True(Player.RunUntil(() => AssetManager.instance.GetAsset("Sounds") != null, 1f));
+		SoundManager sound = SoundManager.Instance;
+		AudioSource bgm = new GameObject("bgm").AddComponent<AudioSource>();
+		AudioSource effect = new GameObject("effect").AddComponent<AudioSource>();
+
+		sound.PlayBGM(bgm, "ac@0");
+		sound.PlaySoundEffect(effect, "ac@18");
+		sound.PlayVoiceEffect(effect, "vc@0");
+		sound.Vibrate();
+		Assert.Empty(bgm.played);
+		Assert.Empty(effect.played);
+		Assert.Equal(0, Player.Vibrations);
+
+		sound.IsPlayBgm = true;
+		sound.IsPlayEffect = true;
+		sound.IsPlayVoice = true;
+		sound.IsVibrate = true;
+		sound.PlaySoundEffect(effect, "ac@18");
+		sound.PlayVoiceEffect(effect, "vc@0");
+		sound.Vibrate();
+		Assert.Equal(new[] { "bgm1" }, bgm.played);
+		Assert.True(bgm.isPlaying);
+		Assert.Equal(new[] { "gate_attacked", (int)ACTOR_CHARACTER.SOLDIER + "_1" }, effect.played);
+		Assert.Equal(1, Player.Vibrations);
+
+		sound.IsPlayBgm = false;
+		Assert.False(bgm.isPlaying);
+	}
 }

@@ -15,10 +15,7 @@ public class UIRadioBtn : AutoSpriteControlBase, IRadioButton
 			m_value = value;
 			if (!value)
 				return;
-			Transform root = transform;
-			while (root.parent != null)
-				root = root.parent;
-			foreach (UIRadioBtn other in root.GetComponentsInChildren<UIRadioBtn>(true))
+			foreach (UIRadioBtn other in transform.root.GetComponentsInChildren<UIRadioBtn>(true))
 			{
 				if (other != this && other.radioGroup == radioGroup)
 					other.m_value = false;
