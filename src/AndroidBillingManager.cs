@@ -4,6 +4,7 @@ public class AndroidBillingManager : BillingManager
 {
 	public AndroidBillingManager()
 	{
+		GoogleIAB.purchaseSucceededEvent += ItemPurchaseManager.Instance.OnPurchase;
 	}
 
 	public override void Init()

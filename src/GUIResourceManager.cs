@@ -23,4 +23,28 @@ public class GUIResourceManager : MonoBehaviour {
 	void Awake() {
 		DontDestroyOnLoad(this);
 	}
+	
+	/// <summary>
+	/// A copy of the prefab that ResourceLoadManager holds under the key; null when the key has no
+	/// prefab.
+	/// </summary>
+	public GameObject CreateObject(string key) {
+		GameObject template = ResourceLoadManager.Instance.GetResourceGameObject(key);
+		if (template == null)
+			return null;
+		return (GameObject)Instantiate(template);
+	}
+	
+	public GameObject CreateObject(string key, Vector3 position) {
+		GameObject obj = CreateObject(key);
+		obj.transform.position = position;
+		return obj;
+	}
+	
+	/// <summary>
+	/// The illustration of a unit (or boss) number; null for one without an illustration.
+	/// </summary>
+	public GameObject CreateUnitIllust(int unitType) {
+		return CreateObject(ResourceLoadManager.Instance.GetUnitResourceKey(unitType, (int)Datas.Character.ClassCharacter.Illust));
+	}
 }

@@ -31,6 +31,12 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return s_mouseUp.Contains(button); }
 	}
 
+	/// <summary>Where a pointer's ray hit the collider of the control it touched (world space).</summary>
+	public struct RaycastHit
+	{
+		public Vector3 point;
+	}
+
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application

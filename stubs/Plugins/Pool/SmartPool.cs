@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Spawn(path) gives an object of that Resources prefab: one that was killed or despawned, made
 /// active again, else a new copy. Kill and Despawn detach the object and put it back, inactive.
-/// An object the pool did not spawn is destroyed instead.
+/// An object the pool did not spawn is destroyed instead; a null one is ignored.
 /// </summary>
 public static class SmartPool
 {
@@ -46,6 +46,8 @@ public static class SmartPool
 
 	public static void Despawn(GameObject obj)
 	{
+		if (obj == null)
+			return;
 		string path;
 		if (!s_paths.TryGetValue(obj, out path))
 		{

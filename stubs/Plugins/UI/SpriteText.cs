@@ -5,6 +5,7 @@ public class SpriteText : MonoBehaviour
 {
 	public string text = "";
 	public float lineSpacing = 1f;
+	public TextAsset font;
 
 	public string Text
 	{

@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// Keeps its items in order (each a UIListItemContainer under the list's object). ScrollToItem
-/// takes scrollTime real seconds, during which listMoved is true, and then calls the snapped delegates.
+/// takes scrollTime real seconds, during which listMoved is true, then shows the item it rests on
+/// (active again if it was hidden) and calls the snapped delegates.
 /// </summary>
 public class UIScrollList : MonoBehaviour
 {
@@ -74,6 +75,7 @@ public class UIScrollList : MonoBehaviour
 	void Snap(IUIListObject item)
 	{
 		listMoved = false;
+		item.gameObject.SetActiveRecursively(true);
 		if (m_snappedDelegate != null)
 			m_snappedDelegate(item);
 	}
