@@ -59,7 +59,7 @@ public class Blizzard : ActiveSkill {
 				// The passive skill reacts only to mobs that survive this hit.
 				monster.CurrentHp -= attackPower;
 				if (monster.CurrentHp > 0) {
-					unit.PassiveSkill.InvokeSkill(go);
+					unit.PassiveSkill.InvokeSkill(go, attackPower);
 				}
 				//Damage
 				go.GetComponent<Monster>().ApplyAttackDamage(7);
