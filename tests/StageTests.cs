@@ -1,0 +1,284 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The stage scene of the example, played as a player plays it.</summary>
+public class StageTests
+{
+	static StageManager Stage { get { return StageManager.Instance; } }
+
+	static void Tap(Component control)
+	{
+		POINTER_INFO ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP, targetObj = (IUIObject)control };
+		((AutoSpriteControlBase)control).OnInput(ref ptr);
+		Player.Frame();
+	}
+
+	static T Find<T>(string path) where T : Component
+	{
+		return GameObject.Find(path).GetComponent<T>();
+	}
+
+	/// <summary>The example's stage scene without its auto player, on a stage without start dialogue.</summary>
+	static void LoadStage(int stageNo = 4, bool tutorialCleared = true)
+	{
+		Player.Reset();
+		Player.Quiet = true;
+		Scenes.Register();
+		Player.LoadScene("stage");
+		GameObject.Find("StageAutoPlay").active = false;
+		GameManager.instance.StageNo = stageNo;
+		GameManager.instance.TutorialCleared = tutorialCleared;
+		Player.Frame();
+	}
+
+	/// <summary>Taps the start popup and waits for the first monster.</summary>
+	static Monster StartFirstWave()
+	{
+		Tap(Find<UIButton>("StageStartPopup/Start"));
+		Assert.True(Player.RunUntil(() => GameObject.FindWithTag("mob") != null, 3f));
+		Player.Frame();
+		return GameObject.FindWithTag("mob").GetComponent<Monster>();
+	}
+
+	static Arrow Shoot(Monster target, float power, int attackType)
+	{
+		GameObject owner = new GameObject("owner");
+		owner.AddComponent<Unit>().enabled = false;
+		Arrow arrow = ((GameObject)Object.Instantiate(Resources.Load("Objects/Arrow"))).GetComponent<Arrow>();
+		arrow.transform.position = target.transform.position + new Vector3(0, 100, 0);
+		arrow.Fire(owner.transform, target.transform, power, 0.1f, Constant.ARCHER, attackType);
+		return arrow;
+	}
+
+	[Fact]
+	public void StartPopupStartsTheFirstWaveAfterItsDismiss()
+	{
+		LoadStage();
+		StageStartPopup popup = Object.FindObjectOfType(typeof(StageStartPopup)) as StageStartPopup;
+		Assert.Equal("4", popup.stageText.Text);
+		Assert.Equal("6", popup.waveText.Text);
+		Assert.True(Stage.EnableStagePopupBlock);
+		Assert.False(GameManager.instance.EnableMapScroll);
+
+		Tap(popup.startButton);
+		Player.Run(0.5f);
+		Assert.Equal("Stage Ready", Stage.ActiveFsmStateName);
+		Player.Run(0.7f);
+		Assert.Equal("Run Wave", Stage.ActiveFsmStateName);
+		Assert.Equal(1, MonsterManager.Instance.CurrentWave);
+		Assert.True(popup == null);
+		Assert.False(Stage.EnableStagePopupBlock);
+		Assert.True(GameManager.instance.EnableMapScroll);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void MonsterWalksItsWaypointsAndWaitsWhileAHurdleStands()
+	{
+		LoadStage();
+		Monster bat = StartFirstWave();
+		Transform[] path = MonsterManager.Instance.WayPoints;
+		Assert.Equal(path[0].position.x, bat.transform.position.x, 0);
+
+		Assert.True(Player.RunUntil(() => bat.transform.position.y < path[1].position.y - 10, 15f));
+		Assert.Equal(path[1].position.x, bat.transform.position.x, 0);
+		GameObject stone = new GameObject("Stone");
+		bat.SetHurdleObject(stone);
+		Player.Frame();
+		Vector3 stopped = bat.transform.position;
+		Player.Run(2f);
+		Assert.Equal(stopped, bat.transform.position);
+
+		Object.Destroy(stone);
+		Player.Run(1f);
+		Assert.True(bat.transform.position.y < stopped.y - 40);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void ArrowHitsWithTheTargetsResistanceAndAKillPaysSoulManaAndScore()
+	{
+		LoadStage();
+		Monster bat = StartFirstWave();		// 160 hp, short physical resistance 0, long 100; 7 soul, 3 mana, level 4
+		int soul = Stage.CurrentSoul, mana = Stage.CurrentMana;
+
+		Arrow arrow = Shoot(bat, 100, 1);
+		Player.Run(0.5f);
+		Assert.True(arrow == null);
+		Assert.Equal(160, bat.CurrentHp);
+
+		Shoot(bat, 100, 2);
+		Player.Run(0.5f);
+		Assert.Equal(60, bat.CurrentHp);
+		Assert.Equal(soul, Stage.CurrentSoul);
+
+		Shoot(bat, 100, 2);
+		Player.Run(0.5f);
+		Assert.Equal(soul + 7, Stage.CurrentSoul);
+		Assert.Equal(mana + 3, Stage.CurrentMana);
+		Assert.Equal(7, Stage.TotalTakeSoul);
+		Assert.Equal(3, Stage.TotalTakeMana);
+		Assert.Equal((10 + 4) * 10, Stage.Score);
+		Player.Run(1f);
+		Assert.True(bat == null);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void PoisonHurtsEverySecondSlowHalvesTheSpeedAndStunHoldsTheMonster()
+	{
+		LoadStage();
+		Monster bat = StartFirstWave();
+
+		bat.PoisonAction(3f, 10f);
+		Assert.Equal(150, bat.CurrentHp);
+		Assert.True(bat.transform.FindChild("abnormal_state_effect/poison").GetComponent<MeshRenderer>().enabled);
+		Player.Run(3.2f);
+		Assert.Equal(130, bat.CurrentHp);
+		Player.Run(2f);
+		Assert.Equal(130, bat.CurrentHp);
+		Assert.False(bat.transform.FindChild("abnormal_state_effect/poison").GetComponent<MeshRenderer>().enabled);
+
+		bat.SlowAction(2f, 50f);
+		Assert.Equal(27.5f, bat.MoveSpeed);
+		Player.Run(2.2f);
+		Assert.Equal(55f, bat.MoveSpeed);
+
+		bat.StunAction(1f, 0f);
+		Vector3 stunned = bat.transform.position;
+		Player.Run(0.9f);
+		Assert.Equal(stunned, bat.transform.position);
+		Player.Run(0.5f);
+		Assert.NotEqual(stunned, bat.transform.position);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void SoulFieldRaisesTheDropsOfKillsForItsTime()
+	{
+		LoadStage();
+		Monster bat = StartFirstWave();
+		Stage.InvokeBuff(22, 1, 1);		// soul +20 % for 10 s
+		Assert.Equal(new[] { 20f }, Stage.GetBuffValues(3));
+		Assert.Equal(8, bat.DropSoul);
+		Assert.Equal(3, bat.DropMana);
+		Player.Run(10.1f);
+		Assert.Empty(Stage.GetBuffValues(3));
+		Assert.Equal(7, bat.DropSoul);
+	}
+
+	[Fact]
+	public void EscapedMonstersPayNothingAndTakeGateLifeABossEmptiesItAndTheStageIsLost()
+	{
+		LoadStage();
+		Monster first = StartFirstWave();
+		int soul = Stage.CurrentSoul;
+		PlayMakerFSM gate = GameObject.FindWithTag("gate").GetComponent<PlayMakerFSM>();
+
+		Assert.True(Player.RunUntil(() => Stage.CurrentGateLife == 4, 60f));
+		Assert.Equal("Attacked", gate.ActiveStateName);
+		Assert.Equal(soul, Stage.CurrentSoul);
+		Assert.Equal(0, Stage.Score);
+		Player.Frame();
+		Assert.True(first == null);
+
+		GameObject.FindGameObjectsWithTag("mob").Select(m => m.GetComponent<Monster>())
+			.OrderByDescending(m => m.transform.position.x).First().Type = 6;
+		Assert.True(Player.RunUntil(() => Stage.CurrentGateLife == 0, 3f));
+		Assert.Equal("Game Over", Stage.ActiveFsmStateName);
+		ResultPopup result = Object.FindObjectOfType(typeof(ResultPopup)) as ResultPopup;
+		Assert.Equal(ResultPopupShowMode.FAIL, result.ShowMode);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(1, GameManager.instance.ClearFailCount);
+		Assert.Null(GameManager.instance.GetStageScore(4, 0));
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void ClearedStageRecordsItsScoreAndShowsItsResult()
+	{
+		LoadStage();
+		StartFirstWave();
+		// Every monster dies once it walks.
+		float start = MonsterManager.Instance.WayPoints[0].position.x;
+		Assert.True(Player.RunUntil(() =>
+		{
+			foreach (Monster mob in GameObject.FindGameObjectsWithTag("mob").Select(m => m.GetComponent<Monster>()))
+				if (mob.CurrentHp > 0 && mob.transform.position.x > start) mob.CriticalAction(100000);
+			return Stage.ActiveFsmStateName == "Game Clear Event";
+		}, 200f));
+		Assert.Equal(6, MonsterManager.Instance.CurrentWave);
+		Player.Frame();
+		Assert.Equal(0f, Time.timeScale);
+		Tap(Find<UIButton>("GameEventPopup(Clone)/Next"));
+		Assert.Equal("Stage Clear", Stage.ActiveFsmStateName);
+
+		ResultPopup result = Object.FindObjectOfType(typeof(ResultPopup)) as ResultPopup;
+		Assert.Equal(ResultPopupShowMode.PERFECT, result.ShowMode);
+		Assert.Equal(Stage.Score + 500, Stage.TotalScore);
+		Assert.Equal(Stage.TotalScore.ToString(), result.totalScoreText.Text);
+		Assert.Equal(Stage.TotalTakeSoul.ToString(), result.soulText.Text);
+		Assert.Equal(Stage.Score / 10, Stage.Gold);
+		Assert.Equal(Stage.Gold, GameManager.instance.TotalGold);
+		StageScore score = GameManager.instance.GetStageScore(4, 0);
+		Assert.Equal(5, score.Life);
+		Assert.Equal(Stage.TotalScore, score.Score);
+		Assert.Equal(1, GameManager.instance.HeroNotUseClearCount);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void BottomMenuPausesAndDoublesTheSpeed()
+	{
+		LoadStage();
+		Monster bat = StartFirstWave();
+		UIStateToggleBtn pause = Find<UIStateToggleBtn>("BottomMenu/Pause");
+		UIStateToggleBtn speed = Find<UIStateToggleBtn>("BottomMenu/Speed");
+
+		Tap(pause);
+		Assert.Equal("Pause Wave", Stage.ActiveFsmStateName);
+		Assert.Equal(0f, Time.timeScale);
+		Vector3 paused = bat.transform.position;
+		Player.Run(1f);
+		Assert.Equal(paused, bat.transform.position);
+		Assert.False(MonsterManager.Instance.IsNextWave());
+
+		Tap(pause);
+		Assert.Equal("Run Wave", Stage.ActiveFsmStateName);
+		Assert.Equal(1f, Time.timeScale);
+		Tap(speed);
+		Assert.Equal(2f, Time.timeScale);
+		Tap(pause);
+		Tap(pause);
+		Assert.Equal(2f, Time.timeScale);
+		Tap(speed);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void TutorialBlocksOtherTouchesUntilItsStepsAreDone()
+	{
+		LoadStage(1, false);
+		TutorialPopup popup = Object.FindObjectOfType(typeof(TutorialPopup)) as TutorialPopup;
+		Assert.Equal("Enemies march along the road. Guard the gate!", popup.m_text.Text);
+		Assert.True(TutorialManager.Instance.SearchDisableTouchUI(TutorialManager.TUTORIAL_STEP.SPEED));
+
+		Tap(popup.m_closeBtn);
+		Player.Frame();
+		popup = Object.FindObjectOfType(typeof(TutorialPopup)) as TutorialPopup;
+		Assert.True(popup.m_closeBtn.IsHidden());
+		Assert.False(TutorialManager.Instance.SearchDisableTouchUI(TutorialManager.TUTORIAL_STEP.WARRIOR));
+		TutorialManager.Instance.OnNextState(TutorialManager.TUTORIAL_STEP.SPEED);
+		TutorialManager.Instance.OnNextState(TutorialManager.TUTORIAL_STEP.WARRIOR);
+		Tap(Find<UIStateToggleBtn>("BottomMenu/Speed"));
+		Player.Frame();
+		Tap((Object.FindObjectOfType(typeof(TutorialPopup)) as TutorialPopup).m_closeBtn);
+
+		Assert.True(GameManager.instance.TutorialCleared);
+		Assert.False(TutorialManager.Instance.SearchDisableTouchUI(TutorialManager.TUTORIAL_STEP.GUIDE_LINE));
+		Player.Frame();
+		Assert.Null(Object.FindObjectOfType(typeof(TutorialPopup)));
+	}
+}
