@@ -1,6 +1,6 @@
-// The example's player for the stage scene: it picks the stage, taps what a player would tap (the
-// start popup, the dialogue's next button, double speed), places units on the free tiles while its soul lasts
-// and reports the run on the console.
+// The example's player for the stage scene: it picks the stage, taps what a player would tap (double
+// speed, the start popup, the dialogue's next button), places units on the free tiles while its
+// soul lasts and reports the run on the console.
 using System.Collections;
 using UnityEngine;
 
@@ -64,14 +64,16 @@ public class StageAutoPlay : MonoBehaviour
 	{
 		StageManager stage = StageManager.Instance;
 		MonsterManager monsters = MonsterManager.Instance;
-		string key = stage.ActiveFsmStateName + monsters.CurrentWave + "/" + stage.CurrentGateLife;
-		if (key == m_last && (Time.time < m_nextReport || stage.TotalScore > 0 || stage.ActiveFsmStateName == "Game Over")) return;
+		string state = stage.ActiveFsmStateName;
+		bool over = state == "Stage Clear" || state == "Game Over";
+		string key = state + monsters.CurrentWave + "/" + stage.CurrentGateLife;
+		if (key == m_last && (Time.time < m_nextReport || over)) return;
 		m_last = key;
 		m_nextReport = Time.time + 10f;
 		Debug.Log(string.Format("[{0,6:F1} s] {1}: wave {2}/{3}, monsters {4}, gate {5}/{6}, soul {7}, mana {8}, score {9}",
-			Time.time, stage.ActiveFsmStateName, monsters.CurrentWave, monsters.TotalWave, monsters.GetMonsterInstanceCount(),
+			Time.time, state, monsters.CurrentWave, monsters.TotalWave, monsters.GetMonsterInstanceCount(),
 			stage.CurrentGateLife, stage.MaxGateLife, stage.CurrentSoul, stage.CurrentMana, stage.Score));
-		if (stage.ActiveFsmStateName == "Stage Clear" || stage.ActiveFsmStateName == "Game Over")
+		if (over)
 			Debug.Log(string.Format("Result: total score {0}, gold {1}, play time {2:F1} s", stage.TotalScore, stage.Gold, stage.PlayTime));
 	}
 }

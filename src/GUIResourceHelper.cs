@@ -52,4 +52,17 @@ public class GUIResourceHelper
 		circle.Range = range;
 		return circle;
 	}
+
+	/// <summary>
+	/// The option popup in its view mode (OptionPopupViewMode), shown; in debug builds it adds the
+	/// development panel (UI/DevelopmentPopup).
+	/// </summary>
+	public OptionPopup OptionPopup(Vector3 position, int viewMode)
+	{
+		OptionPopup popup = Create("OptionPopup", position).GetComponent<OptionPopup>();
+		popup.developmentPanel = Resources.Load("UI/DevelopmentPopup") as GameObject;
+		popup.ViewMode = viewMode;
+		popup.Show();
+		return popup;
+	}
 }

@@ -246,10 +246,12 @@ public class OptionPopup : MonoBehaviour {
 			if (soundBtn.StateName.Equals("Off"))
 			{
 				SoundManager.Instance.IsPlayEffect = false;
+				SoundManager.Instance.IsPlayVoice = false;
 			}
 			else if (soundBtn.StateName.Equals("On"))
 			{
 				SoundManager.Instance.IsPlayEffect = true;
+				SoundManager.Instance.IsPlayVoice = true;
 			}
 		}
 		else if (obj == vibrateBtn)

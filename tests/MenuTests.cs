@@ -21,6 +21,25 @@ public class MenuTests
 		return (T)Object.FindObjectOfType(typeof(T));
 	}
 
+	static StageManager Stage { get { return StageManager.Instance; } }
+
+	/// <summary>The example's stage scene without its auto player; the scenes left for record what is loaded.</summary>
+	static System.Collections.Generic.List<string> LoadStage(int stageNo)
+	{
+		Player.Reset();
+		Player.Quiet = true;
+		Scenes.Register();
+		Player.LoadScene("stage");
+		GameObject.Find("StageAutoPlay").active = false;
+		GameManager.instance.StageNo = stageNo;
+		GameManager.instance.TutorialCleared = true;
+		Player.Frame();
+		System.Collections.Generic.List<string> loaded = new System.Collections.Generic.List<string>();
+		foreach (string scene in new[] { "stage", "stage_select", "upgrade", "shop" })
+			Player.RegisterScene(scene, () => loaded.Add(scene + " " + GameManager.instance.StageNo));
+		return loaded;
+	}
+
 	// The loading images come with the main menu's assets, as the title loads them.
 	static void LoadLoadingImages()
 	{
@@ -116,6 +135,153 @@ public class MenuTests
 		Assert.Equal("photo 1", photo.name);
 		Assert.Equal(new Vector3(0, 0, -10), photo.transform.position);
 		Tap(button);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void OptionsSwitchTheSoundsAndChangeTheLanguageOfTheOpenMenus()
+	{
+		Player.Reset();
+		Scenes.Register();
+		Player.LoadScene("title");
+		SoundManager sound = SoundManager.Instance;
+		sound.IsPlayBgm = sound.IsPlayEffect = sound.IsVibrate = true;
+		Tap(Find<UIButton>("Menu Buttons/Option"));
+		OptionPopup options = Get<OptionPopup>();
+		Assert.Same(options.gameObject, GameManager.instance.PopupObject);
+		Assert.True(options.exitButton.IsHidden() && options.retryButton.IsHidden());
+		Assert.Null(options.GetComponentInChildren<DevelopmentPopup>());
+
+		System.Func<bool[]> state = () => new[] { sound.IsPlayBgm, sound.IsPlayEffect, sound.IsPlayVoice, sound.IsVibrate };
+		foreach (bool on in new[] { false, true })
+		{
+			Tap(options.bgmBtn);
+			Tap(options.soundBtn);
+			Tap(options.vibrateBtn);
+			Assert.All(state(), s => Assert.Equal(on, s));
+		}
+
+		Tap(options.changeButton);
+		TitleMenu title = Find<TitleMenu>("Menu Buttons");
+		Assert.Equal(LanguageType.SimplifiedChinese, GameManager.instance.Language);
+		Assert.Equal("简体中文", options.language.Text);
+		Assert.Contains("SimplifiedChinese", options.language.font.text);
+		Assert.True(title.chineseStartButton.gameObject.active && !title.englishStartButton.gameObject.active);
+		Assert.Contains("SimplifiedChinese", System.IO.File.ReadAllText(System.IO.Path.Combine(Player.PersistentDataPath, "SingleValue2")));
+
+		Tap(options.closeButton);
+		Player.Run(0.5f);
+		Assert.Null(GameManager.instance.PopupObject);
+		Assert.Null(Get<OptionPopup>());
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void DebugPanelButtonsActOnlyInADebugBuild()
+	{
+		Player.Reset();
+		Player.Instantiate("UI/DevelopmentPopup");
+		Player.Frame();
+		Tap(Find<UIButton>("DevelopmentPopup(Clone)/Money"));
+		Assert.Equal(0, GameManager.instance.TotalGold);
+
+		Player.IsDebugBuild = true;
+		GUIResourceHelper.Instance.OptionPopup(Vector3.zero, OptionPopupViewMode.TITLE);
+		Player.Frame();
+		DevelopmentPopup panel = Get<OptionPopup>().GetComponentInChildren<DevelopmentPopup>();
+		foreach (UIButton button in new[] { panel.addMoneyButton, panel.addSsenButton, panel.openAllChapterButton,
+			panel.clearTutorialButton, panel.openReviewPopupButton, panel.openNextStageButton })
+			Tap(button);
+		Assert.Equal(1000000, GameManager.instance.TotalGold);
+		Assert.Equal(1000, GameManager.instance.TotalSSEN);
+		Assert.Equal(100, GameManager.instance.GetStageScore(55, 0).Score);
+		Assert.True(GameManager.instance.SearchUnlockTheme(4));
+		Assert.True(GameManager.instance.TutorialCleared);
+		Assert.Equal(ReviewAcceptState_Enum.LATER, GameManager.instance.ReviewAcceptState);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void ResultShowsTheMedalOfItsModeAndTheTotalsAndItsButtonsLoadTheirScenes()
+	{
+		var loaded = LoadStage(9);
+		Stage.OnGameOver();
+		Player.Frame();
+		ResultPopup result = Get<ResultPopup>();
+		Assert.NotNull(result.transform.FindChild("Medal/MedalFail(Clone)"));
+		Assert.Equal(4, result.transform.FindChild("Buttons").childCount);	// no next stage after a fail
+		Assert.Equal("Upgrade your units to grow stronger!", result.m_upgradeBalloon.transform.FindChild("text").GetComponent<SpriteText>().Text);
+		Tap(result.m_upgradeButton);
+		Assert.Equal(new[] { "upgrade 9" }, loaded);
+		Assert.Equal("stage_select", GameManager.instance.PrevSceneStack.Peek());
+
+		loaded = LoadStage(9);
+		LoadLoadingImages();
+		Stage.Score = 1000;
+		Stage.TotalTakeSoul = 300;
+		Stage.TotalTakeMana = 45;
+		Stage.BoxGold = 50;
+		Stage.PlayTime = 125.4f;
+		Stage.RunStageFinished();
+		Player.Run(0.5f);
+		result = Get<ResultPopup>();
+		Assert.Equal(0f, Time.timeScale);
+		Assert.NotNull(result.transform.FindChild("Medal/MedalPerfect(Clone)"));
+		Assert.Equal(new[] { "300", "45", "02:05", "1500", "100 (+50)" },
+			new[] { result.soulText, result.manaText, result.timeText, result.totalScoreText, result.goldText }.Select(t => t.Text));
+		Assert.NotEmpty(result.m_charName.Text);
+		Assert.Single(result.m_charImageFocus.GetComponentsInChildren<tk2dSprite>());
+		UIButton next = result.transform.FindChild("Buttons/NextStage button(Clone)").GetComponent<UIButton>();
+		Assert.True(next.controlIsEnabled);
+		Tap(next);
+		Assert.True(Player.RunUntil(() => loaded.Count > 0, 5f));
+		Assert.Equal(new[] { "stage 10" }, loaded);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void StageDialogueComesInOrderAndGrantsItsRewardsThenTheReviewPopupStoresTheAnswer()
+	{
+		LoadStage(15);
+		Stage.OnStageFinished();
+		Player.Frame();
+		GameEventPopup dialogue = Get<GameEventPopup>();
+		Assert.Equal("Witch", dialogue.m_nameText.Text);
+		Assert.Equal("Let me help you too.", dialogue.m_eventText.Text);
+		Assert.True(GameManager.instance.SearchUnlockHero(17));
+		Assert.False(GameManager.instance.SearchUnlockTheme(2));
+		Assert.False(GameObject.Find("BottomMenu") != null);
+		Assert.Equal(0f, Time.timeScale);
+
+		Tap(dialogue.m_nextButton);
+		Assert.Equal("NPC", dialogue.m_nameText.Text);
+		Assert.Equal("The road to Blanove is open.", dialogue.m_eventText.Text);
+		Assert.True(GameManager.instance.SearchUnlockTheme(2));
+		Tap(dialogue.m_nextButton);
+		Assert.True(dialogue == null);
+		Assert.Equal(ResultPopupShowMode.PERFECT, Get<ResultPopup>().ShowMode);
+
+		// The review invitation: later keeps it coming back to the stage select, accept rewards once.
+		Player.Reset();
+		Scenes.Register();
+		for (int stageNo = 1; stageNo <= 5; stageNo++)
+			GameManager.instance.SetStageScore(stageNo, 0, 3, 60f, 500);
+		foreach (string answer in new[] { "Later", "Accept" })
+		{
+			Player.LoadScene("stage_select");
+			Player.Frame();
+			ReviewEventPopup review = Get<ReviewEventPopup>();
+			Assert.Equal("Review the game and get 15 SSEN!", review.m_dscriptionText.Text);
+			Tap(review.transform.FindChild(answer).GetComponent<UIButton>());
+			Player.Run(0.5f);
+			Assert.True(review == null);
+		}
+		Assert.Equal(ReviewAcceptState_Enum.ACCEPT, GameManager.instance.ReviewAcceptState);
+		Assert.Equal(15, GameManager.instance.TotalSSEN);
+		Assert.Equal(new[] { "market://details?id=com.example.towerdefense" }, Player.OpenedUrls);
+		Player.LoadScene("stage_select");
+		Player.Frame();
+		Assert.Null(Get<ReviewEventPopup>());
 		Assert.Empty(Player.Errors);
 	}
 }

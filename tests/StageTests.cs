@@ -258,6 +258,24 @@ public class StageTests
 	}
 
 	[Fact]
+	public void NextWaveButtonCallsTheNextWaveOnceTheCurrentOneHasComeInFull()
+	{
+		LoadStage();
+		StartFirstWave();
+		UIButton next = Find<UIButton>("TopMenu/NextWave EN");
+		Player.Frame();
+		Assert.False(next.controlIsEnabled);
+
+		Assert.True(Player.RunUntil(() => next.controlIsEnabled, 10f));
+		Assert.Equal(7, MonsterManager.Instance.GetMonsterInstanceCount());
+		Tap(next);
+		Assert.Equal(2, MonsterManager.Instance.CurrentWave);
+		Assert.Equal(1, GameManager.instance.NextWaveFunctionUseCount);
+		Assert.False(next.controlIsEnabled);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
 	public void TutorialBlocksOtherTouchesUntilItsStepsAreDone()
 	{
 		LoadStage(1, false);

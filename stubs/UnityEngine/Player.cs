@@ -263,7 +263,8 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if (a.m_gameObject == b.m_gameObject || !a.Overlaps(b)) continue;
+					// A contact waits for the scripts of both objects to have started, as in Unity.
+					if (a.m_gameObject == b.m_gameObject || NotStarted(a) || NotStarted(b) || !a.Overlaps(b)) continue;
 					int ia = a.GetInstanceID(), ib = b.GetInstanceID();
 					long key = ((long)Math.Min(ia, ib) << 32) | (uint)Math.Max(ia, ib);
 					now.Add(key);
@@ -274,6 +275,13 @@ namespace UnityEngine
 			}
 			s_contacts.Clear();
 			s_contacts.UnionWith(now);
+		}
+
+		static bool NotStarted(Collider c)
+		{
+			foreach (Component mb in c.m_gameObject.m_components)
+				if (mb is MonoBehaviour script && !script.m_started && Runs(script)) return true;
+			return false;
 		}
 
 		static void SendTrigger(Collider self, Collider other)
