@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -24,7 +25,7 @@ public class MenuTests
 	static StageManager Stage { get { return StageManager.Instance; } }
 
 	/// <summary>The example's stage scene without its auto player; the scenes left for record what is loaded.</summary>
-	static System.Collections.Generic.List<string> LoadStage(int stageNo)
+	static List<string> LoadStage(int stageNo)
 	{
 		Player.Reset();
 		Player.Quiet = true;
@@ -34,7 +35,7 @@ public class MenuTests
 		GameManager.instance.StageNo = stageNo;
 		GameManager.instance.TutorialCleared = true;
 		Player.Frame();
-		System.Collections.Generic.List<string> loaded = new System.Collections.Generic.List<string>();
+		List<string> loaded = new List<string>();
 		foreach (string scene in new[] { "stage", "stage_select", "upgrade", "shop" })
 			Player.RegisterScene(scene, () => loaded.Add(scene + " " + GameManager.instance.StageNo));
 		return loaded;
@@ -52,7 +53,8 @@ public class MenuTests
 	{
 		Player.Reset();
 		bool assetsIn = false;
-		Player.RegisterScene("stage", () => assetsIn = AssetManager.instance.GetAsset("Stage") != null);
+		int builds = 0;
+		Player.RegisterScene("stage", () => { builds++; assetsIn = AssetManager.instance.GetAsset("Stage") != null; });
 		LoadLoadingImages();
 
 		GameManager.instance.DoSceneLoadStage();
@@ -72,6 +74,7 @@ public class MenuTests
 		GameObject kept = new GameObject("kept");
 		kept.AddComponent<PrepareLoad>().m_nextScene = "stage";
 		Player.Run(0.2f);
+		Assert.Equal(3, builds);
 		Assert.True(kept != null);
 		Assert.Empty(Player.Errors);
 	}
@@ -125,21 +128,21 @@ public class MenuTests
 	public void TestSpritePlacesItsPhotoInFrontAndTestButtonTakesTaps()
 	{
 		Player.Reset();
-		new GameObject("sprite").AddComponent<TestSprite>();
-		GameObject buttonObj = new GameObject("button");
-		BTButton button = buttonObj.AddComponent<BTButton>();
-		buttonObj.AddComponent<TestBtn>().btn = button;
+		Scenes.Register();
+		Player.LoadScene("dev_test");
 		Player.Frame();
 
 		SimpleSprite photo = Get<SimpleSprite>();
 		Assert.Equal("photo 1", photo.name);
 		Assert.Equal(new Vector3(0, 0, -10), photo.transform.position);
-		Tap(button);
+		Tap(Find<BTButton>("Test Objects/Button"));
+		Player.Run(0.1f);
+		Assert.Equal("earth", GameObject.Find("Test Objects").guiTexture.texture.name);
 		Assert.Empty(Player.Errors);
 	}
 
 	[Fact]
-	public void OptionsSwitchTheSoundsAndChangeTheLanguageOfTheOpenMenus()
+	public void TitleOptionsSwitchTheSoundsAndChangeTheLanguageOfTheOpenMenusThenStartGoesToTheMainMenu()
 	{
 		Player.Reset();
 		Scenes.Register();
@@ -173,21 +176,38 @@ public class MenuTests
 		Player.Run(0.5f);
 		Assert.Null(GameManager.instance.PopupObject);
 		Assert.Null(Get<OptionPopup>());
+
+		Tap(title.chineseStartButton);
+		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "main_menu", 2f));
+		Assert.NotNull(AssetManager.instance.GetAsset("LoadingImages"));
 		Assert.Empty(Player.Errors);
 	}
 
 	[Fact]
-	public void DebugPanelButtonsActOnlyInADebugBuild()
+	public void InAStageOptionsPauseTellTheStageMenusAndExitAndTheDebugPanelActsOnlyInDebugBuilds()
 	{
-		Player.Reset();
+		var loaded = LoadStage(9);
 		Player.Instantiate("UI/DevelopmentPopup");
 		Player.Frame();
 		Tap(Find<UIButton>("DevelopmentPopup(Clone)/Money"));
 		Assert.Equal(0, GameManager.instance.TotalGold);
 
 		Player.IsDebugBuild = true;
-		GUIResourceHelper.Instance.OptionPopup(Vector3.zero, OptionPopupViewMode.TITLE);
-		Player.Frame();
+		StageTopMenu top = Find<StageTopMenu>("status_bar");
+		StageBottomMenu bottom = Find<StageBottomMenu>("BottomMenu");
+		Tap(top.m_optionButton);
+		OptionPopup options = Get<OptionPopup>();
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(options.exitButton.IsHidden() || options.retryButton.IsHidden());
+		Tap(options.changeButton);
+		Assert.True(top.chineseNextWaveButton.gameObject.active && !top.englishNextWaveButton.gameObject.active);
+		Assert.True(bottom.m_chineseItemButton.gameObject.active && !bottom.m_englishItemButton.gameObject.active);
+		Tap(options.closeButton);
+		Player.Run(0.5f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Stage.EnableStagePopupBlock);
+
+		Tap(top.m_optionButton);
 		DevelopmentPopup panel = Get<OptionPopup>().GetComponentInChildren<DevelopmentPopup>();
 		foreach (UIButton button in new[] { panel.addMoneyButton, panel.addSsenButton, panel.openAllChapterButton,
 			panel.clearTutorialButton, panel.openReviewPopupButton, panel.openNextStageButton })
@@ -196,8 +216,11 @@ public class MenuTests
 		Assert.Equal(1000, GameManager.instance.TotalSSEN);
 		Assert.Equal(100, GameManager.instance.GetStageScore(55, 0).Score);
 		Assert.True(GameManager.instance.SearchUnlockTheme(4));
-		Assert.True(GameManager.instance.TutorialCleared);
 		Assert.Equal(ReviewAcceptState_Enum.LATER, GameManager.instance.ReviewAcceptState);
+		Assert.NotNull(Get<ResultPopup>());
+
+		Tap(Get<OptionPopup>().exitButton);
+		Assert.Equal(new[] { "stage_select 9" }, loaded);
 		Assert.Empty(Player.Errors);
 	}
 

@@ -262,7 +262,7 @@ public class StageTests
 	{
 		LoadStage();
 		StartFirstWave();
-		UIButton next = Find<UIButton>("TopMenu/NextWave EN");
+		UIButton next = Find<UIButton>("status_bar/NextWave EN");
 		Player.Frame();
 		Assert.False(next.controlIsEnabled);
 
