@@ -2,26 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MenuTests
 {
-	static void Tap(Component control)
-	{
-		POINTER_INFO ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP, targetObj = (IUIObject)control };
-		((AutoSpriteControlBase)control).OnInput(ref ptr);
-		Player.Frame();
-	}
-
-	static T Find<T>(string path) where T : Component
-	{
-		return GameObject.Find(path).GetComponent<T>();
-	}
-
-	static T Get<T>() where T : Object
-	{
-		return (T)Object.FindObjectOfType(typeof(T));
-	}
-
 	static StageManager Stage { get { return StageManager.Instance; } }
 
 	/// <summary>The example's stage scene without its auto player; the scenes left for record what is loaded.</summary>

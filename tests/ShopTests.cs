@@ -1,21 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class ShopTests
 {
-	static void Tap(Component control)
-	{
-		POINTER_INFO ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP, targetObj = (IUIObject)control };
-		((AutoSpriteControlBase)control).OnInput(ref ptr);
-		Player.Frame();
-	}
-
-	static T Find<T>(string path) where T : Component
-	{
-		return GameObject.Find(path).GetComponent<T>();
-	}
-
 	// Starts the scene with these items in the bag.
 	static void Load(string scene, params int[] bagItems)
 	{

@@ -1,23 +1,12 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>The stage scene of the example, played as a player plays it.</summary>
 public class StageTests
 {
 	static StageManager Stage { get { return StageManager.Instance; } }
-
-	static void Tap(Component control)
-	{
-		POINTER_INFO ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP, targetObj = (IUIObject)control };
-		((AutoSpriteControlBase)control).OnInput(ref ptr);
-		Player.Frame();
-	}
-
-	static T Find<T>(string path) where T : Component
-	{
-		return GameObject.Find(path).GetComponent<T>();
-	}
 
 	/// <summary>The example's stage scene without its auto player, on a stage without start dialogue.</summary>
 	static void LoadStage(int stageNo = 4, bool tutorialCleared = true)
