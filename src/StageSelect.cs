@@ -4,11 +4,9 @@ using UnityEngine;
 /// Controller of the stage select menu ("Menu UI Controller"). ScrollController keeps the stage the
 /// list rests on in GameManager.StageNo and enables the start button for reachable stages; start
 /// enters that stage through the loading screen, back returns to the previous scene. A player who
-/// has cleared REVIEW_CLEAR_COUNT stories and not yet answered (or chose later) is invited to review.
+/// has not answered the review invitation yet (or chose later) is invited again.
 /// </summary>
 public class StageSelect : MonoBehaviour {
-
-	private const int REVIEW_CLEAR_COUNT = 5;
 
 	public UIButton m_startButton;
 	public UIButton m_backButton;
@@ -19,8 +17,7 @@ public class StageSelect : MonoBehaviour {
 		m_backButton.AddInputDelegate(BackButtonDelegate);
 
 		ReviewAcceptState_Enum state = GameManager.instance.ReviewAcceptState;
-		if ((state == ReviewAcceptState_Enum.NONE || state == ReviewAcceptState_Enum.LATER)
-			&& GameManager.instance.GetScoreCount(0) >= REVIEW_CLEAR_COUNT)
+		if (state == ReviewAcceptState_Enum.NONE || state == ReviewAcceptState_Enum.LATER)
 		{
 			Instantiate(Resources.Load("UI/ReviewEventPopup"));
 		}

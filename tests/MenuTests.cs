@@ -271,8 +271,6 @@ public class MenuTests
 		// The review invitation: later keeps it coming back to the stage select, accept rewards once.
 		Player.Reset();
 		Scenes.Register();
-		for (int stageNo = 1; stageNo <= 5; stageNo++)
-			GameManager.instance.SetStageScore(stageNo, 0, 3, 60f, 500);
 		foreach (string answer in new[] { "Later", "Accept" })
 		{
 			Player.LoadScene("stage_select");
