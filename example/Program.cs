@@ -33,7 +33,7 @@ public static class Program
 		Player.Reset();
 		Scenes.Register();
 		Player.LoadScene(scene);
-		Player.RunUntil(() => Player.QuitRequested, seconds);
+		Player.Run(seconds);
 		Console.WriteLine("Scene: " + Application.loadedLevelName + " after " + Time.realtimeSinceStartup.ToString("F1", CultureInfo.InvariantCulture) + " s");
 		return Player.Errors.Count == 0 ? 0 : 1;
 	}

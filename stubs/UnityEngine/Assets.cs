@@ -107,8 +107,6 @@ namespace UnityEngine
 			m_loaded[name + "|" + type.Name] = asset;
 			return asset;
 		}
-
-		public void Unload(bool unloadAllLoadedObjects) { m_loaded.Clear(); }
 	}
 
 	/// <summary>

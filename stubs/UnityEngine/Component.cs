@@ -27,7 +27,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
-		public bool CompareTag(string value) { return m_gameObject.tag == value; }
 
 		public AudioSource audio { get { return m_gameObject.audio; } }
 		public Renderer renderer { get { return m_gameObject.renderer; } }
@@ -64,12 +63,6 @@ namespace UnityEngine
 			return Player.StartCoroutine(this, routine, methodName);
 		}
 
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in Player.s_coroutines)
-				if (c.owner == this && c.methodName == methodName) c.done = true;
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in Player.s_coroutines)
@@ -81,24 +74,5 @@ namespace UnityEngine
 			Player.s_timers.Add(new Player.Timer { at = Time.time + time, owner = this, methodName = methodName, action = () => Player.Invoke(this, methodName, null) });
 		}
 
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Player.Timer timer = new Player.Timer { at = Time.time + time, owner = this, methodName = methodName };
-			timer.action = () =>
-			{
-				Player.Invoke(this, methodName, null);
-				timer.at += repeatRate;
-				Player.s_timers.Add(timer);
-			};
-			Player.s_timers.Add(timer);
-		}
-
-		public void CancelInvoke() { Player.s_timers.RemoveAll(t => t.owner == this); }
-
-		public void CancelInvoke(string methodName) { Player.s_timers.RemoveAll(t => t.owner == this && t.methodName == methodName); }
-
-		public bool IsInvoking(string methodName) { return Player.s_timers.Exists(t => t.owner == this && t.methodName == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

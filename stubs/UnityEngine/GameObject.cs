@@ -40,8 +40,6 @@ namespace UnityEngine
 		public Transform transform { get { return m_transform; } }
 		public GameObject gameObject { get { return this; } }
 
-		public bool activeSelf { get { return m_activeSelf; } }
-
 		public bool activeInHierarchy
 		{
 			get
@@ -180,8 +178,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public bool CompareTag(string value) { return tag == value; }
-
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -214,8 +210,6 @@ namespace UnityEngine
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
 		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{

@@ -71,8 +71,6 @@ namespace UnityEngine
 			s_openedUrls.Add(url);
 			Debug.Log("OpenURL: " + url);
 		}
-
-		public static void Quit() { Debug.Log("Application.Quit"); Player.QuitRequested = true; }
 	}
 
 	public static class Debug
@@ -105,9 +103,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 1f;
-		public bool orthographic = true;
-
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera mainCamera
 		{

@@ -40,7 +40,6 @@ namespace UnityEngine
 		public static bool Quiet;
 		public static bool IsDebugBuild;
 		public static bool InternetReachable = true;
-		public static bool QuitRequested;
 		public static int Vibrations;
 		public static event Action OnReset;
 
@@ -85,7 +84,7 @@ namespace UnityEngine
 			Time.s_time = 0; Time.s_deltaTime = 0; Time.s_realtime = 0; Time.s_frameCount = 0; Time.timeScale = 1f;
 			Random.s_random = new System.Random(0);
 			s_persistentDataPath = null;
-			IsDebugBuild = false; InternetReachable = true; QuitRequested = false; Vibrations = 0;
+			IsDebugBuild = false; InternetReachable = true; Vibrations = 0;
 			if (OnReset != null) OnReset();
 		}
 

@@ -41,7 +41,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public Vector3 center;
 
 		/// <summary>Half size in x and y, world space.</summary>
@@ -90,9 +89,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool mute;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool playOnAwake = true;
 		public AudioRolloffMode rolloffMode = AudioRolloffMode.Logarithmic;
 		/// <summary>For the host: the names of the clips played, in order.</summary>

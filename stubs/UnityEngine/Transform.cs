@@ -26,9 +26,6 @@ namespace UnityEngine
 			set { localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-
 		public Vector3 lossyScale
 		{
 			get { return m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale); }
@@ -58,7 +55,6 @@ namespace UnityEngine
 
 		public Transform root { get { return m_parent == null ? this : m_parent.root; } }
 		public int childCount { get { return m_children.Count; } }
-		public Transform GetChild(int index) { return m_children[index]; }
 
 		/// <summary>A descendant by name, or by a path of names ("a/b").</summary>
 		public Transform Find(string name)
@@ -88,10 +84,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
-		public void Translate(Vector3 translation) { position += translation; }
 
 		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 	}
