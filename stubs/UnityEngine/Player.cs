@@ -193,7 +193,7 @@ namespace UnityEngine
 			s_timers.RemoveAll(t => t.at <= Time.s_time);
 			due.Sort((a, b) => a.at.CompareTo(b.at));
 			foreach (Timer t in due)
-				if (t.owner == null ? true : !t.owner.m_destroyed) t.action();
+				if (t.owner == null || !t.owner.m_destroyed) t.action();
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -254,7 +254,8 @@ namespace UnityEngine
 			{
 				if (go.m_destroyed || !go.activeInHierarchy) continue;
 				foreach (Component c in go.m_components)
-					if (c is Collider col && col.enabled && !col.m_destroyed) colliders.Add(col);
+					// A contact waits for the scripts of both objects to have started, as in Unity.
+					if (c is Collider col && col.enabled && !col.m_destroyed && !NotStarted(col)) colliders.Add(col);
 			}
 			HashSet<long> now = new HashSet<long>();
 			for (int i = 0; i < colliders.Count; i++)
@@ -262,8 +263,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					// A contact waits for the scripts of both objects to have started, as in Unity.
-					if (a.m_gameObject == b.m_gameObject || NotStarted(a) || NotStarted(b) || !a.Overlaps(b)) continue;
+					if (a.m_gameObject == b.m_gameObject || !a.Overlaps(b)) continue;
 					int ia = a.GetInstanceID(), ib = b.GetInstanceID();
 					long key = ((long)Math.Min(ia, ib) << 32) | (uint)Math.Max(ia, ib);
 					now.Add(key);
@@ -423,15 +423,20 @@ namespace UnityEngine
 		/// <summary>Calls a method by name, public or not; false if there is none.</summary>
 		internal static bool Call(Component target, string methodName, object value)
 		{
-			if (FindMethod(target.GetType(), methodName) == null) return false;
-			Invoke(target, methodName, value);
+			MethodInfo m = FindMethod(target.GetType(), methodName);
+			if (m == null) return false;
+			Run(m, target, value);
 			return true;
 		}
 
 		internal static object Invoke(Component target, string methodName, object value)
 		{
 			MethodInfo m = FindMethod(target.GetType(), methodName);
-			if (m == null) return null;
+			return m == null ? null : Run(m, target, value);
+		}
+
+		static object Run(MethodInfo m, Component target, object value)
+		{
 			try { return m.Invoke(target, m.GetParameters().Length == 1 ? new[] { value } : null); }
 			catch (TargetInvocationException e) { Report(e.InnerException); return null; }
 		}
