@@ -6,19 +6,10 @@ using static Play;
 
 public class MenuTests
 {
-	static StageManager Stage { get { return StageManager.Instance; } }
-
 	/// <summary>The example's stage scene without its auto player; the scenes left for record what is loaded.</summary>
 	static List<string> LoadStage(int stageNo)
 	{
-		Player.Reset();
-		Player.Quiet = true;
-		Scenes.Register();
-		Player.LoadScene("stage");
-		GameObject.Find("StageAutoPlay").active = false;
-		GameManager.instance.StageNo = stageNo;
-		GameManager.instance.TutorialCleared = true;
-		Player.Frame();
+		Play.LoadStage(stageNo);
 		List<string> loaded = new List<string>();
 		foreach (string scene in new[] { "stage", "stage_select", "upgrade", "shop" })
 			Player.RegisterScene(scene, () => loaded.Add(scene + " " + GameManager.instance.StageNo));

@@ -1,11 +1,28 @@
 using UnityEngine;
 
-/// <summary>What the tests do as a player: tap a control as the GUI plug-in delivers a tap, find objects.</summary>
+/// <summary>What the tests do as a player: load the stage, tap a control as the GUI plug-in delivers a tap, find objects.</summary>
 static class Play
 {
-	public static void Tap(Component control)
+	public static StageManager Stage { get { return StageManager.Instance; } }
+
+	/// <summary>The example's stage scene without its auto player.</summary>
+	public static void LoadStage(int stageNo = 4, bool tutorialCleared = true)
+	{
+		Player.Reset();
+		Player.Quiet = true;
+		Scenes.Register();
+		Player.LoadScene("stage");
+		GameObject.Find("StageAutoPlay").active = false;
+		GameManager.instance.StageNo = stageNo;
+		GameManager.instance.TutorialCleared = tutorialCleared;
+		Player.Frame();
+	}
+
+	/// <summary>A tap on the control, at a point of the map where that matters.</summary>
+	public static void Tap(Component control, Vector3 at = default(Vector3))
 	{
 		POINTER_INFO ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP, targetObj = (IUIObject)control };
+		ptr.hitInfo.point = at;
 		((AutoSpriteControlBase)control).OnInput(ref ptr);
 		Player.Frame();
 	}

@@ -6,21 +6,6 @@ using static Play;
 /// <summary>The stage scene of the example, played as a player plays it.</summary>
 public class StageTests
 {
-	static StageManager Stage { get { return StageManager.Instance; } }
-
-	/// <summary>The example's stage scene without its auto player, on a stage without start dialogue.</summary>
-	static void LoadStage(int stageNo = 4, bool tutorialCleared = true)
-	{
-		Player.Reset();
-		Player.Quiet = true;
-		Scenes.Register();
-		Player.LoadScene("stage");
-		GameObject.Find("StageAutoPlay").active = false;
-		GameManager.instance.StageNo = stageNo;
-		GameManager.instance.TutorialCleared = tutorialCleared;
-		Player.Frame();
-	}
-
 	/// <summary>Taps the start popup and waits for the first monster.</summary>
 	static Monster StartFirstWave()
 	{

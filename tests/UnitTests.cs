@@ -2,32 +2,20 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>Units, their placement, capsule items and hero skills (jobs 8-11) in the example's stage scene.</summary>
 public class UnitTests
 {
-	static StageManager Stage { get { return StageManager.Instance; } }
-
 	static void Tap(string path, Vector3 at = default(Vector3))
 	{
-		AutoSpriteControlBase control = GameObject.Find(path).GetComponent<AutoSpriteControlBase>();
-		POINTER_INFO ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP, targetObj = control };
-		ptr.hitInfo.point = at;
-		control.OnInput(ref ptr);
-		Player.Frame();
+		Play.Tap(Find<AutoSpriteControlBase>(path), at);
 	}
 
 	/// <summary>Stage 4 (no dialogue; wave 1: seven bats, immune to short physical attacks), its first wave started unless start is false.</summary>
 	static void StartStage(int soul = 150, int mana = 50, bool start = true)
 	{
-		Player.Reset();
-		Player.Quiet = true;
-		Scenes.Register();
-		Player.LoadScene("stage");
-		GameObject.Find("StageAutoPlay").SetActive(false);
-		GameManager.instance.StageNo = 4;
-		GameManager.instance.TutorialCleared = true;
-		Player.Frame();
+		LoadStage();
 		if (start)
 			RunFirstWave();
 		Stage.CurrentSoul = soul;
