@@ -559,7 +559,7 @@ public class DataManager : MonoBehaviour
 	/// <summary>
 	/// Calls reader with each row of Resources/Data/&lt;name&gt;, as column name to text.
 	/// </summary>
-	private void ReadTable(string name, Action<Dictionary<string, string>> reader)
+	public static void ReadTable(string name, Action<Dictionary<string, string>> reader)
 	{
 		TextAsset textAsset = Resources.Load("Data/" + name) as TextAsset;
 		string[] lines = textAsset.text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);

@@ -81,13 +81,7 @@ public class GameManager : MonoBehaviour {
 	//	Settings: market, language, platform
 	//	-------------------------
 	private void LoadSettings() {
-		TextAsset textAsset = Resources.Load("Data/Settings") as TextAsset;
-		string[] lines = textAsset.text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
-		// The first line is the header.
-		for (int i = 1; i < lines.Length; i++) {
-			string[] fields = lines[i].Split('\t');
-			m_settings[fields[0]] = fields[1];
-		}
+		DataManager.ReadTable("Settings", row => m_settings[row["Key"]] = row["Value"]);
 		Market = (MarketType)Enum.Parse(typeof(MarketType), m_settings["Market"]);
 		MarketZone = (MarketZoneType)Enum.Parse(typeof(MarketZoneType), m_settings["MarketZone"]);
 		Language = (LanguageType)Enum.Parse(typeof(LanguageType), m_settings["Language"]);
