@@ -1,8 +1,9 @@
 // The start: a console host that plays the engine's part. It registers every scene under
 // Scenes/ (a folder a scene, a prefab file a root object), loads the first scene and runs frames
-// on the simulated clock.
+// on the simulated clock. Save files go to one folder that lasts between runs.
 //   dotnet run --project example [-- <scene> [<seconds>]]     (default: logo, 10 seconds)
 using System;
+using System.Collections;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -26,15 +27,49 @@ public static class Scenes
 
 public static class Program
 {
+	static bool s_assetsLoaded;
+
 	public static int Main(string[] args)
 	{
 		string scene = args.Length > 0 ? args[0] : "logo";
 		float seconds = args.Length > 1 ? float.Parse(args[1], CultureInfo.InvariantCulture) : 10f;
 		Player.Reset();
+		Player.PersistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "towerdefense");
 		Scenes.Register();
+		if (scene != "logo")
+		{
+			GameManager.instance.StartCoroutine(LoadAssetsOnTheWay());
+			Player.RunUntil(() => s_assetsLoaded, 10f);
+		}
+		// A stage started here is the first, as the stage select offers it when none is chosen.
+		if (scene == "stage" || scene == "stage_loader")
+			GameManager.instance.StageNo = 1;
 		Player.LoadScene(scene);
+		if (scene == "stage_select")
+		{
+			// The host cannot choose: it starts the stage the list rests on, and plays it.
+			Player.Run(1f);
+			StageAutoPlay.Tap("Menu UI Controller/Start");
+			Player.RunUntil(() => Application.loadedLevelName == "stage", 10f);
+		}
+		if (Application.loadedLevelName == "stage")
+			new GameObject("StageAutoPlay").AddComponent<StageAutoPlay>();
+		if (scene == "effects")
+		{
+			// What an animation event plays in the engine, a second in.
+			GameObject.Find("SkillHeadIcon").GetComponent<SkillHeadIcon>().Invoke("RunAnimation", 1f);
+			GameObject.Find("SpriteEffectAnimation").GetComponent<SpriteEffectAnimation>().Invoke("PlayEffect", 1f);
+		}
 		Player.Run(seconds);
 		Console.WriteLine("Scene: " + Application.loadedLevelName + " after " + Time.realtimeSinceStartup.ToString("F1", CultureInfo.InvariantCulture) + " s");
 		return Player.Errors.Count == 0 ? 0 : 1;
+	}
+
+	/// <summary>The bundles the game fetches on its way from the logo to the menus.</summary>
+	static IEnumerator LoadAssetsOnTheWay()
+	{
+		yield return GameManager.instance.StartCoroutine(GameManager.instance.LoadAssets("logo"));
+		yield return GameManager.instance.StartCoroutine(GameManager.instance.LoadAssets("main_menu"));
+		s_assetsLoaded = true;
 	}
 }

@@ -1,56 +1,67 @@
-// The example's player for the stage scene: it picks the stage, taps what a player would tap (double
-// speed, the start popup, the dialogue's next button), places units on the free tiles while its
-// soul lasts and reports the run on the console.
+// The example's player for a stage that the host starts (from the command line, or by its Start
+// tap at the stage select): it taps what a player would tap (the start popup, the dialogue's next
+// button, the tutorial's close button, a free tile and the placement buttons while its soul lasts,
+// the speed button once a unit stands) and reports the run on the console.
 using System.Collections;
 using UnityEngine;
 
 public class StageAutoPlay : MonoBehaviour
 {
-	public int stageNo = 1;
+	// A soldier, an archer or a mage, in turn: its button on the placement popup, its placement UI,
+	// its button there.
+	static readonly string[,] s_units = { { "Warrior", "Short", "soldier" }, { "Archer", "Long", "archer" }, { "Wizard", "Magic", "mage" } };
+	static readonly int[] s_types = { UnitType_.Soldier, UnitType_.Archer, UnitType_.Mage };
 	string m_last;
 	float m_nextReport;
 	int m_placed;
 
-	void Awake()
-	{
-		GameManager.instance.StageNo = stageNo;
-		GameManager.instance.TutorialCleared = true;
-	}
-
 	IEnumerator Start()
 	{
-		float nextTap = 1f;
-		Tap("BottomMenu/Speed");
+		float nextTap = Time.realtimeSinceStartup + 1f;
 		while (true)
 		{
-			// A tap a second, as a player reads and taps.
+			// A round of taps a second, as a player reads and taps.
 			if (Time.realtimeSinceStartup >= nextTap)
 			{
 				nextTap += 1f;
 				Tap("StageStartPopup/Start");
 				Tap("GameEventPopup(Clone)/Next");
-				PlaceUnit();
+				Tap("TutorialPopup(Clone)/Close");
+				yield return StartCoroutine(PlaceUnit());
+				GameObject speed = GameObject.Find("BottomMenu/Speed");
+				if (m_placed > 0 && speed != null && speed.GetComponent<UIStateToggleBtn>().StateName == "X1")
+					Tap("BottomMenu/Speed");
 			}
 			Report();
 			yield return null;
 		}
 	}
 
-	/// <summary>An archer, a soldier or a mage, in turn, on the next free tile.</summary>
-	void PlaceUnit()
+	/// <summary>Taps the next free tile and the placement buttons of the next unit, a frame apart.</summary>
+	IEnumerator PlaceUnit()
 	{
-		int[] types = { UnitType_.Archer, UnitType_.Soldier, UnitType_.Mage };
-		int type = types[m_placed % types.Length];
+		int unit = m_placed % s_types.Length;
 		GameObject tile = GameObject.FindWithTag("dispos_yes");
-		if (tile == null || StageManager.Instance.CurrentSoul < DataManager.Instance.GetUnitData(type).GetLevelData(1).Price) return;
-		if (UnitManager.Instance.BuyUnit(type, true, tile.transform))
+		if (tile == null || StageManager.Instance.CurrentSoul < DataManager.Instance.GetUnitData(s_types[unit]).GetLevelData(1).Price)
+			yield break;
+		Tap("Map/" + tile.name);
+		yield return null;
+		Tap("DispositionPopup(Clone)/" + s_units[unit, 0]);
+		yield return null;
+		string button = "Disposition UI@" + s_units[unit, 1] + "(Clone)/" + s_units[unit, 2];
+		Tap(button);
+		yield return null;
+		Tap(button);
+		yield return null;
+		if (tile.tag == "dispos_no")
 		{
 			m_placed++;
-			Debug.Log(string.Format("[{0,6:F1} s] placed {1} on {2}", Time.time, DataManager.Instance.GetUnitData(type).NameEN, tile.name));
+			Debug.Log(string.Format("[{0,6:F1} s] placed {1} on {2}", Time.time, s_units[unit, 2], tile.name));
 		}
 	}
 
-	static void Tap(string path)
+	/// <summary>A tap on the control at the path, as EZ GUI delivers it; nothing if it is not there.</summary>
+	public static void Tap(string path)
 	{
 		GameObject target = GameObject.Find(path);
 		if (target == null) return;
@@ -70,9 +81,9 @@ public class StageAutoPlay : MonoBehaviour
 		if (key == m_last && (Time.time < m_nextReport || over)) return;
 		m_last = key;
 		m_nextReport = Time.time + 10f;
-		Debug.Log(string.Format("[{0,6:F1} s] {1}: wave {2}/{3}, monsters {4}, gate {5}/{6}, soul {7}, mana {8}, score {9}",
+		Debug.Log(string.Format("[{0,6:F1} s] stage {10}, {1}: wave {2}/{3}, monsters {4}, gate {5}/{6}, soul {7}, mana {8}, score {9}",
 			Time.time, state, monsters.CurrentWave, monsters.TotalWave, monsters.GetMonsterInstanceCount(),
-			stage.CurrentGateLife, stage.MaxGateLife, stage.CurrentSoul, stage.CurrentMana, stage.Score));
+			stage.CurrentGateLife, stage.MaxGateLife, stage.CurrentSoul, stage.CurrentMana, stage.Score, GameManager.instance.StageNo));
 		if (over)
 			Debug.Log(string.Format("Result: total score {0}, gold {1}, play time {2:F1} s", stage.TotalScore, stage.Gold, stage.PlayTime));
 	}

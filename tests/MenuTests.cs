@@ -27,10 +27,9 @@ public class MenuTests
 	public void LoadingScreenShowsOneOfSevenImagesAndLoadsTheStageOnceItsAssetsAreIn()
 	{
 		Player.Reset();
-		bool assetsIn = false;
-		int builds = 0;
-		Player.RegisterScene("stage", () => { builds++; assetsIn = AssetManager.instance.GetAsset("Stage") != null; });
+		Scenes.Register();
 		LoadLoadingImages();
+		GameManager.instance.StageNo = 4;
 
 		GameManager.instance.DoSceneLoadStage();
 		Player.Frame();
@@ -38,19 +37,17 @@ public class MenuTests
 		Assert.Contains(image.name, new[] { "1", "2", "3", "4", "5", "6", "7" });
 		Assert.Equal(9, image.gameObject.layer);
 		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "stage", 5f));
-		Assert.True(assetsIn);
+		Assert.NotNull(AssetManager.instance.GetAsset("Stage"));
 
-		// StageLoder goes on to the stage at once; PrepareLoad adds its scene to the open one.
-		Player.LoadScene("menu");
-		new GameObject("loader").AddComponent<StageLoder>();
-		Player.Frame();
+		// StageLoder's scene goes on to the stage at once; PrepareLoad adds its scene to the development test scene.
+		Player.LoadScene("stage_loader");
 		Player.Frame();
 		Assert.Equal("stage", Application.loadedLevelName);
-		GameObject kept = new GameObject("kept");
-		kept.AddComponent<PrepareLoad>().m_nextScene = "stage";
+		Player.LoadScene("dev_test");
 		Player.Run(0.2f);
-		Assert.Equal(3, builds);
-		Assert.True(kept != null);
+		Assert.NotNull(GameObject.Find("Test Objects"));
+		Assert.Equal(new[] { "stage", "stage_loader", "stage", "dev_test", "effects" },
+			Player.Log.Where(l => l.StartsWith("Loading scene ")).Select(l => l.Substring(14)));
 		Assert.Empty(Player.Errors);
 	}
 
@@ -59,8 +56,6 @@ public class MenuTests
 	{
 		Player.Reset();
 		Scenes.Register();
-		bool started = false;
-		Player.RegisterScene("stage", () => started = GameManager.instance.StageNo == 17);
 		LoadLoadingImages();
 		GameManager.instance.Theme = 2;	// stages 16-30
 		GameManager.instance.SetStageScore(15, 0, 3, 80f, 500);
@@ -95,7 +90,10 @@ public class MenuTests
 		list.GetComponent<UIScrollList>().ScrollToItem(1, 0f);
 		Tap(start);
 		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "stage", 5f));
-		Assert.True(started);
+		Player.Frame();
+		Tap(Find<UIButton>("StageStartPopup/Start"));
+		Assert.True(Player.RunUntil(() => GameObject.FindWithTag("mob") != null, 3f));
+		Assert.Equal("skeleton", GameObject.FindWithTag("mob").name);	// stage 17's first wave (16: wolves, 18: salamanders)
 		Assert.Empty(Player.Errors);
 	}
 

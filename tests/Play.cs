@@ -5,14 +5,13 @@ static class Play
 {
 	public static StageManager Stage { get { return StageManager.Instance; } }
 
-	/// <summary>The example's stage scene without its auto player.</summary>
+	/// <summary>The example's stage scene.</summary>
 	public static void LoadStage(int stageNo = 4, bool tutorialCleared = true)
 	{
 		Player.Reset();
 		Player.Quiet = true;
 		Scenes.Register();
 		Player.LoadScene("stage");
-		GameObject.Find("StageAutoPlay").active = false;
 		GameManager.instance.StageNo = stageNo;
 		GameManager.instance.TutorialCleared = tutorialCleared;
 		Player.Frame();
