@@ -35,6 +35,7 @@ public static class Program
 		Player.LoadScene(scene);
 		Player.Run(seconds);
 		Console.WriteLine("Scene: " + Application.loadedLevelName + " after " + Time.realtimeSinceStartup.ToString("F1", CultureInfo.InvariantCulture) + " s");
+		Player.Quit();
 		return Player.Errors.Count == 0 ? 0 : 1;
 	}
 }

@@ -310,11 +310,13 @@ public class DataManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Writes the chosen language.
+	/// Writes the chosen language and SoundManager's switches.
 	/// </summary>
 	public void SaveSingleValue2()
 	{
-		WriteFile(SaveFileName_Enum.SingleValue2, new List<string> { "Language\t" + GameManager.instance.Language });
+		SoundManager sound = SoundManager.Instance;
+		WriteFile(SaveFileName_Enum.SingleValue2, new List<string> { "Language\t" + GameManager.instance.Language,
+			"IsPlayBgm\t" + sound.IsPlayBgm, "IsPlayEffect\t" + sound.IsPlayEffect, "IsPlayVoice\t" + sound.IsPlayVoice, "IsVibrate\t" + sound.IsVibrate });
 	}
 
 	/// <summary>
@@ -334,7 +336,12 @@ public class DataManager : MonoBehaviour
 				property.SetValue(gameManager, Convert.ChangeType(fields[1], property.PropertyType, CultureInfo.InvariantCulture), null);
 		}
 		foreach (string[] fields in ReadFile(SaveFileName_Enum.SingleValue2))
-			gameManager.Language = (LanguageType)Enum.Parse(typeof(LanguageType), fields[1]);
+		{
+			if (fields[0] == "Language")
+				gameManager.Language = (LanguageType)Enum.Parse(typeof(LanguageType), fields[1]);
+			else
+				typeof(SoundManager).GetProperty(fields[0]).SetValue(SoundManager.Instance, bool.Parse(fields[1]), null);
+		}
 
 		ReadNumbers(SaveFileName_Enum.UnlockThemes, gameManager.UnlockThemes);
 		ReadNumbers(SaveFileName_Enum.UnlockHeros, gameManager.UnlockHeros);

@@ -8,7 +8,7 @@ using EnumData;
 /// Persistent singleton that holds the player's state (money, unlocks, inventories, scores,
 /// achievement counters), the game's settings (market, market zone, language, platform; read from
 /// Resources/Data/Settings) and the scene flow, and loads each scene's assets. DataManager saves
-/// and loads the state.
+/// the state (at each scene change and when the game quits) and loads it.
 /// </summary>
 public class GameManager : MonoBehaviour {
 	
@@ -68,6 +68,10 @@ public class GameManager : MonoBehaviour {
 
 	void Update() {
 		GamePlayTime += Time.deltaTime;
+	}
+
+	void OnApplicationQuit() {
+		DataManager.Instance.SaveGameData();
 	}
 	
 	/// <summary>
@@ -444,7 +448,7 @@ public class GameManager : MonoBehaviour {
 	public void DoSceneLoad(string sceneName) {
 		if (Application.loadedLevelName != "stage")
 			m_prevSceneStack.Push(Application.loadedLevelName);
-		Application.LoadLevel(sceneName);
+		LoadLevel(sceneName);
 	}
 
 	/// <summary>
@@ -452,7 +456,7 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public void DoSceneBack() {
 		if (m_prevSceneStack.Count > 0)
-			Application.LoadLevel(m_prevSceneStack.Pop());
+			LoadLevel(m_prevSceneStack.Pop());
 	}
 
 	/// <summary>
@@ -460,6 +464,17 @@ public class GameManager : MonoBehaviour {
 	/// and then the "stage" scene.
 	/// </summary>
 	public void DoSceneLoadStage() {
+		DataManager.Instance.SaveGameData();
 		Instantiate(ResourceLoadManager.Instance.GetResourceObjectFromPath("UI/common/Stage Loading"));
+	}
+
+	/// <summary>
+	/// Saves the state and loads the scene on a running clock: a result or a paused stage leaves
+	/// it stopped.
+	/// </summary>
+	private void LoadLevel(string sceneName) {
+		DataManager.Instance.SaveGameData();
+		Time.timeScale = 1f;
+		Application.LoadLevel(sceneName);
 	}
 }

@@ -5,13 +5,12 @@ using UnityEngine;
 /// </summary>
 public class SoundManager : MonoBehaviour {
 	/// <summary>
-	/// All four flags start false, so nothing plays and nothing vibrates until the setters enable
-	/// them.
+	/// All four flags start on; the switches saved with the language replace them at start.
 	/// </summary>
-	private bool m_isPlayBgm;
-	private bool m_isPlayEffect;
-	private bool m_isPlayVoice;
-	private bool m_isVibrate;
+	private bool m_isPlayBgm = true;
+	private bool m_isPlayEffect = true;
+	private bool m_isPlayVoice = true;
+	private bool m_isVibrate = true;
 	private AudioSource m_bgm;
 	private AudioSource m_voice;
 	private AudioSource m_effect;

@@ -100,6 +100,9 @@ public class StageManager : MonoBehaviour {
 		GameObject bar = GameObject.Find("status_bar");
 		if (bar != null)
 			m_statusBar = new StatusBar(bar.transform);
+		// 테마 배경음
+		SoundManager.Instance.PlayBGM(gameObject.AddComponent<AudioSource>(), new string[] {
+			AudioClipIDs_.BGM_1, AudioClipIDs_.BGM_2, AudioClipIDs_.BGM_3, AudioClipIDs_.BGM_4 }[GameManager.instance.Theme - 1]);
 	}
 
 	void OnDestroy() {

@@ -3,7 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// Buttons of the title screen ("Menu Buttons"): start loads the main menu's assets (the loading
-/// images) and goes to the main menu, options opens the option pop-up in its title mode. Start comes in an English and a Chinese variant; only the one
+/// images) and goes to the main menu, options opens the option pop-up in its title mode. The title
+/// music plays while it is shown. Start comes in an English and a Chinese variant; only the one
 /// of the current language is shown.
 /// </summary>
 public class TitleMenu : MonoBehaviour {
@@ -20,6 +21,7 @@ public class TitleMenu : MonoBehaviour {
 		m_optionButton.AddInputDelegate(OptionButtonDelegate);
 
 		OnChangingLanguage();
+		SoundManager.Instance.PlayBGM(gameObject.AddComponent<AudioSource>(), AudioClipIDs_.Title);
 	}
 
 	public void OnChangingLanguage()

@@ -998,7 +998,7 @@ public class UnitUpgradePopup : MonoBehaviour
 	public void ItemDeliveryDelegate(bool isResult)
 	{
 		// On a failed delivery nothing changes. On success the new level is saved at once, unlike
-		// the gold paths, which only change in-memory data.
+		// the gold paths, which are saved with the next scene change.
 		if(isResult)
 		{
 			AddLevel ();

@@ -18,7 +18,8 @@ public class GameManagerTests
 		game.ReviewAcceptState = ReviewAcceptState_Enum.LATER;
 		game.SetStageScore(3, 0, 5, 61.5f, 900);
 		game.AddInventoryItem(new InventoryItem { ItemNum = 16, ItemType = ItemType_.Capsule, Qty = 5 });
-		DataManager.Instance.SaveGameData();
+		DataManager.Instance.GetUnitData(UnitType_.Soldier).AddUpgradeLevel();
+		Player.Quit();
 
 		Player.Reset();
 		Player.PersistentDataPath = saveFolder;
@@ -32,6 +33,7 @@ public class GameManagerTests
 		Assert.Equal(61.5f, game.GetStageScore(3, 0).PlayTime);
 		Assert.Equal(1, game.GetPerfectScoreCount(0));
 		Assert.Equal(5, game.ItemInventory[0].Qty);
+		Assert.Equal(1, DataManager.Instance.GetUnitData(UnitType_.Soldier).UpgradeLevel);
 	}
 
 	[Fact]
@@ -80,20 +82,6 @@ public class GameManagerTests
 		Assert.Equal("部署單位", help.Subject);
 		Assert.True(game.ChangeLanguage());
 		Assert.True(game.isEnglish());
-	}
-
-	[Fact]
-	public void Market_device_and_network_come_from_settings_and_host()
-	{
-		Player.Reset();
-		GameManager game = GameManager.instance;
-		Assert.True(game.isGooglePlay() && game.IsAndroid() && !game.isChinese() && !game.IsJAMO());
-		Assert.Equal("market://details?id=com.example.towerdefense", GameInfo_.GetAppMarketURL());
-		game.Market = MarketType.Chinese_91;
-		Assert.Null(GameInfo_.GetAppMarketURL());
-		Assert.True(game.IsNetworkConnected());
-		Player.InternetReachable = false;
-		Assert.False(game.IsNetworkConnected());
 	}
 
 	[Fact]

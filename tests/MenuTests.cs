@@ -117,13 +117,16 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TitleOptionsSwitchTheSoundsAndChangeTheLanguageOfTheOpenMenusThenStartGoesToTheMainMenu()
+	public void TitlePlaysItsMusicItsOptionsSwitchTheSoundsAndTheLanguageForTheNextStartsThenStartGoesToTheMainMenu()
 	{
 		Player.Reset();
+		string saveFolder = Player.PersistentDataPath;
 		Scenes.Register();
-		Player.LoadScene("title");
+		Player.LoadScene("logo");
+		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "title", 5f));
 		SoundManager sound = SoundManager.Instance;
-		sound.IsPlayBgm = sound.IsPlayEffect = sound.IsVibrate = true;
+		AudioSource music = Find<TitleMenu>("Menu Buttons").audio;
+		Assert.Equal(new[] { "title" }, music.played);
 		Tap(Find<UIButton>("Menu Buttons/Option"));
 		OptionPopup options = Get<OptionPopup>();
 		Assert.Same(options.gameObject, GameManager.instance.PopupObject);
@@ -131,12 +134,13 @@ public class MenuTests
 		Assert.Null(options.GetComponentInChildren<DevelopmentPopup>());
 
 		System.Func<bool[]> state = () => new[] { sound.IsPlayBgm, sound.IsPlayEffect, sound.IsPlayVoice, sound.IsVibrate };
-		foreach (bool on in new[] { false, true })
+		foreach (bool on in new[] { false, true, false })
 		{
 			Tap(options.bgmBtn);
 			Tap(options.soundBtn);
 			Tap(options.vibrateBtn);
 			Assert.All(state(), s => Assert.Equal(on, s));
+			Assert.Equal(on, music.isPlaying);
 		}
 
 		Tap(options.changeButton);
@@ -145,7 +149,6 @@ public class MenuTests
 		Assert.Equal("简体中文", options.language.Text);
 		Assert.Contains("SimplifiedChinese", options.language.font.text);
 		Assert.True(title.chineseStartButton.gameObject.active && !title.englishStartButton.gameObject.active);
-		Assert.Contains("SimplifiedChinese", System.IO.File.ReadAllText(System.IO.Path.Combine(Player.PersistentDataPath, "SingleValue2")));
 
 		Tap(options.closeButton);
 		Player.Run(0.5f);
@@ -156,6 +159,12 @@ public class MenuTests
 		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "main_menu", 2f));
 		Assert.NotNull(AssetManager.instance.GetAsset("LoadingImages"));
 		Assert.Empty(Player.Errors);
+
+		Player.Reset();
+		Player.PersistentDataPath = saveFolder;
+		Assert.True(GameManager.instance.isSimplifiedChinese());
+		sound = SoundManager.Instance;
+		Assert.All(state(), s => Assert.False(s));
 	}
 
 	[Fact]
@@ -211,6 +220,7 @@ public class MenuTests
 		Assert.Equal("Upgrade your units to grow stronger!", result.m_upgradeBalloon.transform.FindChild("text").GetComponent<SpriteText>().Text);
 		Tap(result.m_upgradeButton);
 		Assert.Equal(new[] { "upgrade 9" }, loaded);
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("stage_select", GameManager.instance.PrevSceneStack.Peek());
 
 		loaded = LoadStage(9);

@@ -11,6 +11,7 @@ static class Play
 		Player.Reset();
 		Player.Quiet = true;
 		Scenes.Register();
+		GameManager.instance.StartCoroutine(GameManager.instance.LoadAssets("logo"));	// the sounds, as the logo loads them
 		Player.LoadScene("stage");
 		GameObject.Find("StageAutoPlay").active = false;
 		GameManager.instance.StageNo = stageNo;

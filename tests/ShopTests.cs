@@ -52,7 +52,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void BuyingForGoldFillsTheBagAndAShortPurseGetsANotice()
+	public void BuyingForGoldFillsTheBagAShortPurseGetsANoticeAndLeavingSavesThePurchase()
 	{
 		Load("shop");
 		ShopPopup shop = Find<ShopPopup>("ShopPopup");
@@ -70,7 +70,16 @@ public class ShopTests
 		Assert.Equal("Not enough gold.", Notice());
 		Assert.Equal(500, GameManager.instance.TotalGold);
 		Assert.Single(GameManager.instance.ItemInventory);
+
+		// The menu left, the purchase is there at the next start.
+		string saveFolder = Player.PersistentDataPath;
+		GameManager.instance.DoSceneLoad("main_menu");
+		Player.Frame();
 		Assert.Empty(Player.Errors);
+		Player.Reset();
+		Player.PersistentDataPath = saveFolder;
+		Assert.Equal(500, GameManager.instance.TotalGold);
+		Assert.Equal(1, GameManager.instance.ItemInventory.Single().ItemNum);
 	}
 
 	[Fact]

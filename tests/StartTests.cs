@@ -50,18 +50,8 @@ public class StartTests
 		AudioSource bgm = new GameObject("bgm").AddComponent<AudioSource>();
 		AudioSource effect = new GameObject("effect").AddComponent<AudioSource>();
 
+		// A new game starts with every switch on.
 		sound.PlayBGM(bgm, "ac@0");
-		sound.PlaySoundEffect(effect, "ac@18");
-		sound.PlayVoiceEffect(effect, "vc@0");
-		sound.Vibrate();
-		Assert.Empty(bgm.played);
-		Assert.Empty(effect.played);
-		Assert.Equal(0, Player.Vibrations);
-
-		sound.IsPlayBgm = true;
-		sound.IsPlayEffect = true;
-		sound.IsPlayVoice = true;
-		sound.IsVibrate = true;
 		sound.PlaySoundEffect(effect, "ac@18");
 		sound.PlayVoiceEffect(effect, "vc@0");
 		sound.Vibrate();
@@ -70,7 +60,15 @@ public class StartTests
 		Assert.Equal(new[] { "gate_attacked", (int)ACTOR_CHARACTER.SOLDIER + "_1" }, effect.played);
 		Assert.Equal(1, Player.Vibrations);
 
-		sound.IsPlayBgm = false;
+		sound.IsPlayBgm = sound.IsPlayEffect = sound.IsPlayVoice = sound.IsVibrate = false;
 		Assert.False(bgm.isPlaying);
+		sound.PlaySoundEffect(effect, "ac@18");
+		sound.PlayVoiceEffect(effect, "vc@0");
+		sound.Vibrate();
+		Assert.Equal(2, effect.played.Count);
+		Assert.Equal(1, Player.Vibrations);
+
+		sound.IsPlayBgm = true;
+		Assert.True(bgm.isPlaying);
 	}
 }

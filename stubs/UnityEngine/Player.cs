@@ -90,6 +90,13 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build) { s_scenes[name] = build; }
 
+		/// <summary>The game stops: OnApplicationQuit on every script, as the engine sends it.</summary>
+		public static void Quit()
+		{
+			foreach (MonoBehaviour mb in Behaviours())
+				if (mb.m_awoken && !mb.m_destroyed) Call(mb, "OnApplicationQuit", null);
+		}
+
 		/// <summary>Application.LoadLevel, then the frame that loads it.</summary>
 		public static void LoadScene(string name)
 		{
