@@ -16,11 +16,12 @@ public class MenuTests
 		return loaded;
 	}
 
-	// The loading images come with the main menu's assets, as the title loads them.
+	// The sounds come with the logo's assets and the loading images with the main menu's, as the game loads them.
 	static void LoadLoadingImages()
 	{
+		AssetManager.instance.StartCoroutine(GameManager.instance.LoadAssets("logo"));
 		AssetManager.instance.StartCoroutine(GameManager.instance.LoadAssets("main_menu"));
-		Assert.True(Player.RunUntil(() => AssetManager.instance.GetAsset("LoadingImages") != null, 1f));
+		Assert.True(Player.RunUntil(() => AssetManager.instance.GetAsset("LoadingImages") != null && AssetManager.instance.GetAsset("Sounds") != null, 1f));
 	}
 
 	[Fact]
