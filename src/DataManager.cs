@@ -106,6 +106,8 @@ public class DataManager : MonoBehaviour
 
 	public BoxItemData GetBoxItemData(int boxItemNo) { return Find(m_boxItemDataTbl, boxItemNo); }
 
+	public int BoxItemCount { get { return m_boxItemDataTbl.Count; } }
+
 	/// <summary>
 	/// The waves of a stage in order; an empty list for a stage without waves.
 	/// </summary>

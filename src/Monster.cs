@@ -548,6 +548,7 @@ public class Monster : BaseObject {
 			// 몬스터 죽였을때 스코어 갱신
 			int addScore = (10 + Level) * 10;
 			m_stageManager.Score = m_stageManager.Score + addScore;			
+			m_stageManager.OnMonsterKilled(Type);
 		}		
 		// 몬스터가 다 죽었으면 웨이브가 끝났는지 검사한다.
 		if(m_monsterManager.GetMonsterInstanceCount() == 0)

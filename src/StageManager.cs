@@ -206,6 +206,8 @@ public class StageManager : MonoBehaviour {
 		GameManager.instance.TotalGold += Gold + BoxGold;
 		if (AddGoldRate > 0)
 			UseBoosterCharge(29);
+		if (AddRewardBoxItemRate > 0)
+			UseBoosterCharge(43);
 	}
 
 	private void UseBoosterCharge(int itemNo) {
@@ -217,6 +219,9 @@ public class StageManager : MonoBehaviour {
 	}
 
 	private void ShowResult(int showMode, string soundId) {
+		// 달성한 업적은 결과 위에 알리고 저장한다.
+		foreach (ArchivementData data in DataManager.Instance.ArchivementDataList)
+			data.Reward();
 		DataManager.Instance.SaveGameData();
 		SoundManager.Instance.PlaySoundEffect(audio, soundId);
 
@@ -343,6 +348,28 @@ public class StageManager : MonoBehaviour {
 
 	public void RemoveBuffState(int num, int kind) {
 		m_buffs.RemoveAll(buff => buff.num == num && buff.kind == kind);
+	}
+	#endregion
+
+	#region [ 처치, 보물상자 ]
+	/// <summary>
+	/// Counts a kill. A treasure box (MonsterType_.Box) is counted too and pays one of the BoxItem
+	/// table's boxes: its soul, mana and gate life at once, its gold with the stage's gold
+	/// (BoxGold). With the Midas Hands booster any other kill pays a box at AddRewardBoxItemRate %.
+	/// </summary>
+	public void OnMonsterKilled(int monsterType) {
+		GameManager.instance.MonsterKillCount++;
+		if (monsterType == MonsterType_.Box)
+			GameManager.instance.BoxItemDestroyCount++;
+		else if (Random.Range(0f, 100f) >= AddRewardBoxItemRate)
+			return;
+		BoxItemData box = DataManager.Instance.GetBoxItemData(Random.Range(1, DataManager.Instance.BoxItemCount + 1));
+		CurrentSoul += box.Soul;
+		TotalTakeSoul += box.Soul;
+		CurrentMana += box.Mana;
+		TotalTakeMana += box.Mana;
+		CurrentGateLife += (int)box.Life;
+		BoxGold += box.Gold;
 	}
 	#endregion
 

@@ -63,23 +63,12 @@ public class DataTests
 	}
 
 	[Fact]
-	public void Achievement_ratio_reward_and_receive_on_game_data()
+	public void Achievement_ratio_and_receive_on_game_data()
 	{
 		Player.Reset();
 		ArchivementData kills = DataManager.Instance.ArchivementDataList.Find(a => a.ArchivementNo == 1);
 		GameManager.instance.MonsterKillCount = 250;
 		Assert.Equal(50, kills.Ratio());
-		kills.Reward();
-		Assert.False(kills.Achieved);
-
-		GameManager.instance.MonsterKillCount = 500;
-		kills.Reward();
-		Assert.True(kills.Achieved);
-		GameObject popup = GameObject.Find("AchievementEventUI(Clone)");
-		Assert.Equal("Challenge complete: Challenge 1", popup.transform.FindChild("Text").GetComponent<SpriteText>().Text);
-		Assert.Equal(250f, popup.transform.position.y);
-		Player.Run(2.5f);
-		Assert.True(popup == null);
 
 		int gold = GameManager.instance.TotalGold;
 		kills.ReceiveItem();

@@ -173,6 +173,7 @@ public class StageTests
 	public void ClearedStageRecordsItsScoreAndShowsItsResult()
 	{
 		LoadStage();
+		GameManager.instance.MonsterKillCount = 460;
 		StartFirstWave();
 		// Every monster dies once it walks.
 		float start = MonsterManager.Instance.WayPoints[0].position.x;
@@ -194,11 +195,50 @@ public class StageTests
 		Assert.Equal(Stage.TotalScore.ToString(), result.totalScoreText.Text);
 		Assert.Equal(Stage.TotalTakeSoul.ToString(), result.soulText.Text);
 		Assert.Equal(Stage.Score / 10, Stage.Gold);
-		Assert.Equal(Stage.Gold, GameManager.instance.TotalGold);
+		// The treasure box of wave 3 paid a box (100 gold each); the 49 kills are counted.
+		Assert.Equal(Stage.Gold + " (+100)", result.goldText.Text);
+		Assert.Equal(Stage.Gold + 100, GameManager.instance.TotalGold);
+		Assert.Equal(1, GameManager.instance.BoxItemDestroyCount);
+		Assert.Equal(460 + 49, GameManager.instance.MonsterKillCount);
 		StageScore score = GameManager.instance.GetStageScore(4, 0);
 		Assert.Equal(5, score.Life);
 		Assert.Equal(Stage.TotalScore, score.Score);
 		Assert.Equal(1, GameManager.instance.HeroNotUseClearCount);
+
+		// 500 kills: achievement 1 shows at the top over the frozen result, closes, and is saved.
+		GameObject achieved = GameObject.Find("AchievementEventUI(Clone)");
+		Assert.Equal("Challenge complete: Challenge 1", achieved.transform.FindChild("Text").GetComponent<SpriteText>().Text);
+		Assert.Equal(250f, achieved.transform.position.y);
+		Player.Run(2.5f);
+		Assert.True(achieved == null);
+		Assert.Empty(Player.Errors);
+		string save = Player.PersistentDataPath;
+		Player.Reset();
+		Player.PersistentDataPath = save;
+		Assert.True(DataManager.Instance.ArchivementDataList.Find(a => a.ArchivementNo == 1).Achieved);
+		Assert.False(DataManager.Instance.ArchivementDataList.Find(a => a.ArchivementNo == 2).Achieved);
+	}
+
+	[Fact]
+	public void MidasHandsMakesKillsPayRewardBoxesAndUsesACharge()
+	{
+		LoadStage();
+		// The stage reads the bag when it starts: the booster in the bag, the stage again.
+		GameManager.instance.AddInventoryItem(new InventoryItem { ItemNum = 43, ItemType = ItemType_.Etc, Qty = 1 });
+		Player.LoadScene("stage");
+		GameObject.Find("StageAutoPlay").active = false;
+		GameManager.instance.StageNo = 4;
+		Player.Frame();
+		Assert.Equal("1 charges left", Find<SpriteText>("StageStartPopup/Midas Touch/text").Text);
+		Assert.Equal(10f, Stage.AddRewardBoxItemRate);
+
+		Stage.AddRewardBoxItemRate = 100;		// every kill pays a box
+		StartFirstWave().CriticalAction(100000);
+		Assert.Equal(100, Stage.BoxGold);
+		Assert.Equal(0, GameManager.instance.BoxItemDestroyCount);
+		Stage.RunStageFinished();
+		int slot;
+		Assert.Null(GameManager.instance.SearchInventoryItem(43, out slot));
 		Assert.Empty(Player.Errors);
 	}
 
