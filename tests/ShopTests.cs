@@ -194,6 +194,13 @@ public class ShopTests
 	{
 		Load("upgrade");
 		UnitUpgradePopup upgrade = Find<UnitUpgradePopup>("Upgrade@Units");
+		// The selected upgrade's labels, at start and after a page change (which selects the upgrade again).
+		Assert.Equal("Attack power +2%, attack speed +1%", upgrade.upgradeDescription.Text);
+		Tap(upgrade.PriceBtn);
+		Assert.Equal("Summon Discount", upgrade.upgradeName.Text);
+		Tap(upgrade.fowardBtn);
+		Assert.Equal("Bow Upgrade", upgrade.upgradeName.Text);
+		Tap(upgrade.backBtn);
 		GameManager.instance.TotalGold = 2000;
 
 		Tap(upgrade.englishLevelUpButton);
