@@ -120,6 +120,7 @@ public class UnitData
 
 	public void AddLevelData(UnitLevelData levelData)
 	{
+		levelData.UnitData = this;
 		m_levelDataTbl[levelData.Level] = levelData;
 	}
 

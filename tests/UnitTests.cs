@@ -82,15 +82,18 @@ public class UnitTests
 	public void UnitBoughtOnATileLevelsUpAndIsSoldForSoul()
 	{
 		StartStage();
+		// Summon discount level 3 bought in the upgrade menu: 3 soul off the archer's 50.
+		DataManager.Instance.GetUnitData(Constant.ARCHER).DiscountLevel = 3;
 		Tap("Map/tile 3");
 		Tap("DispositionPopup(Clone)/Archer");
 		Assert.True(GameUIManager.Instance.IsShowDispositionUI);
+		Assert.Equal("47", Find<UIButton>("Disposition UI@Long(Clone)/archer").Text);
 		Tap("Disposition UI@Long(Clone)/archer");
 		RangeCircle range = Object.FindObjectOfType(typeof(RangeCircle)) as RangeCircle;
 		Assert.Equal(250f, range.Range);
 		Assert.Equal(150, Stage.CurrentSoul);
 		Tap("Disposition UI@Long(Clone)/archer");
-		Assert.Equal(100, Stage.CurrentSoul);
+		Assert.Equal(103, Stage.CurrentSoul);
 		Assert.Equal("dispos_no", GameObject.Find("Map/tile 3").tag);
 		Assert.False(GameUIManager.Instance.IsShowDispositionUI);
 		Assert.True(range == null);
@@ -100,14 +103,14 @@ public class UnitTests
 		Tap("Map/tile 3");
 		Assert.Same(archer, UnitManager.Instance.SelectedUnit);
 		Tap("Disposition UI@Long(Clone)/LevelUp");
-		Assert.Equal(25, Stage.CurrentSoul);
+		Assert.Equal(28, Stage.CurrentSoul);
 		Assert.Equal(2, archer.Level);
 		Assert.Equal(22.5f, archer.AttackPower);
 		Assert.Equal("Lv.2", archer.transform.FindChild("level").GetComponent<SpriteText>().Text);
 
 		Tap("Map/tile 3");
 		Tap("Disposition UI@Long(Clone)/Sell");
-		Assert.Equal(25 + 62, Stage.CurrentSoul);
+		Assert.Equal(28 + 62, Stage.CurrentSoul);
 		Assert.True(archer == null);
 		Assert.Equal("dispos_yes", GameObject.Find("Map/tile 3").tag);
 		Assert.Equal(1, GameManager.instance.UnitSellCount);
