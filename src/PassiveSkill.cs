@@ -38,6 +38,12 @@ public class PassiveSkill : MonoBehaviour
 	{
 	}
 
+	//	살아 있는 몬스터 (죽이는 타격에는 상태 이상을 걸지 않는다)
+	protected bool IsLiveMob(GameObject targetObject)
+	{
+		return targetObject != null && targetObject.tag.Equals("mob") && targetObject.GetComponent<Monster>().CurrentHp > 0f;
+	}
+
 	//	rate % 확률로 성공
 	protected bool CheckSuccess(float rate)
 	{

@@ -4,9 +4,10 @@ using System.Collections.Generic;
 /// <summary>
 /// A unit placed on a tile (UnitManager sets its data). Every CoolTimeSeconds it fires an Arrow of
 /// its power at the nearest live mob within RangeDistance (the stage's power, speed and range buffs
-/// raise all three); Monster hands the hits to its passive skill. A hero runs its special skill
-/// through its own FSM: entering "Skill 2" invokes the skill and plays the skill effect, whose end
-/// sends "Animation Complete" back to "Idle". It attacks only in "Idle".
+/// raise all three); Monster hands the hits to its passive skill, at the level bought for it in the
+/// upgrade menu. A hero runs its special skill through its own FSM: entering "Skill 2" invokes the
+/// skill and plays the skill effect, whose end sends "Animation Complete" back to "Idle". It
+/// attacks only in "Idle".
 /// </summary>
 public class Unit : BaseObject
 {
@@ -16,6 +17,8 @@ public class Unit : BaseObject
 	public ActiveSkill activeSkill1;
 	public ActiveSkill activeSkill2;
 	public GameObject skillEffect;
+	//	패시브 스킬이 계열의 두 번째 스킬 (업그레이드 메뉴의 skill 2: Skill2Level)
+	public bool passiveSkill2;
 
 	//	-------------------------
 	//	Field (클래스 내부에서 사용하는 변수)
@@ -226,7 +229,7 @@ public class Unit : BaseObject
 		{
 			if (m_passiveSkill != null)
 			{
-				m_passiveSkill.InitSkill(m_passiveSkillLevel);
+				m_passiveSkill.InitSkill(passiveSkill2 ? unitData.Skill2Level : m_passiveSkillLevel);
 			}
 			InitActiveSkill(activeSkill1, m_activeSkill1Level, coolTimeTarget == EnchantTargetSkill_.Buff || coolTimeTarget == EnchantTargetSkill_.Passive_Buff || coolTimeTarget == EnchantTargetSkill_.Buff_Special ? coolTimeRate : 0f);
 			InitActiveSkill(activeSkill2, m_activeSkill2Level, coolTimeTarget == EnchantTargetSkill_.Special || coolTimeTarget == EnchantTargetSkill_.Buff_Special || coolTimeTarget == EnchantTargetSkill_.Passive_Special ? coolTimeRate : 0f);

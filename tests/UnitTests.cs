@@ -280,4 +280,55 @@ public class UnitTests
 		Assert.Equal(1, GameManager.instance.HeroSpecialSkillUseCount);
 		Assert.Empty(Player.Errors);
 	}
+
+	static bool Shows(string state)
+	{
+		return Mobs().Any(m => m.transform.FindChild("abnormal_state_effect/" + state) != null && m.transform.FindChild("abnormal_state_effect/" + state).renderer.enabled);
+	}
+
+	[Fact]
+	public void UnitsSplashStunPoisonAndSlowAtTheSkillLevelBoughtForThem()
+	{
+		StartStage(1000);
+		// Bought in the upgrade menu: magic skill 1 (splash), sword skill 1 (stun), bow and magic skill 2 (poison, slow).
+		DataManager.Instance.GetUnitData(Constant.MAGICIAN).Skill1Level = 1;
+		DataManager.Instance.GetUnitData(Constant.WARRIOR).Skill1Level = 30;
+		DataManager.Instance.GetUnitData(Constant.MARKER).Skill2Level = 1;
+		DataManager.Instance.GetUnitData(Constant.WIZARD).Skill2Level = 30;
+		Assert.True(UnitManager.Instance.BuyUnit(Constant.MAGICIAN, true, GameObject.Find("Map/tile 1").transform));
+		SplashSkillArea area = null;
+		Assert.True(Player.RunUntil(() => (area = Get<SplashSkillArea>()) != null, 20f));
+		Dictionary<Monster, float> hp = Mobs().ToDictionary(m => m, m => m.CurrentHp);
+		Player.Frame();
+		// 22 % of the hit on the bats within 52 of the target; the target takes its hit only once.
+		Monster target = area.exceptionObject.GetComponent<Monster>();
+		Assert.Equal(hp[target], target.CurrentHp);
+		Assert.Contains(hp, mob => mob.Key != target && System.Math.Abs(mob.Value - mob.Key.CurrentHp - area.AttackPower) < 0.01f);
+
+		Assert.True(UnitManager.Instance.BuyUnit(Constant.WARRIOR, true, GameObject.Find("Map/tile 2").transform));
+		Assert.True(UnitManager.Instance.BuyUnit(Constant.MARKER, true, GameObject.Find("Map/tile 3").transform));
+		Assert.True(UnitManager.Instance.BuyUnit(Constant.WIZARD, true, GameObject.Find("Map/tile 4").transform));
+		foreach (string state in new[] { "stun", "poison", "slow" })
+			Assert.True(Player.RunUntil(() => Shows(state), 60f), state);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void SummonerSkillSpendsManaRunsTheBlessingAndReturnsToIdle()
+	{
+		StartStage(150, 1000, false);
+		GameManager.instance.UnlockHeroSpecialSkill = true;
+		Assert.True(UnitManager.Instance.BuyHeroUnit(Constant.SUMMONER, true, GameObject.Find("Map/tile 2").transform));
+		Player.Run(20f);
+		RunFirstWave();
+		PlayMakerFSM fsm = PlacedUnit("tile 2").GetComponent<PlayMakerFSM>();
+		Tap("Map/tile 2");
+		Tap("Disposition UI@Hero(Clone)/Skill");
+		Assert.True(Player.RunUntil(() => fsm.ActiveStateName == "Skill 2", 3f));
+		Assert.Equal(1000 - DataManager.Instance.GetUnitData(Constant.SUMMONER).GetLevelData(1).Price - 50, Stage.CurrentMana);
+		BlessingEffectObject blessing = fsm.transform.FindChild("Skill Effect/1").GetComponent<BlessingEffectObject>();
+		Assert.True(Player.RunUntil(() => blessing.m_effectSprite.renderer.enabled, 2f));
+		Assert.True(Player.RunUntil(() => fsm.ActiveStateName == "Idle", 3f));
+		Assert.Empty(Player.Errors);
+	}
 }
