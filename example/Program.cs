@@ -1,7 +1,8 @@
 // The start: a console host that plays the engine's part. It registers every scene under
 // Scenes/ (a folder a scene, a prefab file a root object), loads the first scene and runs frames
 // on the simulated clock. Save files go to one folder that lasts between runs.
-//   dotnet run --project example [-- <scene> [<seconds>]]     (default: logo, 10 seconds)
+//   dotnet run --project example [-- <scene> [<seconds> [<stage>]]]     (default: logo, 10 seconds;
+//   the stage to choose at stage_select)
 using System;
 using System.Collections;
 using System.Globalization;
@@ -47,8 +48,12 @@ public static class Program
 		Player.LoadScene(scene);
 		if (scene == "stage_select")
 		{
-			// The host cannot choose: it starts the stage the list rests on, and plays it.
+			// The host cannot tap the list: it scrolls to the stage asked for (else the list stays where
+			// the game put it), taps Start as a player does, and plays the stage.
 			Player.Run(1f);
+			if (args.Length > 2)
+				GameObject.Find("Menu UI Controller/Stage List").GetComponent<UIScrollList>().ScrollToItem(
+					int.Parse(args[2]) - DataManager.Instance.GetThemeData(GameManager.instance.Theme).StartStage, 0f);
 			StageAutoPlay.Tap("Menu UI Controller/Start");
 			Player.RunUntil(() => Application.loadedLevelName == "stage", 10f);
 		}

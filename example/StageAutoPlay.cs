@@ -1,7 +1,8 @@
 // The example's player for a stage that the host starts (from the command line, or by its Start
 // tap at the stage select): it taps what a player would tap (the start popup, the dialogue's next
 // button, the tutorial's close button, a free tile and the placement buttons while its soul lasts,
-// the speed button once a unit stands) and reports the run on the console.
+// then its units in turn and their level-up button, the speed button once a unit stands) and
+// reports the run on the console.
 using System.Collections;
 using UnityEngine;
 
@@ -14,6 +15,8 @@ public class StageAutoPlay : MonoBehaviour
 	string m_last;
 	float m_nextReport;
 	int m_placed;
+	int m_levelUps;
+	readonly System.Collections.Generic.List<string> m_unitUIs = new System.Collections.Generic.List<string>();	// tile and placement UI of each unit placed
 
 	IEnumerator Start()
 	{
@@ -42,6 +45,8 @@ public class StageAutoPlay : MonoBehaviour
 	{
 		int unit = m_placed % s_types.Length;
 		GameObject tile = GameObject.FindWithTag("dispos_yes");
+		if (tile == null && m_unitUIs.Count > 0)
+			yield return StartCoroutine(LevelUpUnit());
 		if (tile == null || StageManager.Instance.CurrentSoul < DataManager.Instance.GetUnitData(s_types[unit]).GetLevelData(1).Price)
 			yield break;
 		Tap("Map/" + tile.name);
@@ -55,9 +60,22 @@ public class StageAutoPlay : MonoBehaviour
 		yield return null;
 		if (tile.tag == "dispos_no")
 		{
+			m_unitUIs.Add(tile.name + "\tDisposition UI@" + s_units[unit, 1] + "(Clone)/");
 			m_placed++;
 			Debug.Log(string.Format("[{0,6:F1} s] placed {1} on {2}", Time.time, s_units[unit, 2], tile.name));
 		}
+	}
+
+	/// <summary>Taps the next unit's tile and its level-up button (a disabled one takes no tap), then closes its UI.</summary>
+	IEnumerator LevelUpUnit()
+	{
+		string[] unit = m_unitUIs[m_levelUps++ % m_unitUIs.Count].Split('\t');
+		Tap("Map/" + unit[0]);
+		yield return null;
+		Tap(unit[1] + "LevelUp");
+		yield return null;
+		Tap(unit[1] + "close ui button");
+		yield return null;
 	}
 
 	/// <summary>A tap on the control at the path, as EZ GUI delivers it; nothing if it is not there.</summary>
