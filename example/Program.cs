@@ -4,7 +4,6 @@
 //   dotnet run --project example [-- <scene> [<seconds> [<stage>]]]     (default: logo, 10 seconds;
 //   the stage to choose at stage_select)
 using System;
-using System.Collections;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -24,12 +23,22 @@ public static class Scenes
 			});
 		}
 	}
+
+	/// <summary>
+	/// Fetches, through the game's own GameManager.LoadAssets, the bundles it fetches on its way
+	/// from the logo to the menus (the sounds, the loading images); false if they are not in within 10 s.
+	/// </summary>
+	public static bool LoadAssetsOnTheWay()
+	{
+		GameManager game = GameManager.instance;
+		game.StartCoroutine(game.LoadAssets("logo"));
+		game.StartCoroutine(game.LoadAssets("main_menu"));
+		return Player.RunUntil(() => AssetManager.instance.GetAsset("Sounds") != null && AssetManager.instance.GetAsset("LoadingImages") != null, 10f);
+	}
 }
 
 public static class Program
 {
-	static bool s_assetsLoaded;
-
 	public static int Main(string[] args)
 	{
 		string scene = args.Length > 0 ? args[0] : "logo";
@@ -38,10 +47,7 @@ public static class Program
 		Player.PersistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "towerdefense");
 		Scenes.Register();
 		if (scene != "logo")
-		{
-			GameManager.instance.StartCoroutine(LoadAssetsOnTheWay());
-			Player.RunUntil(() => s_assetsLoaded, 10f);
-		}
+			Scenes.LoadAssetsOnTheWay();
 		// A stage started here is the first, as the stage select offers it when none is chosen.
 		if (scene == "stage" || scene == "stage_loader")
 			GameManager.instance.StageNo = 1;
@@ -69,13 +75,5 @@ public static class Program
 		Console.WriteLine("Scene: " + Application.loadedLevelName + " after " + Time.realtimeSinceStartup.ToString("F1", CultureInfo.InvariantCulture) + " s");
 		Player.Quit();
 		return Player.Errors.Count == 0 ? 0 : 1;
-	}
-
-	/// <summary>The bundles the game fetches on its way from the logo to the menus.</summary>
-	static IEnumerator LoadAssetsOnTheWay()
-	{
-		yield return GameManager.instance.StartCoroutine(GameManager.instance.LoadAssets("logo"));
-		yield return GameManager.instance.StartCoroutine(GameManager.instance.LoadAssets("main_menu"));
-		s_assetsLoaded = true;
 	}
 }

@@ -4,6 +4,7 @@
 // then its units in turn and their level-up button, the speed button once a unit stands) and
 // reports the run on the console.
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class StageAutoPlay : MonoBehaviour
@@ -16,7 +17,7 @@ public class StageAutoPlay : MonoBehaviour
 	float m_nextReport;
 	int m_placed;
 	int m_levelUps;
-	readonly System.Collections.Generic.List<string> m_unitUIs = new System.Collections.Generic.List<string>();	// tile and placement UI of each unit placed
+	readonly List<string[]> m_unitUIs = new List<string[]>();	// tile and placement UI of each unit placed
 
 	IEnumerator Start()
 	{
@@ -60,7 +61,7 @@ public class StageAutoPlay : MonoBehaviour
 		yield return null;
 		if (tile.tag == "dispos_no")
 		{
-			m_unitUIs.Add(tile.name + "\tDisposition UI@" + s_units[unit, 1] + "(Clone)/");
+			m_unitUIs.Add(new[] { tile.name, "Disposition UI@" + s_units[unit, 1] + "(Clone)/" });
 			m_placed++;
 			Debug.Log(string.Format("[{0,6:F1} s] placed {1} on {2}", Time.time, s_units[unit, 2], tile.name));
 		}
@@ -69,7 +70,7 @@ public class StageAutoPlay : MonoBehaviour
 	/// <summary>Taps the next unit's tile and its level-up button (a disabled one takes no tap), then closes its UI.</summary>
 	IEnumerator LevelUpUnit()
 	{
-		string[] unit = m_unitUIs[m_levelUps++ % m_unitUIs.Count].Split('\t');
+		string[] unit = m_unitUIs[m_levelUps++ % m_unitUIs.Count];
 		Tap("Map/" + unit[0]);
 		yield return null;
 		Tap(unit[1] + "LevelUp");

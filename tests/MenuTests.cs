@@ -16,20 +16,12 @@ public class MenuTests
 		return loaded;
 	}
 
-	// The sounds come with the logo's assets and the loading images with the main menu's, as the game loads them.
-	static void LoadLoadingImages()
-	{
-		AssetManager.instance.StartCoroutine(GameManager.instance.LoadAssets("logo"));
-		AssetManager.instance.StartCoroutine(GameManager.instance.LoadAssets("main_menu"));
-		Assert.True(Player.RunUntil(() => AssetManager.instance.GetAsset("LoadingImages") != null && AssetManager.instance.GetAsset("Sounds") != null, 1f));
-	}
-
 	[Fact]
 	public void LoadingScreenShowsOneOfSevenImagesAndLoadsTheStageOnceItsAssetsAreIn()
 	{
 		Player.Reset();
 		Scenes.Register();
-		LoadLoadingImages();
+		Assert.True(Scenes.LoadAssetsOnTheWay());
 		GameManager.instance.StageNo = 4;
 
 		GameManager.instance.DoSceneLoadStage();
@@ -57,7 +49,7 @@ public class MenuTests
 	{
 		Player.Reset();
 		Scenes.Register();
-		LoadLoadingImages();
+		Assert.True(Scenes.LoadAssetsOnTheWay());
 		GameManager.instance.Theme = 2;	// stages 16-30
 		GameManager.instance.SetStageScore(15, 0, 3, 80f, 500);
 		GameManager.instance.SetStageScore(16, 0, 5, 125.4f, 900);
@@ -223,7 +215,7 @@ public class MenuTests
 		Assert.Equal("stage_select", GameManager.instance.PrevSceneStack.Peek());
 
 		loaded = LoadStage(9);
-		LoadLoadingImages();
+		Assert.True(Scenes.LoadAssetsOnTheWay());
 		Stage.Score = 1000;
 		Stage.TotalTakeSoul = 300;
 		Stage.TotalTakeMana = 45;

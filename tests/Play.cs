@@ -11,7 +11,7 @@ static class Play
 		Player.Reset();
 		Player.Quiet = true;
 		Scenes.Register();
-		GameManager.instance.StartCoroutine(GameManager.instance.LoadAssets("logo"));	// the sounds, as the logo loads them
+		Scenes.LoadAssetsOnTheWay();
 		Player.LoadScene("stage");
 		GameManager.instance.StageNo = stageNo;
 		GameManager.instance.TutorialCleared = tutorialCleared;
