@@ -133,7 +133,7 @@ public class Arrow : MonoBehaviour {
 		{
 			// Only hitting its own target ends the arrow. Other monsters, items and skill points
 			// it passes through are ignored.
-			if(col.gameObject == Target.gameObject)
+			if(Target != null && col.gameObject == Target.gameObject)
 			{
 				Destroy (gameObject);
 			}

@@ -12,10 +12,10 @@ public class AssetBundleTest : MonoBehaviour {
 		
 #if UNITY_IPHONE
 		assetRootDir = "AssetBundles/iOS/";
-#elif UNITY_ANDROID
+#else
         assetRootDir = "AssetBundles/Android/";
 #endif
-		url = "file://" + System.IO.Path.Combine(Application.dataPath, "AssetBundles/Android/"+
+		url = "file://" + System.IO.Path.Combine(Application.dataPath, assetRootDir +
 					"TestEarth.unity3d");		
 		StartCoroutine("load");
 	}

@@ -5,7 +5,7 @@ public class Critical : PassiveSkill {
 
 	// Use this for initialization
 	protected override void Start () {
-		base.Awake();
+		base.Start();
 
 	}
 

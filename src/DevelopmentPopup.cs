@@ -42,17 +42,13 @@ public class DevelopmentPopup : MonoBehaviour
 	{
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) 
 		{
-			// Gold is added before the multi-touch check, so a multi-finger tap still grants gold
-			// but skips the save.
-			GameManager.instance.TotalGold += 1000000;
-
 			if (Input.touchCount > 1)
 			{
 				return;
 			}
 
-			// Saves only after a single-finger tap; on a multi-touch tap the gold stays unsaved
-			// until something else saves.
+			GameManager.instance.TotalGold += 1000000;
+
 			DataManager.Instance.SaveGameData();
 		}
 	}

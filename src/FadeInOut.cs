@@ -69,7 +69,7 @@ public class FadeInOut : MonoBehaviour {
 	{
 		int alphaCount = 0;
 		// Ten steps per second of animationTime. For 0.5 that is 5 steps of 0.2 alpha, each
-		// waiting 0.2 s, about 1 s in all. Below 0.1 the count is 0 and the loop never runs.
+		// waiting 0.1 s, 0.5 s in all. Below 0.1 the count is 0 and the loop never runs.
 		int totalFrame = (int)(animationTime * 10);
 		
 		float interval = 1f/totalFrame;
@@ -82,7 +82,7 @@ public class FadeInOut : MonoBehaviour {
 				sprite.color += new Color( 0, 0, 0, interval );
 			
 			alphaCount++;
-			yield return new WaitForSeconds(interval);
+			yield return new WaitForSeconds(animationTime / totalFrame);
 		}
 	}
 

@@ -242,7 +242,7 @@ public class Inventory : MonoBehaviour
             }
 #endif
 
-            if (currentPageNum < itemListTotalPage)
+            if (currentPageNum < itemListTotalPage - 1)
             {
                 itemScrollList.ScrollToItem(currentPageNum + 1, 0.5f);
             }

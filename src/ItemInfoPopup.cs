@@ -128,7 +128,8 @@ public class ItemInfoPopup : MonoBehaviour
             GameManager.instance.TotalSSEN = GameManager.instance.TotalSSEN - price;
         
         GameManager.instance.ItemBuyCount ++;
-        SuccessInvetoryItem(invenItem);
+        if(currentShopItem.Kind != 1)     // 유료아이템은 결제 후 ItemDeliveryDelegate 에서 넣는다.
+            SuccessInvetoryItem(invenItem);
         
 		return true;
 	}
@@ -752,7 +753,7 @@ public class ItemInfoPopup : MonoBehaviour
     public string ConvertItemDescription(string description, InventoryItem item)
     {
         string result;
-        object[] descArgs = null;
+        object[] descArgs = new object[0];
         int[] optionTypes = null;
         float[] optionValues = null;
 		

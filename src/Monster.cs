@@ -291,8 +291,9 @@ public class Monster : BaseObject {
 	/// 몬스터의 이동을 처리한다.
 	/// </summary>
 	public void walk() {
-		// Does nothing while the wave is paused. m_currentWayPoint must be inside m_waypoints.
-		if(StageManager.Instance.ActiveFsmStateName.Equals("Pause Wave"))
+		// Does nothing while the wave is paused or once the monster is dying. m_currentWayPoint
+		// must be inside m_waypoints.
+		if(StageManager.Instance.ActiveFsmStateName.Equals("Pause Wave") || m_state == 1)
 		{
 			return;
 		}
@@ -408,7 +409,7 @@ public class Monster : BaseObject {
 			Arrow arrowComponent = col.gameObject.GetComponent<Arrow>();
 
 			// An arrow aimed at another monster passes through without effect.
-			if(arrowComponent.Target.gameObject != this.gameObject)
+			if(arrowComponent.Target == null || arrowComponent.Target.gameObject != this.gameObject)
 			{
 				return;
 			}
@@ -641,7 +642,7 @@ public class Monster : BaseObject {
 		}
 
 
-		if(this.CurrentHp <= 0)		// Hp가 0 아래일때 몬스터가 죽음
+		if(this.CurrentHp <= 0 && m_state == 0)		// Hp가 0 아래일때 몬스터가 죽음 (죽는 중에는 다시 죽지 않는다)
 		{
 			MonsterDeath(1);						
 		}
@@ -818,10 +819,11 @@ public class Monster : BaseObject {
 		if(!m_bPoison)
 		{
 			m_bPoison = true;
-			StartCoroutine(PoisonLoop(attackPower));
+			StartCoroutine("PoisonLoop", attackPower);
 			OnAbnormalStateEffect(1);
 			yield return new WaitForSeconds(sustainmentTime);
 			m_bPoison = false;
+			StopCoroutine("PoisonLoop");
 			OffAbnormalStateEffect(1);
 		}	
 	}

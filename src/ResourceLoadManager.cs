@@ -328,6 +328,8 @@ public class ResourceLoadManager : MonoBehaviour {
 			
 			foreach (Material m in r.sharedMaterials)
 			{
+				if (m == null)	// 빈 머티리얼 슬롯
+					continue;
 				Texture t = m.mainTexture;
 			}
 		}
@@ -355,7 +357,7 @@ public class ResourceLoadManager : MonoBehaviour {
 		yield return null;
 
 		// add resource
-		resouces.Add("AchievementEventUI", Resources.Load("/UI/AchievementEventUI") as GameObject);
+		resouces.Add("AchievementEventUI", Resources.Load("UI/AchievementEventUI") as GameObject);
 		
 		switch(sceneNum)
 		{
@@ -468,7 +470,7 @@ public class ResourceLoadManager : MonoBehaviour {
 	public Object GetObjectFromAB(AssetBundle bundle, string key, System.Type type)
 	{
 		Object obj = null;
-		obj = bundle.Load(GetResourcePath(key));
+		obj = bundle.Load(GetResourcePath(key), type);
 			
 		return obj;
 	}

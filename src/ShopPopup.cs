@@ -405,7 +405,7 @@ public class ShopPopup : MonoBehaviour
 	public string ConvertItemDescription(string description, ShopItem item)
 	{
 		string content;
-		object[] description_args = null;
+		object[] description_args = new object[0];
 		int[] optionTypes = null;
 		float[] optionValues = null;
 
@@ -436,7 +436,7 @@ public class ShopPopup : MonoBehaviour
 				}
 			}
 	
-			// A value array of another length leaves args null; the description must then have no
+			// A value array of another length leaves args empty; the description must then have no
 			// placeholders.
 			content = string.Format(description, description_args);
 		}

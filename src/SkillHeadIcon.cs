@@ -44,7 +44,7 @@ public class SkillHeadIcon : MonoBehaviour {
 	{
 		int alphaCount = 0;
 		// Takes animationTime * 10 steps, fading in for half and out for the rest, each step
-		// 1/halfFrame seconds. Example: 1s gives 10 steps of 0.2 alpha and 0.2s each.
+		// animationTime/totalFrame seconds. Example: 1s gives 10 steps of 0.2 alpha and 0.1s each.
 		// animationTime must be at least 0.2 so halfFrame is not 0.
 		int totalFrame = (int)(animationTime * 10f);	
 		int halfFrame = totalFrame/2;
@@ -62,7 +62,7 @@ public class SkillHeadIcon : MonoBehaviour {
 
 			alphaCount++;
 			
-			yield return new WaitForSeconds(interval);
+			yield return new WaitForSeconds(animationTime / totalFrame);
 		}
 
 		transform.position = originalPos;

@@ -349,6 +349,8 @@ public class UnitManager : MonoBehaviour
 		}
 		else
 		{
+			if(isDisposition)
+				target.tag = "dispos_yes";	//	구입 실패: 타일을 다시 비운다
 			return false;
 		}
 	}
@@ -386,6 +388,8 @@ public class UnitManager : MonoBehaviour
         }
         else
         {
+            if (isDisposition)
+                target.tag = "dispos_yes";  //  구입 실패: 타일을 다시 비운다
             return false;
         }
     }

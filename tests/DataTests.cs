@@ -24,7 +24,8 @@ public class DataTests
 		Player.Frame();
 		Player.Frame();
 		IDictionary cache = (IDictionary)typeof(ResourceLoadManager).GetField("resouces", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
-		Assert.True(cache.Contains("Unit@swordmaster") && cache.Contains("MonsterInfoPopup") && cache.Contains("AchievementEventUI"));
+		Assert.True(cache.Contains("Unit@swordmaster") && cache.Contains("MonsterInfoPopup"));
+		Assert.NotNull(cache["AchievementEventUI"]);
 		Assert.False(cache.Contains("UI/AchievementEventUI"));
 		Assert.Empty(Player.Errors);
 	}

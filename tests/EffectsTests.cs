@@ -21,15 +21,15 @@ public class EffectsTests
 		Assert.Equal(0f, fade.sprite.color.a);
 		Assert.False(mesh.enabled);
 
-		fade.FadeOut();
+		fade.FadeOut();	// animationTime 0.5
 		Assert.True(mesh.enabled);
-		Player.Run(0.5f);
+		Player.Run(0.25f);
 		Assert.InRange(fade.sprite.color.a, 0.3f, 0.7f);
-		Player.Run(0.6f);
+		Player.Run(0.3f);
 		Assert.Equal(1f, fade.sprite.color.a, 3);
 
 		fade.FadeIn();
-		Player.Run(1.1f);
+		Player.Run(0.55f);
 		Assert.Equal(0f, fade.sprite.color.a, 3);
 		Assert.Empty(Player.Errors);
 	}
@@ -41,10 +41,10 @@ public class EffectsTests
 		Vector3 start = icon.transform.position;
 		MeshRenderer mesh = icon.GetComponent<MeshRenderer>();
 
-		icon.RunAnimation();
-		Assert.True(Player.RunUntil(() => icon.sprite.color.a > 0.99f, 1.5f));
-		Assert.InRange(icon.transform.position.y, start.y + 5f, start.y + 10f);
-		Assert.True(Player.RunUntil(() => !mesh.enabled, 1.5f));
+		icon.RunAnimation();	// animationTime 1
+		Assert.True(Player.RunUntil(() => icon.sprite.color.a > 0.99f, 0.6f));
+		Assert.InRange(icon.transform.position.y, start.y + 3f, start.y + 6f);	// about halfway up
+		Assert.True(Player.RunUntil(() => !mesh.enabled, 0.7f));
 		Assert.Equal(0f, icon.sprite.color.a, 3);
 		Assert.Equal(start, icon.transform.position);
 		Assert.Empty(Player.Errors);

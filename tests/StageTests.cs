@@ -88,13 +88,16 @@ public class StageTests
 		Assert.Equal(soul, Stage.CurrentSoul);
 
 		Shoot(bat, 100, 2);
-		Player.Run(0.5f);
+		Assert.True(Player.RunUntil(() => Stage.CurrentSoul > soul, 0.5f));
 		Assert.Equal(soul + 7, Stage.CurrentSoul);
 		Assert.Equal(mana + 3, Stage.CurrentMana);
 		Assert.Equal(7, Stage.TotalTakeSoul);
 		Assert.Equal(3, Stage.TotalTakeMana);
 		Assert.Equal((10 + 4) * 10, Stage.Score);
-		Player.Run(1f);
+		// A hit during its death (0.5 s) does not start the death again.
+		Player.Run(0.3f);
+		bat.CriticalAction(10f);
+		Player.Run(0.25f);
 		Assert.True(bat == null);
 		Assert.Empty(Player.Errors);
 	}
@@ -113,6 +116,12 @@ public class StageTests
 		Player.Run(2f);
 		Assert.Equal(130, bat.CurrentHp);
 		Assert.False(bat.transform.FindChild("abnormal_state_effect/poison").GetComponent<MeshRenderer>().enabled);
+		// Poisoned again before the last poison's next tick: one tick a second, not two.
+		bat.PoisonAction(0.5f, 10f);
+		Player.Run(0.7f);
+		bat.PoisonAction(1f, 10f);
+		Player.Run(0.5f);
+		Assert.Equal(110, bat.CurrentHp);
 
 		bat.SlowAction(2f, 50f);
 		Assert.Equal(27.5f, bat.MoveSpeed);

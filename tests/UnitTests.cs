@@ -126,6 +126,7 @@ public class UnitTests
 		Tap("Disposition UI@Short(Clone)/soldier");
 		Tap("Disposition UI@Short(Clone)/soldier");
 		Assert.Equal(40, Stage.CurrentSoul);
+		Assert.False(UnitManager.Instance.BuyUnit(Constant.SOLDIER, true, GameObject.Find("Map/tile 3").transform));
 		Assert.Equal("dispos_yes", GameObject.Find("Map/tile 3").tag);
 		Tap("Disposition UI@Short(Clone)/close ui button");
 
@@ -158,6 +159,8 @@ public class UnitTests
 		Tap("Disposition UI@Hero(Clone)/defender");
 		Assert.Equal(50, Stage.CurrentMana);
 		Assert.True(Stage.IsDispositionHero);
+		Assert.False(UnitManager.Instance.BuyHeroUnit(Constant.WITCH, true, GameObject.Find("Map/tile 5").transform));
+		Assert.Equal("dispos_yes", GameObject.Find("Map/tile 5").tag);
 		Tap("Map/tile 5");
 		Tap("DispositionPopup(Clone)/Hero");
 		Assert.False(Shown("Disposition UI@Hero(Clone)", "defender"));

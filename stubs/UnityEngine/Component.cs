@@ -63,6 +63,13 @@ namespace UnityEngine
 			return Player.StartCoroutine(this, routine, methodName);
 		}
 
+		/// <summary>Stops this script's coroutines started by that name.</summary>
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine c in Player.s_coroutines)
+				if (c.owner == this && c.methodName == methodName) c.done = true;
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in Player.s_coroutines)
