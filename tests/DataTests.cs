@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game's data (DataManager, its tables and save files) and the jobs resting on it.</summary>
+/// <summary>The game's data (DataManager, its tables and save files) and what rests on it.</summary>
 public class DataTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Screen and sprite effects of job 11, in the example's "effects" scene, on the simulated clock.</summary>
+/// <summary>Screen and sprite effects, in the example's "effects" scene, on the simulated clock.</summary>
 public class EffectsTests
 {
 	static T InEffectsScene<T>(string name) where T : Component

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Units, their placement, capsule items and hero skills (jobs 8-11) in the example's stage scene.</summary>
+/// <summary>Units, their placement, capsule items and hero skills in the example's stage scene.</summary>
 public class UnitTests
 {
 	static void Tap(string path, Vector3 at = default(Vector3))

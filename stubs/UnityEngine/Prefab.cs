@@ -1,5 +1,5 @@
 // A plain stand-in for the Unity engine, written from this project's calls.
-// Reads a prefab: a JSON object tree (DESIGN.md, "Prefabs and views") into an inert template.
+// Reads a prefab: a JSON object tree into an inert template.
 using System;
 using System.Collections;
 using System.Collections.Generic;
