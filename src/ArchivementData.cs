@@ -184,9 +184,9 @@ public class ArchivementData {
 						InventoryItem inventoryItem = new InventoryItem();
 						// Item types 1, 2 and 3 enter the inventory at upgrade rank 1; every other
 						// type starts at rank 0.
-						if(itemData.ItemType == 3 
-						   || itemData.ItemType == 2
-						   || itemData.ItemType == 1)
+						if(itemData.ItemType == ItemType_.Earring 
+						   || itemData.ItemType == ItemType_.Necklace
+						   || itemData.ItemType == ItemType_.Ring)
 							inventoryItem.UpgradeRank = 1;
 						else
 							inventoryItem.UpgradeRank = 0;
@@ -295,13 +295,13 @@ public class ArchivementData {
 		case 19: 
 			// Progress for later themes stays at 0 until the theme is unlocked, even if scores
 			// exist.
-			if(GameManager.instance.SearchUnlockTheme(2))
+			if(GameManager.instance.SearchUnlockTheme(ThemeType.Blanove))
 				ratio = ConvertRatio(GameManager.instance.GetScoreCount(0, 15, 30), 15);
 			else
 				ratio = 0;
 			break;
 		case 20: 
-			if(GameManager.instance.SearchUnlockTheme(3))
+			if(GameManager.instance.SearchUnlockTheme(ThemeType.Hakron))
 				ratio = ConvertRatio(GameManager.instance.GetScoreCount(0, 30, 45), 15);
 			else
 				ratio = 0;
@@ -371,31 +371,31 @@ public class ArchivementData {
 			break;
 
 		case 39: 
-			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(1, 1), 10);			
+			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Sword), 10);			
 			break;
 		case 40: 
-			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(1, 1), 20);			
+			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Sword), 20);			
 			break;
 		case 41: 
-			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(1, 2), 10);			
+			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Bow), 10);			
 			break;
 		case 42: 
-			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(1, 2), 20);			
+			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Bow), 20);			
 			break;
 		case 43: 
-			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(1, 3), 10);			
+			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Magic), 10);			
 			break;
 		case 44: 
-			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(1, 3), 20);			
+			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Magic), 20);			
 			break;
 		case 45: 
-			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(2), 10);
+			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Hero), 10);
 			break;
 		case 46: 
-			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(2), 30);
+			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Hero), 30);
 			break;
 		case 47: 
-			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(2), 50);
+			ratio = ConvertRatio(DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Hero), 50);
 			break;
 			
 		case 48: 
@@ -412,10 +412,10 @@ public class ArchivementData {
 			break;
 
 		case 51: 
-			ratio = ConvertRatio(GameManager.instance.GetMaxClearWaveCount(1), 77);
+			ratio = ConvertRatio(GameManager.instance.GetMaxClearWaveCount(ModeType.WORLD_RANK), 77);
 			break;
 		case 52:
-			ratio = ConvertRatio(GameManager.instance.GetMaxClearWaveCount(1), 123);
+			ratio = ConvertRatio(GameManager.instance.GetMaxClearWaveCount(ModeType.WORLD_RANK), 123);
 			break;
 			
 		case 53:
@@ -709,55 +709,55 @@ public class ArchivementData {
 			break;
 
 		case 39: 
-			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(1, 1) >= 10) {
+			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Sword) >= 10) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
 			break;
 		case 40: 
-			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(1, 1) >= 20) {
+			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Sword) >= 20) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
 			break;
 		case 41: 
-			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(1, 2) >= 10) {
+			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Bow) >= 10) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
 			break;
 		case 42: 
-			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(1, 2) >= 20) {
+			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Bow) >= 20) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
 			break;
 		case 43: 
-			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(1, 3) >= 10) {
+			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Magic) >= 10) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
 			break;
 		case 44: 
-			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(1, 3) >= 20) {
+			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Normal, UnitAttackType_.Magic) >= 20) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
 			break;
 		case 45: 
-			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(2) >= 10) {
+			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Hero) >= 10) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
 			break;
 		case 46: 
-			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(2) >= 30) {
+			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Hero) >= 30) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
 			break;
 		case 47: 
-			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(2) >= 50) {
+			if(!achieved && DataManager.Instance.GetUnitUpgradeCount(UnitKind_.Hero) >= 50) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
@@ -785,13 +785,13 @@ public class ArchivementData {
 			break;
 
 		case 51: 
-			if(!achieved && GameManager.instance.GetMaxClearWaveCount(1) >= 77) {
+			if(!achieved && GameManager.instance.GetMaxClearWaveCount(ModeType.WORLD_RANK) >= 77) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}
 			break;
 		case 52:
-			if(!achieved && GameManager.instance.GetMaxClearWaveCount(1) >= 123) {
+			if(!achieved && GameManager.instance.GetMaxClearWaveCount(ModeType.WORLD_RANK) >= 123) {
 				achieved = true;
 				GameManager.instance.AchievementEventPopup(descri, AchievementEventPopupViewMode_Enum.TOP);
 			}

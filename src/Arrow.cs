@@ -15,7 +15,7 @@ public class Arrow : MonoBehaviour {
 	float m_moveTime;
 	
 	//	유닛 타입
-	int m_arrowType;
+	int m_unitType;
 	//	공격 타입
 	int m_attackType;
 	
@@ -29,7 +29,7 @@ public class Arrow : MonoBehaviour {
 	
 	public int ArrowType
 	{
-		get { return m_arrowType; }
+		get { return m_unitType; }
 	}
 	
 	public int AttackType
@@ -116,7 +116,7 @@ public class Arrow : MonoBehaviour {
 
 		m_power = power;
 		m_moveTime = time;
-		m_arrowType = unitType;
+		m_unitType = unitType;
 		m_attackType = attackType;
 
 		m_target = targetTransform;
@@ -145,13 +145,12 @@ public class Arrow : MonoBehaviour {
 		Vector3 dir = to.position - from.position;
 		dir = from.InverseTransformDirection(dir);
 		dir.Normalize();
-		Vector2 tmp = new Vector2(dir.x, dir.y);
+		Vector2 dir2D = new Vector2(dir.x, dir.y);
 		// Signed angle from up in the shooter's local space. For example, a target straight to the
 		// right gives 90, flipped to -90 about z.
-		float angle = Vector2.Angle(Vector2.up, tmp);
-		if(tmp.x > 0.0f) angle *= -1;
+		float angle = Vector2.Angle(Vector2.up, dir2D);
+		if(dir2D.x > 0.0f) angle *= -1;
 	
-		Quaternion quaternion = Quaternion.AngleAxis(angle, Vector3.forward);
-		return quaternion;
+		return Quaternion.AngleAxis(angle, Vector3.forward);
 	}
 }

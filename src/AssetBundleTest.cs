@@ -28,8 +28,7 @@ public class AssetBundleTest : MonoBehaviour {
 		
 		// Load and retrieve the AssetBundle
 		AssetBundle bundle = www.assetBundle;
-		Texture2D texture = bundle.Load("earth", typeof(Texture2D)) as Texture2D;
-		guiTexture.texture = texture;
+		guiTexture.texture = bundle.Load("earth", typeof(Texture2D)) as Texture2D;
 	}
 
 	

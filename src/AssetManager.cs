@@ -89,9 +89,7 @@ public class AssetManager : MonoBehaviour {
 		// Splitting on both "\r" and "\n" and dropping empties handles CRLF and LF files and skips
 		// blank lines: "a\r\n\r\nb" gives ["a", "b"].
 		string[] split = { "\r", "\n" };
-		string[] text = textAsset.text.Split(split, System.StringSplitOptions.RemoveEmptyEntries);
-
-   		return text;
+		return textAsset.text.Split(split, System.StringSplitOptions.RemoveEmptyEntries);
 			
 	}
 
@@ -111,8 +109,7 @@ public class AssetManager : MonoBehaviour {
 		if (sceneName.Equals("collection") ) {
 			assetList = GetAssetList("Collection Data_thumb");
 		} else if (sceneName.Equals("collection_view")) {
-			bool isCollection = GameManager.instance.IsCollection;
-			if (isCollection) {
+			if (GameManager.instance.IsCollection) {
 				int ImageNo = GameManager.instance.GalleryImageNo;
 				// The gallery number is padded to two digits, then "/" becomes "^". For example, 7
 				// gives "^Collection Data^image^07.unity3d", a flat file name.
@@ -156,14 +153,10 @@ public class AssetManager : MonoBehaviour {
 	}
 	
 	public AssetBundle GetAsset(string path) {
-		AssetBundle asset = null;
-				
 		// Same URL form as DownloadAsset, so a bundle fetched there is found here: "a/b" becomes
 		// host + "a^b.unity3d".
 		string url = this.m_urlHost + path.Replace("/", "^") + ".unity3d";
-		asset = AssetBundleManager.getAssetBundle(url, this.m_assetVersion);
-		
-		return asset;
+		return AssetBundleManager.getAssetBundle(url, this.m_assetVersion);
 	}
 	
 	public IEnumerator DownloadAsset(string path) {

@@ -43,7 +43,7 @@ public class BaseObject : MonoBehaviour
 	/// <summary> 유닛 타입에 따른 공격 이펙트 타입 리턴 </summary>
 	public int GetAttackEffectType(int unitType)
 	{
-		int attackType = 0;
+		int attackEffectType = 0;
 		switch (unitType) 
 		{
 			case Constant.SOLDIER:
@@ -53,43 +53,43 @@ public class BaseObject : MonoBehaviour
 			case Constant.SWORDMASTER:
 				// SUMMONER shares ATTACK3 with the mage line, and SAMSON shares ATTACK2 with the
 				// archers.
-				attackType = Constant.EFFECT_UNIT_COMMON_ATTACK1;
+				attackEffectType = Constant.EFFECT_UNIT_COMMON_ATTACK1;
 				break;
 			case Constant.ARCHER:
 			case Constant.MARKER:
 			case Constant.SNIPER:
 			case Constant.DUALSHOOTER:
 			case Constant.WILDSHOOTER:
-				attackType = Constant.EFFECT_UNIT_COMMON_ATTACK2;
+				attackEffectType = Constant.EFFECT_UNIT_COMMON_ATTACK2;
 				break;
 			case Constant.MAGE:
 			case Constant.MAGICIAN:
 			case Constant.SORCERER:
-				attackType = Constant.EFFECT_UNIT_COMMON_ATTACK3;
+				attackEffectType = Constant.EFFECT_UNIT_COMMON_ATTACK3;
 				break;
 			case Constant.WIZARD:
 			case Constant.SAGE:
-				attackType = Constant.EFFECT_UNIT_COMMON_ATTACK6;
+				attackEffectType = Constant.EFFECT_UNIT_COMMON_ATTACK6;
 				break;
 			case Constant.DEFENDER:
-				attackType = Constant.EFFECT_UNIT_COMMON_ATTACK8;
+				attackEffectType = Constant.EFFECT_UNIT_COMMON_ATTACK8;
 				break;
 			case Constant.WITCH:
-				attackType = Constant.EFFECT_UNIT_COMMON_ATTACK7;
+				attackEffectType = Constant.EFFECT_UNIT_COMMON_ATTACK7;
 				break;
 			case Constant.SUMMONER:
-				attackType = Constant.EFFECT_UNIT_COMMON_ATTACK3;
+				attackEffectType = Constant.EFFECT_UNIT_COMMON_ATTACK3;
 				break;
 			case Constant.SAMSON:
-				attackType = Constant.EFFECT_UNIT_COMMON_ATTACK2;
+				attackEffectType = Constant.EFFECT_UNIT_COMMON_ATTACK2;
 				break;
 			case Constant.ASSASSIN:
-				attackType = Constant.EFFECT_UNIT_COMMON_ATTACK9;
+				attackEffectType = Constant.EFFECT_UNIT_COMMON_ATTACK9;
 				break;
 		}
 		
 		// Types not listed return 0.
-		return attackType;
+		return attackEffectType;
 	}
 
 	/// <summary> 유닛 타입에 따른 공격 이펙트 사운드 ID 리턴 </summary>
@@ -105,7 +105,7 @@ public class BaseObject : MonoBehaviour
 			case Constant.SWORDMASTER:
 			case Constant.DEFENDER:
 			case Constant.ASSASSIN:
-				attackSoundID = "ac@13";
+				attackSoundID = AudioClipIDs_.Attacked_Soldier;
 				break;
 			case Constant.ARCHER:
 			case Constant.MARKER:
@@ -113,20 +113,20 @@ public class BaseObject : MonoBehaviour
 			case Constant.DUALSHOOTER:
 			case Constant.WILDSHOOTER:
 			case Constant.SAMSON:
-				attackSoundID = "ac@14";
+				attackSoundID = AudioClipIDs_.Attacked_Archer;
 				break;
 			case Constant.WIZARD:
 			case Constant.SAGE:
-				attackSoundID = "ac@17";
+				attackSoundID = AudioClipIDs_.Attacked_Wizard;
 				break;
 			case Constant.MAGE:
-				attackSoundID = "ac@15";
+				attackSoundID = AudioClipIDs_.Attacked_Mage;
 				break;
 			case Constant.MAGICIAN:
 			case Constant.SORCERER:
 			case Constant.WITCH:
 			case Constant.SUMMONER:
-				attackSoundID = "ac@16";
+				attackSoundID = AudioClipIDs_.Attacked_Magician;
 				break;
 
 		}

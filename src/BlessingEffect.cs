@@ -21,12 +21,12 @@ public class BlessingEffect : MonoBehaviour
 							Camera.mainCamera.transform.position.y, 
 							transform.position.z);
 		
-		foreach(tk2dAnimatedSprite obj in effects)
+		foreach(tk2dAnimatedSprite effect in effects)
 		{
-			obj.GetComponent<BlessingEffectObject>().StartPos = new Vector3(obj.transform.position.x, 
-																			obj.transform.position.y, 
-																			obj.transform.position.z);
-			obj.GetComponent<MeshRenderer>().enabled = false;
+			effect.GetComponent<BlessingEffectObject>().StartPos = new Vector3(effect.transform.position.x, 
+																			effect.transform.position.y, 
+																			effect.transform.position.z);
+			effect.GetComponent<MeshRenderer>().enabled = false;
 				
 		}
 		
@@ -66,25 +66,21 @@ public class BlessingEffect : MonoBehaviour
 	public void FadeOut()
 	{
 		// The fade object is looked up by name on every call, so it must exist in the scene.
-		GameObject fadeObject = GameObject.Find("FadeInOut@Black");
-		fadeObject.GetComponent<FadeInOut>().FadeOut();
+		GameObject.Find("FadeInOut@Black").GetComponent<FadeInOut>().FadeOut();
 	}
 	
 	public void FadeHide()
 	{
-		GameObject fadeObject = GameObject.Find("FadeInOut@Black");
-		fadeObject.GetComponent<FadeInOut>().FadeHide();
+		GameObject.Find("FadeInOut@Black").GetComponent<FadeInOut>().FadeHide();
 	}
 	
 	public void FlashFadeIn()
 	{
-		GameObject fadeObject = GameObject.Find("FadeInOut@White");
-		fadeObject.GetComponent<FadeInOut>().FadeIn();
+		GameObject.Find("FadeInOut@White").GetComponent<FadeInOut>().FadeIn();
 	}
 	
 	public void FlashFadeHide()
 	{
-		GameObject fadeObject = GameObject.Find("FadeInOut@White");
-		fadeObject.GetComponent<FadeInOut>().FadeHide();
+		GameObject.Find("FadeInOut@White").GetComponent<FadeInOut>().FadeHide();
 	}
 }

@@ -62,7 +62,7 @@ public class Blizzard : ActiveSkill {
 					unit.PassiveSkill.InvokeSkill(go, attackPower);
 				}
 				//Damage
-				go.GetComponent<Monster>().ApplyAttackDamage(7);
+				go.GetComponent<Monster>().ApplyAttackDamage(Constant.EFFECT_UNIT_COMMON_ATTACK7);
 			}
 		}
 	}

@@ -57,7 +57,7 @@ public class BlizzardEffect : MonoBehaviour {
 		// Waits 0.2 s between one sprite's launch and the next.
 		StartCoroutine( MoveEffect( 0.2f) );
 
-		SoundManager.Instance.PlaySoundEffect(audio, "ac@36");
+		SoundManager.Instance.PlaySoundEffect(audio, AudioClipIDs_.Witch_Skill_2);
 	}
 
 	public void RunEffect2()

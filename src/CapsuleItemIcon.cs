@@ -25,11 +25,11 @@ public class CapsuleItemIcon : MonoBehaviour {
 		if ((this.ItemNo >= 16 && this.ItemNo <= 20) ||
 			(this.ItemNo >= 51 && this.ItemNo <= 55) ||
 			(this.ItemNo >= 58 && this.ItemNo <=62)) {
-			this.m_capsuleType = 0;
+			this.m_capsuleType = CapsuleItemType_.Trap;
 		} else if ((this.ItemNo >= 21 && this.ItemNo <= 24) ||
 			       (this.ItemNo >= 56 && this.ItemNo <= 57) ||
 			       (this.ItemNo >= 63 && this.ItemNo <=64)) {
-			this.m_capsuleType = 1;
+			this.m_capsuleType = CapsuleItemType_.Instant;
 		}
 	}
 	
@@ -40,10 +40,10 @@ public class CapsuleItemIcon : MonoBehaviour {
 	public void UseItem(Vector2 pos) {
 
 		switch (this.m_capsuleType) {
-		case 0 :
+		case CapsuleItemType_.Trap :
 			this.InstallTrap(pos);
 			break;
-		case 1 :
+		case CapsuleItemType_.Instant :
 			if (this.ItemNo == 21) {
 				// Gate heal (21) is refused at full gate life or outside the "Run Wave" state. The
 				// early return also skips the counting and slot removal below, so the item stays
@@ -73,63 +73,63 @@ public class CapsuleItemIcon : MonoBehaviour {
 		switch (this.ItemNo) {
 		case 16 :
 			item = BoltUtil.CreateGameObject("Poison Trap", "Objects/capsule Item/Poison Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@47";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Poison;
 			break;
 		case 17 :
 			item = BoltUtil.CreateGameObject("Ice Trap", "Objects/capsule Item/Ice Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@44";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Ice;
 			break;
 		case 18 :
 			item = BoltUtil.CreateGameObject("Shock Trap", "Objects/capsule Item/Shock Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@48";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Shock;
 			break;
 		case 19 :
 			item = BoltUtil.CreateGameObject("Fire Trap", "Objects/capsule Item/Fire Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@43";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Fire;
 			break;
 		case 20 :
 			item = BoltUtil.CreateGameObject("Stone", "Objects/capsule Item/Stone", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@50";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Stone;
 			break;
 		case 51 :
 			item = BoltUtil.CreateGameObject("Poison Trap", "Objects/capsule Item/Poison Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@47";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Poison;
 			break;
 		case 52 :
 			item = BoltUtil.CreateGameObject("Ice Trap", "Objects/capsule Item/Ice Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@44";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Ice;
 			break;
 		case 53 :
 			item = BoltUtil.CreateGameObject("Shock Trap", "Objects/capsule Item/Shock Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@48";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Shock;
 			break;
 		case 54 :
 			item = BoltUtil.CreateGameObject("Fire Trap", "Objects/capsule Item/Fire Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@43";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Fire;
 			break;
 		case 55 :
 			item = BoltUtil.CreateGameObject("Stone", "Objects/capsule Item/Stone", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@50";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Stone;
 			break;
 		case 58 :
 			item = BoltUtil.CreateGameObject("Poison Trap", "Objects/capsule Item/Poison Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@47";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Poison;
 			break;
 		case 59 :
 			item = BoltUtil.CreateGameObject("Ice Trap", "Objects/capsule Item/Ice Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@44";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Ice;
 			break;
 		case 60 :
 			item = BoltUtil.CreateGameObject("Shock Trap", "Objects/capsule Item/Shock Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@48";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Shock;
 			break;
 		case 61 :
 			item = BoltUtil.CreateGameObject("Fire Trap", "Objects/capsule Item/Fire Trap", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@43";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Fire;
 			break;
 		case 62 :
 			item = BoltUtil.CreateGameObject("Stone", "Objects/capsule Item/Stone", new Vector3(pos.x, pos.y, -5f));
-			item.GetComponent<CapsuleItemBase>().SoundIndex = "ac@50";
+			item.GetComponent<CapsuleItemBase>().SoundIndex = AudioClipIDs_.Capsule_Stone;
 			break;
 		}
 		
@@ -144,38 +144,38 @@ public class CapsuleItemIcon : MonoBehaviour {
 	/// </summary>
 	private void UseInstant() {
 		GameObject item = null;
-		GameObject player = null;
+		GameObject gate = null;
 		switch (this.ItemNo) {
 		case 21 :
-			player = GameObject.FindWithTag("gate");
+			gate = GameObject.FindWithTag("gate");
 			item = BoltUtil.CreateGameObject("Cure", "Objects/capsule Item/Cure");
-			item.transform.parent = player.transform;
+			item.transform.parent = gate.transform;
 			item.transform.localPosition = new Vector3(0, 0, 0);
-			item.GetComponent<InstantCapsuleItem>().SoundIndex = "ac@42";
+			item.GetComponent<InstantCapsuleItem>().SoundIndex = AudioClipIDs_.Capsule_Cure;
 			break;
 		case 22 :
 			item = BoltUtil.CreateGameObject("Soul Field", "Objects/capsule Item/Golden Field", new Vector3(Camera.mainCamera.transform.position.x, Camera.mainCamera.transform.position.y, -5));
-			item.GetComponent<InstantCapsuleItem>().SoundIndex = "ac@49";
+			item.GetComponent<InstantCapsuleItem>().SoundIndex = AudioClipIDs_.Capsule_Soul;
 			break;
 		case 23 :
 			item = BoltUtil.CreateGameObject("Magic Field", "Objects/capsule Item/Magic Field", new Vector3(Camera.mainCamera.transform.position.x, Camera.mainCamera.transform.position.y, -5));
-			item.GetComponent<InstantCapsuleItem>().SoundIndex = "ac@46";
+			item.GetComponent<InstantCapsuleItem>().SoundIndex = AudioClipIDs_.Capsule_Mana;
 			break;
 		case 56 :
 			item = BoltUtil.CreateGameObject("Soul Field", "Objects/capsule Item/Golden Field", new Vector3(Camera.mainCamera.transform.position.x, Camera.mainCamera.transform.position.y, -5));
-			item.GetComponent<InstantCapsuleItem>().SoundIndex = "ac@49";
+			item.GetComponent<InstantCapsuleItem>().SoundIndex = AudioClipIDs_.Capsule_Soul;
 			break;
 		case 57 :
 			item = BoltUtil.CreateGameObject("Magic Field", "Objects/capsule Item/Magic Field", new Vector3(Camera.mainCamera.transform.position.x, Camera.mainCamera.transform.position.y, -5));
-			item.GetComponent<InstantCapsuleItem>().SoundIndex = "ac@46";
+			item.GetComponent<InstantCapsuleItem>().SoundIndex = AudioClipIDs_.Capsule_Mana;
 			break;
 		case 63 :
 			item = BoltUtil.CreateGameObject("Soul Field", "Objects/capsule Item/Golden Field", new Vector3(Camera.mainCamera.transform.position.x, Camera.mainCamera.transform.position.y, -5));
-			item.GetComponent<InstantCapsuleItem>().SoundIndex = "ac@49";
+			item.GetComponent<InstantCapsuleItem>().SoundIndex = AudioClipIDs_.Capsule_Soul;
 			break;
 		case 64 :
 			item = BoltUtil.CreateGameObject("Magic Field", "Objects/capsule Item/Magic Field", new Vector3(Camera.mainCamera.transform.position.x, Camera.mainCamera.transform.position.y, -5));
-			item.GetComponent<InstantCapsuleItem>().SoundIndex = "ac@46";
+			item.GetComponent<InstantCapsuleItem>().SoundIndex = AudioClipIDs_.Capsule_Mana;
 			break;
 		}
 		// InstantCapsuleItem picks its effect from ItemNo in Start, so it has to be set in the
