@@ -119,8 +119,8 @@ public class DevelopmentPopup : MonoBehaviour
 
 			// Themes 2 to 4 are unlocked here; stage scores and theme unlocks are not saved by
 			// this handler.
-			GameManager.instance.SetUnlockTheme(2);
-			GameManager.instance.SetUnlockTheme(3);
+			GameManager.instance.SetUnlockTheme(ThemeType.Blanove);
+			GameManager.instance.SetUnlockTheme(ThemeType.Hakron);
 			GameManager.instance.SetUnlockTheme(4);
 		}
 	}

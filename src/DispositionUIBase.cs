@@ -78,9 +78,9 @@ public class DispositionUIBase : MonoBehaviour
 	protected IEnumerator DestoryUI(float delayTime)
 	{
 		// Uses real time, so the delay still runs out while Time.timeScale is 0.
-		float intervalTime = Time.realtimeSinceStartup + delayTime;
+		float endTime = Time.realtimeSinceStartup + delayTime;
 
-		while (Time.realtimeSinceStartup < intervalTime)
+		while (Time.realtimeSinceStartup < endTime)
 		{
 			yield return null;
 		}

@@ -89,10 +89,10 @@ public class EquipPopup : MonoBehaviour
 
     void Awake()
     {
-        totalHeroList.Add(16);
-        totalHeroList.Add(17);
-        totalHeroList.Add(20);
-        totalHeroList.Add(18);
+        totalHeroList.Add(UnitType_.Defender);
+        totalHeroList.Add(UnitType_.Witch);
+        totalHeroList.Add(UnitType_.Assassin);
+        totalHeroList.Add(UnitType_.Summoner);
         totalHeroCount = totalHeroList.Count;
         int myHeroCount = GameManager.instance.UnlockHeros.Count;
 
@@ -176,8 +176,7 @@ public class EquipPopup : MonoBehaviour
 
         foreach (var item in equipSlot)
         {
-            int number = item.Value.ItemNum;
-            equipItemImgObjs[item.Key] = Instantiate(ResourceLoadManager.Instance.GetResourceObjectFromPath("UI/common/Item Icons/" + number)) as GameObject;
+            equipItemImgObjs[item.Key] = Instantiate(ResourceLoadManager.Instance.GetResourceObjectFromPath("UI/common/Item Icons/" + item.Value.ItemNum)) as GameObject;
             switch (item.Key)
             {
                 case 0:
@@ -212,8 +211,7 @@ public class EquipPopup : MonoBehaviour
         int i = 0;
         foreach (var item in GameManager.instance.CapsuleInventory)
         {
-            int number = item.ItemNum;
-            capsuleItemImgObjs[i] = Instantiate(Resources.Load("UI/common/Item Icons/" + number)) as GameObject;
+            capsuleItemImgObjs[i] = Instantiate(Resources.Load("UI/common/Item Icons/" + item.ItemNum)) as GameObject;
 
             SpriteText text = null;
             switch (i)

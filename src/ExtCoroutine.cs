@@ -80,10 +80,7 @@ public class ExtCoroutine : IEnumerator {
 			if (state != State.Working) return null;
 			
 			object current = _processingEnumerator.Current;
-			bool isYieldInstruction =	current is YieldInstruction;
-			bool isWWW				= 	current is WWW;
-			
-			if (isYieldInstruction || isWWW) 
+			if (current is YieldInstruction || current is WWW) 
 			{
 				return current;
 			}
@@ -251,11 +248,11 @@ public class ExtCoroutine : IEnumerator {
 		}
 		
 		_processingEnumerator = null;
-		System.IDisposable dis = null;
+		System.IDisposable disposable = null;
 		foreach(IEnumerator enumerator in _enumeratorStack) {
-			dis	= enumerator as System.IDisposable;
-			if (dis != null) {
-				dis.Dispose();
+			disposable	= enumerator as System.IDisposable;
+			if (disposable != null) {
+				disposable.Dispose();
 			}
 		}
 		

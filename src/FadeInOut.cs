@@ -12,35 +12,20 @@ public class FadeInOut : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		float r,g,b,a;
-		r = sprite.color.r;
-		g = sprite.color.g;
-		b = sprite.color.b;
-		a = sprite.color.a;
-		sprite.color = new Color(r, g, b, 0);
+		sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, 0);
 		sprite.GetComponent<MeshRenderer>().enabled = false;
 	}
 	
 	public void FadeOut() 
 	{
-		float r,g,b,a;
-		r = sprite.color.r;
-		g = sprite.color.g;
-		b = sprite.color.b;
-		a = sprite.color.a;
-		sprite.color = new Color(r, g, b, 0);
+		sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, 0);
 		sprite.GetComponent<MeshRenderer>().enabled = true;
 		StartCoroutine (AlphaAnimation (false));
 	}
 	
 	public void FadeIn()
 	{
-		float r,g,b,a;
-		r = sprite.color.r;
-		g = sprite.color.g;
-		b = sprite.color.b;
-		a = sprite.color.a;
-		sprite.color = new Color(r, g, b, 1);
+		sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, 1);
 		sprite.GetComponent<MeshRenderer>().enabled = true;
 		StartCoroutine (AlphaAnimation (true));
 	}
@@ -57,12 +42,7 @@ public class FadeInOut : MonoBehaviour {
 
 	public void SetAlpha(float alpha)
 	{
-		float r,g,b,a;
-		r = sprite.color.r;
-		g = sprite.color.g;
-		b = sprite.color.b;
-		a = sprite.color.a;
-		sprite.color = new Color(r,g,b,alpha);
+		sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,alpha);
 	}
 
 	IEnumerator AlphaAnimation( bool fadeIn ) 

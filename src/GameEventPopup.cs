@@ -102,29 +102,29 @@ public class GameEventPopup : MonoBehaviour
 	{
 		switch(type)
 		{
-			case 13:	return GameManager.instance.UnlockHardMode;
-			case 4:	return GameManager.instance.UnlockHeroSpecialSkill;
-			case 6:	return GameManager.instance.SearchUnlockHero(17);
-			case 10:	return GameManager.instance.SearchUnlockHero(20);
-			case 5:	return GameManager.instance.SearchUnlockTheme(2);
-			case 9:	return GameManager.instance.SearchUnlockTheme(3);
-			case 7:	return GameManager.instance.TakeEnchantStone1;
-			case 8:	return GameManager.instance.TakeEnchantStone2;
-			case 11:	return GameManager.instance.TakeEnchantStone3;	
-			case 12:	return GameManager.instance.TakeGold3000;	
+			case EventRewardType_.HARD_MODE_UNLOCK:	return GameManager.instance.UnlockHardMode;
+			case EventRewardType_.HERO_SPECIAL_SKILL_UNLOCK:	return GameManager.instance.UnlockHeroSpecialSkill;
+			case EventRewardType_.NEW_HERO_1_UNLOCK:	return GameManager.instance.SearchUnlockHero(UnitType_.Witch);
+			case EventRewardType_.NEW_HERO_2_UNLOCK:	return GameManager.instance.SearchUnlockHero(UnitType_.Assassin);
+			case EventRewardType_.THEME2_UNLOCK:	return GameManager.instance.SearchUnlockTheme(ThemeType.Blanove);
+			case EventRewardType_.THEME3_UNLOCK:	return GameManager.instance.SearchUnlockTheme(ThemeType.Hakron);
+			case EventRewardType_.ENCHANT_STONE_1:	return GameManager.instance.TakeEnchantStone1;
+			case EventRewardType_.ENCHANT_STONE_2:	return GameManager.instance.TakeEnchantStone2;
+			case EventRewardType_.ENCHANT_STONE_3:	return GameManager.instance.TakeEnchantStone3;	
+			case EventRewardType_.TAKE_GOLD_3000:	return GameManager.instance.TakeGold3000;	
 			
-			case 18:	return GameManager.instance.SearchUnlockUnit(4);
-			case 19:	return GameManager.instance.SearchUnlockUnit(9);
-			case 20:	return GameManager.instance.SearchUnlockUnit(14);
-			case 21:	return GameManager.instance.SearchUnlockUnit(2);
-			case 22:	return GameManager.instance.SearchUnlockUnit(7);
-			case 23:	return GameManager.instance.SearchUnlockUnit(12);
-			case 24:	return GameManager.instance.SearchUnlockUnit(5);
-			case 25:	return GameManager.instance.SearchUnlockUnit(10);
-			case 26:	return GameManager.instance.SearchUnlockUnit(15);
-			case 27:	return GameManager.instance.SearchUnlockUnit(3);
-			case 28:	return GameManager.instance.SearchUnlockUnit(8);
-			case 29:	return GameManager.instance.SearchUnlockUnit(13);
+			case EventRewardType_.WARRIOR_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.Warroir);
+			case EventRewardType_.DUALSHOOTER_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.DualShooter);
+			case EventRewardType_.MAGICIAN_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.Magician);
+			case EventRewardType_.LANCER_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.Lancer);
+			case EventRewardType_.MARKER_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.Marker);
+			case EventRewardType_.WIZARD_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.Wizard);
+			case EventRewardType_.SWORDMASTER_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.SwordMaster);
+			case EventRewardType_.WILDSHOOTER_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.WildShooter);
+			case EventRewardType_.SORCERER_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.Sorcerer);
+			case EventRewardType_.LANCEMASTER_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.LanceMaster);
+			case EventRewardType_.SNIPER_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.Sniper);
+			case EventRewardType_.SAGE_UNLOCK:	return GameManager.instance.SearchUnlockUnit(UnitType_.Sage);
 		}
 	
 		return false;
@@ -134,78 +134,78 @@ public class GameEventPopup : MonoBehaviour
 	{
 		switch(type)
 		{
-			case 13:
+			case EventRewardType_.HARD_MODE_UNLOCK:
 				GameManager.instance.UnlockHardMode = true;
 				break;
-			case 4:
+			case EventRewardType_.HERO_SPECIAL_SKILL_UNLOCK:
 				GameManager.instance.UnlockHeroSpecialSkill = true;
 				break;
-			case 6:
-				GameManager.instance.SetUnlockHero(17);
+			case EventRewardType_.NEW_HERO_1_UNLOCK:
+				GameManager.instance.SetUnlockHero(UnitType_.Witch);
 				break;
-			case 10:
-				GameManager.instance.SetUnlockHero(20);
+			case EventRewardType_.NEW_HERO_2_UNLOCK:
+				GameManager.instance.SetUnlockHero(UnitType_.Assassin);
 				break;
-			case 5:
-				GameManager.instance.SetUnlockTheme(2);
+			case EventRewardType_.THEME2_UNLOCK:
+				GameManager.instance.SetUnlockTheme(ThemeType.Blanove);
 				break;
-			case 9:
-				GameManager.instance.SetUnlockTheme(3);
+			case EventRewardType_.THEME3_UNLOCK:
+				GameManager.instance.SetUnlockTheme(ThemeType.Hakron);
 				break;
-			case 30:
+			case EventRewardType_.THEME4_UNLOCK:
 				GameManager.instance.SetUnlockTheme(4);
 				break;
-			case 7:
+			case EventRewardType_.ENCHANT_STONE_1:
 				GameManager.instance.TakeEnchantStone1 = true;
 				break;
-			case 8:
+			case EventRewardType_.ENCHANT_STONE_2:
 				GameManager.instance.TakeEnchantStone2 = true;
 				break;	
-			case 11:
+			case EventRewardType_.ENCHANT_STONE_3:
 				GameManager.instance.TakeEnchantStone3 = true;
 				break;	
-			case 12:
+			case EventRewardType_.TAKE_GOLD_3000:
 				GameManager.instance.TakeGold3000 = true;
 				// The 3000 gold is paid once because TakeGold3000 is set with it and checked
 				// before.
 				GameManager.instance.TotalGold += 3000;
 				break;						
 		
-			case 18:
-				GameManager.instance.SetUnlockUnit(4);
+			case EventRewardType_.WARRIOR_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.Warroir);
 				break;
-			case 19:
-				GameManager.instance.SetUnlockUnit(9);
+			case EventRewardType_.DUALSHOOTER_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.DualShooter);
 				break;
-			case 20:
-				GameManager.instance.SetUnlockUnit(14);
+			case EventRewardType_.MAGICIAN_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.Magician);
 				break;
-			case 21:
-				GameManager.instance.SetUnlockUnit(2);
+			case EventRewardType_.LANCER_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.Lancer);
 				break;
-			case 22:
-				GameManager.instance.SetUnlockUnit(7);
+			case EventRewardType_.MARKER_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.Marker);
 				break;
-			case 23:
-				GameManager.instance.SetUnlockUnit(12);
+			case EventRewardType_.WIZARD_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.Wizard);
 				break;	
-			case 24:
-				GameManager.instance.SetUnlockUnit(5);
+			case EventRewardType_.SWORDMASTER_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.SwordMaster);
 				break;
-			case 25:
-				GameManager.instance.SetUnlockUnit(10);
+			case EventRewardType_.WILDSHOOTER_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.WildShooter);
 				break;
-			case 26:
-				GameManager.instance.SetUnlockUnit(15);
+			case EventRewardType_.SORCERER_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.Sorcerer);
 				break;
-			case 27:
-				GameManager.instance.SetUnlockUnit(3);
+			case EventRewardType_.LANCEMASTER_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.LanceMaster);
 				break;
-			case 28:
-				GameManager.instance.SetUnlockUnit(8);
+			case EventRewardType_.SNIPER_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.Sniper);
 				break;
-			case 29:
-				GameManager.instance.SetUnlockUnit(13);
+			case EventRewardType_.SAGE_UNLOCK:
+				GameManager.instance.SetUnlockUnit(UnitType_.Sage);
 				break;						
 		}
 	}
@@ -275,60 +275,60 @@ public class GameEventPopup : MonoBehaviour
 
 		switch(unitNo)
 		{
-			case 2: 
+			case EventTalkUnit_.Archer: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 6: 
+			case EventTalkUnit_.Assassin: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 4: 
+			case EventTalkUnit_.Defender: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 7: 
+			case EventTalkUnit_.ENT: 
 				// Monster talkers map to numbers from 1000 up; subtracting 1000 gives the monster
 				// data index.
 				retName = DataManager.Instance.GetMonsterData(ConvertUnitNo(unitNo) - 1000).Name;
 				break;
-			case 8: 
+			case EventTalkUnit_.IFRIT: 
 				retName = DataManager.Instance.GetMonsterData(ConvertUnitNo(unitNo) - 1000).Name;
 				break;
-			case 9: 
+			case EventTalkUnit_.Lichking: 
 				retName = DataManager.Instance.GetMonsterData(ConvertUnitNo(unitNo) - 1000).Name;
 				break;
-			case 3: 
+			case EventTalkUnit_.Magician: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 10: 
+			case EventTalkUnit_.NPC: 
 				retName = "NPC";
 				break;
-			case 1: 
+			case EventTalkUnit_.Soldier: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 5: 
+			case EventTalkUnit_.Witch: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;	
-			case 17: 
+			case EventTalkUnit_.Summoner: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 18: 
+			case EventTalkUnit_.Frieze: 
 				retName = DataManager.Instance.GetMonsterData(ConvertUnitNo(unitNo) - 1000).Name;
 				break;
-			case 11: 
+			case EventTalkUnit_.DUALSHOOTER: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 12: 
+			case EventTalkUnit_.SAGE: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 13: 
+			case EventTalkUnit_.SORCERER: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 14: 
+			case EventTalkUnit_.SWORDMASTER: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 15: 
+			case EventTalkUnit_.WIZARD: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
-			case 16: 
+			case EventTalkUnit_.MAGE: 
 				retName = DataManager.Instance.GetUnitData(ConvertUnitNo(unitNo)).Name;
 				break;
 			default:
@@ -348,24 +348,24 @@ public class GameEventPopup : MonoBehaviour
 		
 		switch(unitNo)
 		{
-			case 2: 	retUnitNo = 6; break;
-			case 6: 	retUnitNo = 20; break;
-			case 4: 	retUnitNo = 16; break;
-			case 7: 	retUnitNo = 1013; break;
-			case 8: 	retUnitNo = 1016; break;
-			case 9: 	retUnitNo = 1022; break;
-			case 3: 	retUnitNo = 14; break;
-			case 10: 	retUnitNo = 3; break;
-			case 1: 	retUnitNo = 1; break;
-			case 5: 	retUnitNo = 17; break;
-			case 11: 	retUnitNo = 9; break;
-			case 12: 	retUnitNo = 13; break;
-			case 13: 	retUnitNo = 15; break;
-			case 14:	retUnitNo = 5; break;
-			case 15:	retUnitNo = 12; break;
-			case 16:	retUnitNo = 11; break;
-			case 17:	retUnitNo = 18; break;
-			case 18: 	retUnitNo = 1019; break;
+			case EventTalkUnit_.Archer: 	retUnitNo = UnitType_.Archer; break;
+			case EventTalkUnit_.Assassin: 	retUnitNo = UnitType_.Assassin; break;
+			case EventTalkUnit_.Defender: 	retUnitNo = UnitType_.Defender; break;
+			case EventTalkUnit_.ENT: 	retUnitNo = UnitType_.Ent; break;
+			case EventTalkUnit_.IFRIT: 	retUnitNo = UnitType_.Ifrit; break;
+			case EventTalkUnit_.Lichking: 	retUnitNo = UnitType_.Lichking; break;
+			case EventTalkUnit_.Magician: 	retUnitNo = UnitType_.Magician; break;
+			case EventTalkUnit_.NPC: 	retUnitNo = 3; break;
+			case EventTalkUnit_.Soldier: 	retUnitNo = UnitType_.Soldier; break;
+			case EventTalkUnit_.Witch: 	retUnitNo = UnitType_.Witch; break;
+			case EventTalkUnit_.DUALSHOOTER: 	retUnitNo = UnitType_.DualShooter; break;
+			case EventTalkUnit_.SAGE: 	retUnitNo = UnitType_.Sage; break;
+			case EventTalkUnit_.SORCERER: 	retUnitNo = UnitType_.Sorcerer; break;
+			case EventTalkUnit_.SWORDMASTER:	retUnitNo = UnitType_.SwordMaster; break;
+			case EventTalkUnit_.WIZARD:	retUnitNo = UnitType_.Wizard; break;
+			case EventTalkUnit_.MAGE:	retUnitNo = UnitType_.Mage; break;
+			case EventTalkUnit_.Summoner:	retUnitNo = UnitType_.Summoner; break;
+			case EventTalkUnit_.Frieze: 	retUnitNo = UnitType_.Frieze; break;
 		}
 		
 		return retUnitNo;

@@ -28,17 +28,17 @@ public class Gate : MonoBehaviour {
 
 		if(target != null && targetTag.Equals("mob") == true)
 		{
-			Monster m = target.GetComponent<Monster>();
-			if( m != null)
+			Monster monster = target.GetComponent<Monster>();
+			if( monster != null)
 			{
-				monsterType = m.Type;
+				monsterType = monster.Type;
 				this.behavior.Fsm.Event("OnAttacked");
 				SoundManager.Instance.PlaySoundEffect(audio, m_soundIndex);
 				SoundManager.Instance.Vibrate();
 				// Life never goes below 0, and type 6 empties it in one hit.
 				if(StageManager.Instance.CurrentGateLife > 0)
 				{
-					if(monsterType == 6)
+					if(monsterType == MonsterType_.Boss)
 						StageManager.Instance.CurrentGateLife = 0;
 					else
 						StageManager.Instance.CurrentGateLife--;
