@@ -27,7 +27,7 @@ public class HeroSkillIntro: MonoBehaviour {
 		heroImageSprite.animationCompleteDelegate = heroImageAniComplete;
 		heroImageSprite.Play();
 
-		SoundManager.Instance.PlaySoundEffect(audio, "ac@37");
+		SoundManager.Instance.PlaySoundEffect(audio, AudioClipIDs_.Skill_Intro);
 		string soundIndex = UnitManager.Instance.SelectedUnit.GetSkillVoiceClipID();
 		SoundManager.Instance.PlayVoiceEffect(UnitManager.Instance.SelectedUnit.audio, soundIndex);
 		
@@ -42,22 +42,21 @@ public class HeroSkillIntro: MonoBehaviour {
 		UnitManager.Instance.SelectedUnit.SetFsmEvent("Skill 2");
 
 		
-		int type = UnitManager.Instance.SelectedUnit.Type;
 		string skillEffectSound = null;
 		// Types not listed leave skillEffectSound null, and it is still passed to PlaySoundEffect.
-		switch(type)
+		switch(UnitManager.Instance.SelectedUnit.Type)
 		{
-		case 20:
-			skillEffectSound = "ac@23";
+		case UnitType_.Assassin:
+			skillEffectSound = AudioClipIDs_.Assassin_Skill_1;
 			break;
-		case 16:
-			skillEffectSound = "ac@29";
+		case UnitType_.Defender:
+			skillEffectSound = AudioClipIDs_.Defender_Skill_1;
 			break;
-		case 17:
-			skillEffectSound = "ac@35";
+		case UnitType_.Witch:
+			skillEffectSound = AudioClipIDs_.Witch_Skill_1;
 			break;
-		case 18:
-			skillEffectSound = "ac@52";
+		case UnitType_.Summoner:
+			skillEffectSound = AudioClipIDs_.Summoner_Skill_1;
 			break;
 		}
 		SoundManager.Instance.PlaySoundEffect(UnitManager.Instance.SelectedUnit.audio, skillEffectSound);

@@ -10,7 +10,7 @@ public class HeroUpgradePopup : MonoBehaviour
 	public GameObject[]	m_scoutBtnObjects;
 
 	// 영웅 번호와 스카우트 상품 번호 (기본 영웅 16은 상품 없음)
-	private int[] m_heroNumbers = { 16, 17, 20, 18 };
+	private int[] m_heroNumbers = { UnitType_.Defender, UnitType_.Witch, UnitType_.Assassin, UnitType_.Summoner };
 	private int[] m_scoutItemNumbers = { 0, 32, 33, 71 };
 
 	void Start()

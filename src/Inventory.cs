@@ -12,7 +12,7 @@ public class Inventory : MonoBehaviour
     List<InventoryItem> inventoryItemList;
 
     List<UIRadioBtn> itemBtnList = new List<UIRadioBtn>();
-    GameObject[] inventoryItemIcons = new GameObject[40];
+    GameObject[] inventoryItemIcons = new GameObject[Constants.MaxInventoryLimit];
 
     int itemPerPage;
     int itemTotalCount;
@@ -85,7 +85,7 @@ public class Inventory : MonoBehaviour
     void Init()
     {
         itemPerPage = 8;
-        itemTotalCount = 40;
+        itemTotalCount = Constants.MaxInventoryLimit;
         itemListTotalPage = itemTotalCount / itemPerPage;
 
         inventoryItemList = GameManager.instance.ItemInventory;
@@ -135,19 +135,19 @@ public class Inventory : MonoBehaviour
                     itemScrollList.GetItem(i).transform.GetComponent<UIListItemContainer>().AddChild(itemObj);
                     itemObj.transform.parent = itemScrollList.GetItem(i).transform.FindChild(Convert.ToString(j));
                     itemObj.transform.localPosition = new Vector3(0, 0, -1);
-                    SpriteText name = itemScrollList.GetItem(i).transform.FindChild(Convert.ToString(j)).FindChild("Text").GetComponent<SpriteText>();
+                    SpriteText slotText = itemScrollList.GetItem(i).transform.FindChild(Convert.ToString(j)).FindChild("Text").GetComponent<SpriteText>();
 
                     if (inventoryItemList[count].UpgradeRank > 0)
                     {
-                        name.Text = "+" + Convert.ToString(inventoryItemList[count].UpgradeRank);
+                        slotText.Text = "+" + Convert.ToString(inventoryItemList[count].UpgradeRank);
                     }
                     else if (inventoryItemList[count].Qty > 1)
                     {
-                        name.Text = Convert.ToString(inventoryItemList[count].Qty);
+                        slotText.Text = Convert.ToString(inventoryItemList[count].Qty);
                     }
                     else
                     {
-                        name.Text = string.Empty;
+                        slotText.Text = string.Empty;
                     }
                     itemScrollList.GetItem(i).transform.FindChild(Convert.ToString(j)).GetComponent<UIRadioBtn>().controlIsEnabled = true;
                     if (i != currentPageNum)

@@ -303,8 +303,7 @@ public class ItemInfoPopup : MonoBehaviour
 
     private  NoticePopup PopupAleadyExist(int textType)
     {
-        NoticePopup popup = GUIResourceHelper.Instance.NoticePopup(new Vector3(0, 0, -120), DataManager.Instance.GetUITextData(textType).Text);
-        return popup;
+        return GUIResourceHelper.Instance.NoticePopup(new Vector3(0, 0, -120), DataManager.Instance.GetUITextData(textType).Text);
     }
 
     private NoticePopup UnlockHero(int unitNo, int textType)
@@ -563,8 +562,7 @@ public class ItemInfoPopup : MonoBehaviour
             if( Input.touchCount > 1 )          ///< 터치가 여러 개 들어오면 UI Event가 무시되도록 한다.
                 return;
             
-            ConfirmPopup confirmPopup = GUIResourceHelper.Instance.ConfirmPopup(new Vector3(0, 0, -120), DataManager.Instance.GetUITextData(20).Text);
-			confirmPopup.SetConfirmDelegate(DropDelegate);
+            GUIResourceHelper.Instance.ConfirmPopup(new Vector3(0, 0, -120), DataManager.Instance.GetUITextData(20).Text).SetConfirmDelegate(DropDelegate);
 		}
 	}
 
@@ -696,12 +694,12 @@ public class ItemInfoPopup : MonoBehaviour
     {
         switch (itemNo)
         {
-            case 65:
-            case 66:
-			case 67:
-			case 68:
-			case 69:
-			case 70:
+            case ItemNumber.SwordMaster:
+            case ItemNumber.LanceMaster:
+			case ItemNumber.WildShooter:
+			case ItemNumber.Sniper:
+			case ItemNumber.Sorcerer:
+			case ItemNumber.Sage:
                 return true;
         }
         return false;
@@ -712,23 +710,23 @@ public class ItemInfoPopup : MonoBehaviour
         int unitNo = 0;
         switch (itemNo)
         {
-            case 65:
-                unitNo = 5;
+            case ItemNumber.SwordMaster:
+                unitNo = UnitType_.SwordMaster;
                 break;
-            case 66:
-                unitNo = 3;
+            case ItemNumber.LanceMaster:
+                unitNo = UnitType_.LanceMaster;
                 break;
-			case 67:
-				unitNo = 10;
+			case ItemNumber.WildShooter:
+				unitNo = UnitType_.WildShooter;
                 break;
-			case 68:
-				unitNo = 8;
+			case ItemNumber.Sniper:
+				unitNo = UnitType_.Sniper;
                 break;
-			case 69:
-				unitNo = 15;
+			case ItemNumber.Sorcerer:
+				unitNo = UnitType_.Sorcerer;
                 break;
-			case 70:
-				unitNo = 13;
+			case ItemNumber.Sage:
+				unitNo = UnitType_.Sage;
                 break;
         }
         return unitNo;
@@ -770,7 +768,7 @@ public class ItemInfoPopup : MonoBehaviour
 			else if(optionValues.Length == 2)
 			{
 				// 설명이 첫번째 옵션값만 쓰이는 엑션템은 두번째 값을 표시.
-				if(optionTypes[0] == 3) // 효과시간만 있는 경우.
+				if(optionTypes[0] == ItemOptionType_.EnchantTargetSkill) // 효과시간만 있는 경우.
 				{
 					descArgs = DescriptionArgs(optionValues[1]);
 				}

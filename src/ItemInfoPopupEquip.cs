@@ -39,7 +39,7 @@ public class ItemInfoPopupEquip : MonoBehaviour
 		{
 			float[] values = itemData.GetLevelData(item.UpgradeRank).OptionValues;
 			// 효과시간만 있는 아이템은 두번째 값을 표시.
-			if (values.Length == 2 && itemData.OptionTypes[0] == 3)
+			if (values.Length == 2 && itemData.OptionTypes[0] == ItemOptionType_.EnchantTargetSkill)
 				values = new float[] { values[1] };
 			itemDescription.Text = string.Format(itemData.Description, Array.ConvertAll(values, v => (object)v));
 			itemText.Text = "+" + Convert.ToString(item.UpgradeRank);

@@ -77,12 +77,11 @@ public class Monster : BaseObject {
     {
         get
         {
-            float temp = 0;
-            float[] buffValues = StageManager.Instance.GetBuffValues(3); 
-            foreach (float value in buffValues)
-            { temp += m_dropSoul * value / 100; }
+            float bonus = 0;
+            foreach (float value in StageManager.Instance.GetBuffValues(3))
+            { bonus += m_dropSoul * value / 100; }
 
-            return m_dropSoul + (int)temp;
+            return m_dropSoul + (int)bonus;
         }
         set { m_dropSoul = value; }	// 해당 몬스터를 잡았을때 획득하는 소울
 	}
@@ -94,12 +93,11 @@ public class Monster : BaseObject {
     {
         get
         {
-            float temp = 0;
-            float[] buffValues = StageManager.Instance.GetBuffValues(2);
-            foreach (float value in buffValues)
-            { temp += m_dropMana * value / 100;  }
+            float bonus = 0;
+            foreach (float value in StageManager.Instance.GetBuffValues(2))
+            { bonus += m_dropMana * value / 100;  }
 
-            return m_dropMana + (int)temp ;
+            return m_dropMana + (int)bonus ;
         }
         set { m_dropMana = value; }		// 해당 몬스터를 잡았을때 획득하는 마나
 	}
@@ -442,13 +440,13 @@ public class Monster : BaseObject {
 			// 120 deals 60; resist 0 deals none. Other attack types are not scaled.
 			switch(atkType)
 			{
-			case 1:		// 단거리 물리 공격
+			case UnitAttackType_.Sword:		// 단거리 물리 공격
 				attackPower = attackPower * (ResistShortPhysical / 100f);
 				break;
-			case 2:		// 장거리 물리 공격
+			case UnitAttackType_.Bow:		// 장거리 물리 공격
 				attackPower = attackPower * (ResistLongPhysical / 100f);
 				break;
-			case 3:		// 마법 공격
+			case UnitAttackType_.Magic:		// 마법 공격
 				attackPower = attackPower * (ResistMagic / 100f);
 				break;
 			}
@@ -459,9 +457,8 @@ public class Monster : BaseObject {
 
 			if(owner.PassiveSkill != null)
 			{
-				PassiveSkill skill = owner.PassiveSkill.GetComponent<PassiveSkill>();
 				// The passive receives the damage after resistance.
-				skill.InvokeSkill(this.gameObject, new float[]{attackPower, unitType});
+				owner.PassiveSkill.GetComponent<PassiveSkill>().InvokeSkill(this.gameObject, new float[]{attackPower, unitType});
 			}
 		}
 		// Skill-area damage ignores resistances, and the area's exceptionObject takes none.
@@ -574,47 +571,47 @@ public class Monster : BaseObject {
 		
 		switch(attackEffectType)				// 1 = warrior, 2 = archer, 3 = magic, 5 = critical
 		{
-		case 1:
+		case UnitAttackEffectType_.Sword:
 			{
 				animationName = "warrior";
 				break;
 			}
-		case 2:
+		case UnitAttackEffectType_.Bow:
 			{
 				animationName = "archer";
 				break;
 			}
-		case 3:
+		case UnitAttackEffectType_.Magic1:
 			{
 				animationName = "magic";
 				break;
 			}
-		case 5:
+		case UnitAttackEffectType_.Critical:
 			{
 				animationName = "critical";
 				break;
 			}
-		case 6:
+		case UnitAttackEffectType_.IceMagic:
 			{
 				animationName = "ice_magic";
 				break;
 			}
-		case 7:
+		case UnitAttackEffectType_.Witch:
 			{
 				animationName = "witch";
 				break;
 			}
-		case 8:
+		case UnitAttackEffectType_.Defender:
 			{
 				animationName = "defender";
 				break;
 			}
-		case 9:
+		case UnitAttackEffectType_.Assassin:
 			{
 				animationName = "assassin";
 				break;
 			}
-		case 10:
+		case UnitAttackEffectType_.Summoner:
 			{
 				animationName = "summoner";
 				break;
@@ -685,18 +682,18 @@ public class Monster : BaseObject {
 
 		switch(state)
 		{
-		case 1:	// 1 = 독 
+		case AbnormalState_.POISON:	// 1 = 독 
 			m_poisonSprite.GetComponent<MeshRenderer>().enabled = true;
 			// Poison tints the body green and slow tints it blue. Ending either one restores the
 			// saved colour.
 			m_monsterSprite.color = new Color(0, 1, 0, m_monsterSprite.color.a);
 			m_poisonSprite.Play("poison");
 			break;
-		case 2:	// 2 = 기절
+		case AbnormalState_.STUN:	// 2 = 기절
 			m_stunSprite.GetComponent<MeshRenderer>().enabled = true;
 			m_stunSprite.Play("stun");
 			break;
-		case 3: // 3 = 둔화
+		case AbnormalState_.SLOW: // 3 = 둔화
 			m_monsterSprite.color = new Color(0, 0.5f, 1, m_monsterSprite.color.a);
 			m_slowSprite.GetComponent<MeshRenderer>().enabled = true;
 			break;
@@ -712,16 +709,16 @@ public class Monster : BaseObject {
 		// Relies on OnAbnormalStateEffect having run first, because the sprites are created there.
 		switch(state)
 		{
-		case 1:	// 1 = 독  이팩트 종료
+		case AbnormalState_.POISON:	// 1 = 독  이팩트 종료
 			m_poisonSprite.Stop();
 			m_poisonSprite.GetComponent<MeshRenderer>().enabled = false;
 			m_monsterSprite.color = new Color(m_monsterColor.r, m_monsterColor.g, m_monsterColor.b, m_monsterColor.a);
 			break;
-		case 2:	// 2 = 기절	이팩트 종료
+		case AbnormalState_.STUN:	// 2 = 기절	이팩트 종료
 			m_stunSprite.Stop();
 			m_stunSprite.GetComponent<MeshRenderer>().enabled = false;
 			break;
-		case 3: // 3 = 둔화	이팩트 종료
+		case AbnormalState_.SLOW: // 3 = 둔화	이팩트 종료
 			m_slowSprite.GetComponent<MeshRenderer>().enabled = false;
 			m_monsterSprite.color = new Color(m_monsterColor.r, m_monsterColor.g, m_monsterColor.b, m_monsterColor.a);
 			break;
@@ -748,7 +745,7 @@ public class Monster : BaseObject {
 		{
 			m_bStun = true;
 			WalkStop();
-			OnAbnormalStateEffect(2);
+			OnAbnormalStateEffect(AbnormalState_.STUN);
 			yield return new WaitForSeconds(sustainmentTime);
 			m_bStun = false;
 			// 기절이 풀릴때 슬로우 상태가 아니면 다시 걷는다.
@@ -757,7 +754,7 @@ public class Monster : BaseObject {
 				// If slow is still active, walking restarts when the slow ends instead.
 				walk();
 			}
-			OffAbnormalStateEffect(2);
+			OffAbnormalStateEffect(AbnormalState_.STUN);
 		}
 	}
 	#endregion
@@ -788,7 +785,7 @@ public class Monster : BaseObject {
 			
 			// Reveals the life bar and runs the death check without spawning an effect.
 			ApplyAttackDamage(0);
-			OnAbnormalStateEffect(3);
+			OnAbnormalStateEffect(AbnormalState_.SLOW);
 			yield return new WaitForSeconds(sustainmentTime);
 			m_bSlow = false;
 			this.MoveSpeedRate = 0;
@@ -797,7 +794,7 @@ public class Monster : BaseObject {
 				WalkStop();
 				walk();
 			}
-			OffAbnormalStateEffect(3);
+			OffAbnormalStateEffect(AbnormalState_.SLOW);
 		}
 	}
 	#endregion
@@ -820,11 +817,11 @@ public class Monster : BaseObject {
 		{
 			m_bPoison = true;
 			StartCoroutine("PoisonLoop", attackPower);
-			OnAbnormalStateEffect(1);
+			OnAbnormalStateEffect(AbnormalState_.POISON);
 			yield return new WaitForSeconds(sustainmentTime);
 			m_bPoison = false;
 			StopCoroutine("PoisonLoop");
-			OffAbnormalStateEffect(1);
+			OffAbnormalStateEffect(AbnormalState_.POISON);
 		}	
 	}
 
@@ -850,6 +847,6 @@ public class Monster : BaseObject {
 	public void CriticalAction(float attackPower)
 	{
 		this.CurrentHp = this.CurrentHp - attackPower;
-		ApplyAttackDamage(5);
+		ApplyAttackDamage(UnitAttackEffectType_.Critical);
 	}
 }
