@@ -104,7 +104,7 @@ public class MonsterManager : MonoBehaviour {
 	}
 
 	private bool HasNextWave() {
-		return m_currentWave < TotalWave || GameManager.instance.GameMode == 1;
+		return m_currentWave < TotalWave || GameManager.instance.GameMode == ModeType.WORLD_RANK;
 	}
 
 	/// <summary>

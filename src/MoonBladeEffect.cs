@@ -41,7 +41,7 @@ public class MoonBladeEffect : MonoBehaviour
 		// Centres on the main camera in x and y, keeping its own z.
 		this.transform.position = new Vector3(Camera.mainCamera.transform.position.x, Camera.mainCamera.transform.position.y, this.transform.position.z);
 		StartCoroutine(Effect1());
-		SoundManager.Instance.PlaySoundEffect(this.audio, "ac@24");
+		SoundManager.Instance.PlaySoundEffect(this.audio, AudioClipIDs_.Assassin_Skill_2);
 	}
 
 	private IEnumerator Effect1()

@@ -49,11 +49,9 @@ public class OptionPopup : MonoBehaviour {
 		changeButton.AddInputDelegate(ChangeButtonInputDelegate);
 
 		// ui panel dismiss end
-		UIPanelBase panel = GetComponent<UIPanelBase>();
 		// The panel despawns itself only when the "Dismiss Back" transition ends, so
 		// DestoryUI(true) must keep starting that same transition name.
-		EZTransitionList transitions = panel.GetTransition("Dismiss Back");
-		transitions.AddTransitionEndDelegate(DismissEnd);
+		GetComponent<UIPanelBase>().GetTransition("Dismiss Back").AddTransitionEndDelegate(DismissEnd);
 
 		SetLanguageText();
 
@@ -98,7 +96,7 @@ public class OptionPopup : MonoBehaviour {
 	{
 		// Only a stage-opened pop-up pauses the game and locks map scrolling; DestoryUI undoes
 		// this only for ViewMode 1.
-		if(ViewMode == 1) // strage option 이라면 스테이지 셋팅
+		if(ViewMode == OptionPopupViewMode.STAGE) // strage option 이라면 스테이지 셋팅
         {
 			// 스크롤 금지
 			GameManager.instance.EnableMapScroll = false;
@@ -107,7 +105,7 @@ public class OptionPopup : MonoBehaviour {
 		}
 		
 		// exit retry button
-		if(ViewMode == 0){
+		if(ViewMode == OptionPopupViewMode.TITLE){
 			exitButton.Hide(true);
 			retryButton.Hide(true);
 		}else{
@@ -200,26 +198,26 @@ public class OptionPopup : MonoBehaviour {
         	SetLanguageText();
 
 			// title menu
-			GameObject gameObject = GameObject.Find("Menu Buttons");
-			if (gameObject != null) {
-				TitleMenu titleMenu = gameObject.GetComponent<TitleMenu>();
+			GameObject menuObject = GameObject.Find("Menu Buttons");
+			if (menuObject != null) {
+				TitleMenu titleMenu = menuObject.GetComponent<TitleMenu>();
 				if (titleMenu != null)
 					titleMenu.OnChangingLanguage();
 			}
 	
 			// 스테이지 탑
 			// stage top menu 
-			gameObject = GameObject.Find("status_bar");
-			if (gameObject != null) {
-				StageTopMenu stageTopMenu = gameObject.GetComponent<StageTopMenu>();
+			menuObject = GameObject.Find("status_bar");
+			if (menuObject != null) {
+				StageTopMenu stageTopMenu = menuObject.GetComponent<StageTopMenu>();
 				if (stageTopMenu != null)
 					stageTopMenu.OnChangingLanguage();
 			}
 
 			// stage bottom button
-			gameObject = GameObject.Find("BottomMenu");
-			if (gameObject != null) {
-				StageBottomMenu stageBottomMenu = gameObject.GetComponent<StageBottomMenu>();
+			menuObject = GameObject.Find("BottomMenu");
+			if (menuObject != null) {
+				StageBottomMenu stageBottomMenu = menuObject.GetComponent<StageBottomMenu>();
 				if (stageBottomMenu != null && IsLanguageChange == true)
 					stageBottomMenu.OnChangingLanguage();
 			}
@@ -290,7 +288,7 @@ public class OptionPopup : MonoBehaviour {
 
 		// Stage play resumes only if no unit, hero or result pop-up is still open, since those
 		// keep the stage paused.
-		if (ViewMode == 1 && DoStagePopupExist() == false) {
+		if (ViewMode == OptionPopupViewMode.STAGE && DoStagePopupExist() == false) {
 			GameManager.instance.EnableMapScroll = true;
 			// resume temp
 			StageManager.Instance.GameResumeTemp();

@@ -11,8 +11,7 @@ public class PrepareLoad : MonoBehaviour {
 	IEnumerator Start()
 	{
 		// Loads the scene additively, so objects in this scene stay loaded.
-		AsyncOperation async = Application.LoadLevelAdditiveAsync(m_nextScene);
-		yield return async;
+		yield return Application.LoadLevelAdditiveAsync(m_nextScene);
 	}
 	
 	// Update is called once per frame

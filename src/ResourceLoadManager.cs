@@ -361,9 +361,9 @@ public class ResourceLoadManager : MonoBehaviour {
 		
 		switch(sceneNum)
 		{
-		case 1:
+		case SceneNumber_.Title:
 			break;
-		case 2:
+		case SceneNumber_.Stage:
 			// Cache keys are compared case-sensitively, so an entry here serves only lookups
 			// spelled with the same casing as the key given here.
 			resouces.Add("Illust@soldier", Resources.Load("UI/common/CharacterImg/soldier") as GameObject);
@@ -408,17 +408,17 @@ public class ResourceLoadManager : MonoBehaviour {
 			break;
 		// Scenes 3, 4 and 6 preload the same single popup. Scene 5 adds the loading screen as
 		// well.
-		case 3:
+		case SceneNumber_.Shop:
 			resouces.Add("scout_popup", Resources.Load("UI/common/scout_popup") as GameObject);
 			break;
-		case 4:
+		case SceneNumber_.Upgrade:
 			resouces.Add("scout_popup", Resources.Load("UI/common/scout_popup") as GameObject);
 			break;
-		case 5:
+		case SceneNumber_.StageSelect:
 			resouces.Add("scout_popup", Resources.Load("UI/common/scout_popup") as GameObject);
 			resouces.Add("Stage Loading", Resources.Load("UI/common/Stage Loading") as GameObject);
 			break;
-		case 6:
+		case SceneNumber_.MainMenu:
 			resouces.Add("scout_popup", Resources.Load("UI/common/scout_popup") as GameObject);
 			break;
 		}
@@ -469,10 +469,7 @@ public class ResourceLoadManager : MonoBehaviour {
 	/// </summary>
 	public Object GetObjectFromAB(AssetBundle bundle, string key, System.Type type)
 	{
-		Object obj = null;
-		obj = bundle.Load(GetResourcePath(key), type);
-			
-		return obj;
+		return bundle.Load(GetResourcePath(key), type);
 	}
 	
 	/// <summary>
@@ -480,8 +477,7 @@ public class ResourceLoadManager : MonoBehaviour {
 	/// </summary>
 	public Object GetResourceObject(string key)
 	{
-		Object obj = GetResourceObject(key, typeof(Object));
-		return obj;
+		return GetResourceObject(key, typeof(Object));
 	}
 	
 	/// <summary>
@@ -511,8 +507,7 @@ public class ResourceLoadManager : MonoBehaviour {
 	
 	public Object GetResourceObjectFromPath(string path)
 	{
-		Object obj = GetResourceObjectFromPath(path, typeof(Object));
-		return obj;
+		return GetResourceObjectFromPath(path, typeof(Object));
 	}
 	
 	/// <summary>

@@ -109,8 +109,8 @@ public class ResultPopup:MonoBehaviour
 		m_soundManager = SoundManager.Instance;
 		Transform medalPos = this.transform.FindChild("Medal").transform;
 		// Medal sits one unit nearer the camera than the popup so it draws on top.
-		Vector3 pos3 = new Vector3(medalPos.position.x,medalPos.position.y,this.transform.position.z-1.0f);
-		m_medal = GUIResourceManager.Instance.CreateObject(medalName, pos3);
+		Vector3 medalWorldPos = new Vector3(medalPos.position.x,medalPos.position.y,this.transform.position.z-1.0f);
+		m_medal = GUIResourceManager.Instance.CreateObject(medalName, medalWorldPos);
 		m_medal.transform.parent = medalPos;
 	
 		this.m_upgradeButton.AddInputDelegate(this.UpgradeButtonInputDelegate);
@@ -142,64 +142,64 @@ public class ResultPopup:MonoBehaviour
 		
 		
 		
-		m_itemNoList.Add(32);
-		m_itemNoList.Add(33);
-		m_itemNoList.Add(65);
-		m_itemNoList.Add(66);
-		m_itemNoList.Add(67);
-		m_itemNoList.Add(68);
-		m_itemNoList.Add(69);
-		m_itemNoList.Add(70);
+		m_itemNoList.Add(ItemNumber.Witch);
+		m_itemNoList.Add(ItemNumber.Assassin);
+		m_itemNoList.Add(ItemNumber.SwordMaster);
+		m_itemNoList.Add(ItemNumber.LanceMaster);
+		m_itemNoList.Add(ItemNumber.WildShooter);
+		m_itemNoList.Add(ItemNumber.Sniper);
+		m_itemNoList.Add(ItemNumber.Sorcerer);
+		m_itemNoList.Add(ItemNumber.Sage);
 		// Range(0,8) excludes 8, so it yields index 0 to 7, covering all eight entries; adding an
-		// item number means widening this bound and adding a switch case, or newCaster stays null.
+		// item number means widening this bound and adding a switch case, or charObject stays null.
 		m_itemNo = m_itemNoList[UnityEngine.Random.Range(0,8)];
-		GameObject newCaster = null;
+		GameObject charObject = null;
 		switch(m_itemNo)
 		{
-		case 32:
-			newCaster = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/witch"));
+		case ItemNumber.Witch:
+			charObject = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/witch"));
 			m_charName.Text = DataManager.Instance.GetUITextData(61).Text;
 			m_charText.Text = DataManager.Instance.GetUITextData(62).Text;
 			
 			break;
-		case 33:
-			newCaster = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/assassin"));
+		case ItemNumber.Assassin:
+			charObject = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/assassin"));
 			m_charName.Text = DataManager.Instance.GetUITextData(64).Text;
 			m_charText.Text = DataManager.Instance.GetUITextData(65).Text;
 			
 			break;
-		case 65:
-			newCaster = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/swordmaster"));
+		case ItemNumber.SwordMaster:
+			charObject = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/swordmaster"));
 			m_charName.Text = DataManager.Instance.GetUITextData(43).Text;
 			m_charText.Text = DataManager.Instance.GetUITextData(44).Text;
 			
 			break;
-		case 66:
-			newCaster = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/lancemaster"));
+		case ItemNumber.LanceMaster:
+			charObject = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/lancemaster"));
 			m_charName.Text = DataManager.Instance.GetUITextData(46).Text;
 			m_charText.Text = DataManager.Instance.GetUITextData(47).Text;
 			
 			break;
-		case 67:
-			newCaster = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/wildshooter"));
+		case ItemNumber.WildShooter:
+			charObject = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/wildshooter"));
 			m_charName.Text = DataManager.Instance.GetUITextData(49).Text;
 			m_charText.Text = DataManager.Instance.GetUITextData(50).Text;
 			
 			break;
-		case 68:
-			newCaster = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/sniper"));
+		case ItemNumber.Sniper:
+			charObject = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/sniper"));
 			m_charName.Text = DataManager.Instance.GetUITextData(52).Text;
 			m_charText.Text = DataManager.Instance.GetUITextData(53).Text;
 			
 			break;
-		case 69:
-			newCaster = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/sorcerer"));
+		case ItemNumber.Sorcerer:
+			charObject = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/sorcerer"));
 			m_charName.Text = DataManager.Instance.GetUITextData(55).Text;
 			m_charText.Text = DataManager.Instance.GetUITextData(56).Text;
 			
 			break;
-		case 70:
-			newCaster = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/sage"));
+		case ItemNumber.Sage:
+			charObject = (GameObject)GameObject.Instantiate(Resources.Load("UI/common/CharacterImg/sage"));
 			m_charName.Text = DataManager.Instance.GetUITextData(58).Text;
 			m_charText.Text = DataManager.Instance.GetUITextData(59).Text;
 			
@@ -207,9 +207,9 @@ public class ResultPopup:MonoBehaviour
 		}
 		
 		// Relies on the switch above always matching, as every number in m_itemNoList has a case.
-		newCaster.transform.parent = m_charImageFocus;
-		newCaster.transform.localPosition = new Vector3 (0-0, -0, 0);	
-		newCaster.GetComponent<tk2dSprite>().scale = new Vector3(0.8f,0.8f,0.8f);
+		charObject.transform.parent = m_charImageFocus;
+		charObject.transform.localPosition = new Vector3 (0-0, -0, 0);	
+		charObject.GetComponent<tk2dSprite>().scale = new Vector3(0.8f,0.8f,0.8f);
 	}
 	
 	public void Show()
@@ -217,16 +217,16 @@ public class ResultPopup:MonoBehaviour
 		
 		switch(ShowMode)
 		{
-			case 0 : InitPopup("MedalFail");
+			case ResultPopupShowMode.FAIL : InitPopup("MedalFail");
 			break;
-			case 1 : InitPopup("MedalTight");
+			case ResultPopupShowMode.TIGHT : InitPopup("MedalTight");
 			break;
 				
-			case 2 : InitPopup("MedalNotBad");
+			case ResultPopupShowMode.NOTBAD : InitPopup("MedalNotBad");
 			break;
-			case 3 : InitPopup("MedalNice");
+			case ResultPopupShowMode.NICE : InitPopup("MedalNice");
 			break;
-			case 4 : InitPopup("MedalPerfect");
+			case ResultPopupShowMode.PERFECT : InitPopup("MedalPerfect");
 			break;
 		}
 		
@@ -273,7 +273,7 @@ public class ResultPopup:MonoBehaviour
 	{
 		if(trans != null)
 		{
-			m_soundManager.PlaySoundEffect(m_stageManager.audio, "ac@19");
+			m_soundManager.PlaySoundEffect(m_stageManager.audio, AudioClipIDs_.Result);
 			this.m_medal.GetComponent<UIPanel>().BringIn();
 		}
 	}
@@ -304,7 +304,7 @@ public class ResultPopup:MonoBehaviour
 			}
 			StartCoroutine(DestoryUIWait());
 			// Game mode 1 returns to the world-rank stage select; all others go to the normal one.
-			if(GameManager.instance.GameMode != 1)
+			if(GameManager.instance.GameMode != ModeType.WORLD_RANK)
 				GameManager.instance.DoSceneLoad("stage_select");
 			else
 				GameManager.instance.DoSceneLoad("stage_select_world_rank");
@@ -320,7 +320,7 @@ public class ResultPopup:MonoBehaviour
 			}
 			StartCoroutine(DestoryUIWait());
 			// Pushes the stage select to return to once the upgrade scene is left.
-			if(GameManager.instance.GameMode != 1)
+			if(GameManager.instance.GameMode != ModeType.WORLD_RANK)
 				GameManager.instance.PrevSceneStack.Push("stage_select");
 			else
 				GameManager.instance.PrevSceneStack.Push("stage_select_world_rank");
@@ -335,7 +335,7 @@ public class ResultPopup:MonoBehaviour
 				return;	
 			}
 			StartCoroutine(DestoryUIWait());
-			if(GameManager.instance.GameMode != 1)
+			if(GameManager.instance.GameMode != ModeType.WORLD_RANK)
 				GameManager.instance.PrevSceneStack.Push("stage_select");
 			else
 				GameManager.instance.PrevSceneStack.Push("stage_select_world_rank");

@@ -42,9 +42,9 @@ public class ReviewEventPopup : MonoBehaviour {
 		SetButtonText(m_rejectBtn, 109);
 	}
 
-	void SetButtonText(UIButton button, int texNo)
+	void SetButtonText(UIButton button, int textType)
 	{
-		button.transform.FindChild("text").GetComponent<SpriteText>().Text = DataManager.Instance.GetUITextData(texNo).Text;
+		button.transform.FindChild("text").GetComponent<SpriteText>().Text = DataManager.Instance.GetUITextData(textType).Text;
 	}
 
 	void Update () {

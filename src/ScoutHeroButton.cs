@@ -45,7 +45,7 @@ public class ScoutHeroButton : MonoBehaviour {
 			// 71
 			case 71 :
 				SetProductID(itemNo, "71120");
-				SetDescription(118);
+				SetDescription(UITextType.ScoutSummoner);
 				break;
 		}
 	}
@@ -63,9 +63,9 @@ public class ScoutHeroButton : MonoBehaviour {
 	}
 
 	// 설명 텍스트 설정
-	void SetDescription(int type)
+	void SetDescription(int textType)
 	{
-		m_description.Text = DataManager.Instance.GetUITextData(type).Text;
+		m_description.Text = DataManager.Instance.GetUITextData(textType).Text;
 	}
 
 	public void ShowScoutPopup(ShopItem item)

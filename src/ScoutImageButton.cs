@@ -116,8 +116,8 @@ public class ScoutImageButton : MonoBehaviour {
 				break;
 			case 71:
 				charObject = SmartPool.Spawn("UI/common/CharacterImg/summoner");
-		        m_name.Text = DataManager.Instance.GetUITextData(117).Text;
-		        m_text.Text = DataManager.Instance.GetUITextData(118).Text;
+		        m_name.Text = DataManager.Instance.GetUITextData(UITextType.Summoner).Text;
+		        m_text.Text = DataManager.Instance.GetUITextData(UITextType.ScoutSummoner).Text;
 		        m_productId = DataManager.Instance.GetProductID(m_itemNo);
 				break;
 		}

@@ -24,18 +24,14 @@ public class ScoutPopup : MonoBehaviour {
 	{
 		GameObject image = new GameObject("sdImage");
 
-		tk2dSprite sprite = image.AddComponent<tk2dSprite>();
-
-		sprite.SwitchCollectionAndSprite(collection.spriteCollection, collection.spriteCollection.GetSpriteIdByName(spriteName));
+		image.AddComponent<tk2dSprite>().SwitchCollectionAndSprite(collection.spriteCollection, collection.spriteCollection.GetSpriteIdByName(spriteName));
 		
 		return image;
 	}
 	
 	GameObject CreateSprite(string name)
 	{
-		GameObject obj = Instantiate(Resources.Load("UI/common/SD Uint Images/" + name)) as GameObject;
-			
-		return obj;
+		return Instantiate(Resources.Load("UI/common/SD Uint Images/" + name)) as GameObject;
 	}
 	
 	public void UpdateInfo(ShopItem item)
@@ -49,7 +45,7 @@ public class ScoutPopup : MonoBehaviour {
 		switch(m_itemNo)
 		{
 			
-		case 32:
+		case ItemNumber.Witch:
 			if(m_charImageFocus != null)
 			{
 				charImage = SmartPool.Spawn("UI/common/CharacterImg/witch");
@@ -63,7 +59,7 @@ public class ScoutPopup : MonoBehaviour {
 			m_name.Text = DataManager.Instance.GetUITextData(61).Text;
 			m_description.Text = DataManager.Instance.GetUITextData(63).Text;
 			break;
-		case 33:
+		case ItemNumber.Assassin:
 			if(m_charImageFocus != null)
 			{
 				charImage = SmartPool.Spawn("UI/common/CharacterImg/assassin");
@@ -77,7 +73,7 @@ public class ScoutPopup : MonoBehaviour {
 			m_name.Text = DataManager.Instance.GetUITextData(64).Text;
 			m_description.Text = DataManager.Instance.GetUITextData(66).Text;
 			break;
-		case 65:
+		case ItemNumber.SwordMaster:
 			if(m_charImageFocus != null)
 			{
 				charImage = SmartPool.Spawn("UI/common/CharacterImg/swordmaster");
@@ -92,7 +88,7 @@ public class ScoutPopup : MonoBehaviour {
 			Debug.Log("UpdateInfo " + m_name.Text + "\t\t\t" + DataManager.Instance.GetUITextData(43).Text );
 			m_description.Text = DataManager.Instance.GetUITextData(45).Text;
 			break;
-		case 66:
+		case ItemNumber.LanceMaster:
 			if(m_charImageFocus != null)
 			{
 				charImage = SmartPool.Spawn("UI/common/CharacterImg/lancemaster");
@@ -106,7 +102,7 @@ public class ScoutPopup : MonoBehaviour {
 			m_name.Text = DataManager.Instance.GetUITextData(46).Text;
 			m_description.Text = DataManager.Instance.GetUITextData(48).Text;
 			break;
-		case 67:
+		case ItemNumber.WildShooter:
 			if(m_charImageFocus != null)
 			{
 				charImage = SmartPool.Spawn("UI/common/CharacterImg/wildshooter");
@@ -120,7 +116,7 @@ public class ScoutPopup : MonoBehaviour {
 			m_name.Text = DataManager.Instance.GetUITextData(49).Text;
 			m_description.Text = DataManager.Instance.GetUITextData(51).Text;
 			break;
-		case 68:
+		case ItemNumber.Sniper:
 			if(m_charImageFocus != null)
 			{
 				charImage = SmartPool.Spawn("UI/common/CharacterImg/sniper");
@@ -134,7 +130,7 @@ public class ScoutPopup : MonoBehaviour {
 			m_name.Text = DataManager.Instance.GetUITextData(52).Text;
 			m_description.Text = DataManager.Instance.GetUITextData(54).Text;
 			break;
-		case 69:
+		case ItemNumber.Sorcerer:
 			if(m_charImageFocus != null)
 			{
 				charImage = SmartPool.Spawn("UI/common/CharacterImg/sorcerer");
@@ -148,7 +144,7 @@ public class ScoutPopup : MonoBehaviour {
 			m_name.Text = DataManager.Instance.GetUITextData(55).Text;
 			m_description.Text = DataManager.Instance.GetUITextData(57).Text;
 			break;
-		case 70:
+		case ItemNumber.Sage:
 			if(m_charImageFocus != null)
 			{
 				charImage = SmartPool.Spawn("UI/common/CharacterImg/sage");
@@ -162,7 +158,7 @@ public class ScoutPopup : MonoBehaviour {
 			m_name.Text = DataManager.Instance.GetUITextData(58).Text;
 			m_description.Text = DataManager.Instance.GetUITextData(60).Text;
 			break;
-		case 71:
+		case ItemNumber.Summoner:
 			if(m_charImageFocus != null)
 			{
 				charImage = SmartPool.Spawn("UI/common/CharacterImg/summoner");
@@ -173,8 +169,8 @@ public class ScoutPopup : MonoBehaviour {
 			sdImage.transform.parent = m_sdImageFocus;			
 			sdImage.transform.localPosition = new Vector3(0f, 0f, 0f);
 			
-			m_name.Text = DataManager.Instance.GetUITextData(117).Text;
-			m_description.Text = DataManager.Instance.GetUITextData(119).Text;
+			m_name.Text = DataManager.Instance.GetUITextData(UITextType.Summoner).Text;
+			m_description.Text = DataManager.Instance.GetUITextData(UITextType.SummonerDescription).Text;
 			break;
 		}
 		
@@ -205,23 +201,23 @@ public class ScoutPopup : MonoBehaviour {
 		int unitNo = 0;
 		switch(itemNo)
 		{
-		case 65: 
-			unitNo = 5;
+		case ItemNumber.SwordMaster: 
+			unitNo = UnitType_.SwordMaster;
 			break;
-		case 66: 
-			unitNo = 3;
+		case ItemNumber.LanceMaster: 
+			unitNo = UnitType_.LanceMaster;
 			break;
-		case 67: 
-			unitNo = 10;
+		case ItemNumber.WildShooter: 
+			unitNo = UnitType_.WildShooter;
 			break;
-		case 68: 
-			unitNo = 8;
+		case ItemNumber.Sniper: 
+			unitNo = UnitType_.Sniper;
 			break;
-		case 69: 
-			unitNo = 15;
+		case ItemNumber.Sorcerer: 
+			unitNo = UnitType_.Sorcerer;
 			break;
-		case 70: 
-			unitNo = 13;
+		case ItemNumber.Sage: 
+			unitNo = UnitType_.Sage;
 			break;
 		}
 		return unitNo;
@@ -234,9 +230,7 @@ public class ScoutPopup : MonoBehaviour {
 		m_buyBtn.AddInputDelegate(BuyButtonInput);
 		m_closeBtn.AddInputDelegate(CloseButtonInput);
 
-		UIPanel panel = GetComponent<UIPanel>();
-		
-		panel.GetTransition("Dismiss Forward").AddTransitionEndDelegate(new EZTransition.OnTransitionEndDelegate(PanelTransEnd));
+		GetComponent<UIPanel>().GetTransition("Dismiss Forward").AddTransitionEndDelegate(new EZTransition.OnTransitionEndDelegate(PanelTransEnd));
 
 		if(GameManager.instance.isEnglish())
 		{
@@ -261,7 +255,7 @@ public class ScoutPopup : MonoBehaviour {
 	
 	void Init()
 	{
-		Title.FillText(m_buyBtn.gameObject, DataManager.Instance.GetUITextData(100));
+		Title.FillText(m_buyBtn.gameObject, DataManager.Instance.GetUITextData(UITextType.Scout));
 		
 		UpdateInfo(m_shopItem);
 	}
