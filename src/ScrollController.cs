@@ -123,12 +123,11 @@ public class ScrollController : MonoBehaviour {
 				GameObject perfect = BoltUtil.CreateGameObject("perfect_indicate", "UI/stage select/perfect_indicate");
 				perfect.transform.parent = itemObj.transform;
 				perfect.transform.localPosition = new Vector3(-115, 67, -2);
-				// Only perfect stages can become gold. The variable is named locked, but it holds
-				// the gold marker.
+				// Only perfect stages can become gold.
 				if(CheckGoldStage()){
-					GameObject locked = BoltUtil.CreateGameObject("locked", "UI/stage select/gold_stage");
-					locked.transform.parent = itemObj.transform;				
-					locked.transform.localPosition = new Vector3(0, 0, -1);
+					GameObject goldMarker = BoltUtil.CreateGameObject("locked", "UI/stage select/gold_stage");
+					goldMarker.transform.parent = itemObj.transform;				
+					goldMarker.transform.localPosition = new Vector3(0, 0, -1);
 					GameManager.instance.SetGoldStage(i + startStage);
 				}
 			}
@@ -138,22 +137,22 @@ public class ScrollController : MonoBehaviour {
 
 		// lastly we set the list to scroll to the current stage's item.
 
-		int stageNo;
+		int itemIndex;
 		// A StageNo of 0 or less means no stage has been chosen yet, so the first item is used.
 		// Example: startStage 11 and StageNo 13 give item index 2.
 		if(GameManager.instance.StageNo>0){
-			stageNo = GameManager.instance.StageNo - startStage;
+			itemIndex = GameManager.instance.StageNo - startStage;
 		}else{
-			stageNo = 0;
+			itemIndex = 0;
 		}
 		
 		
-		list.ScrollToItem(stageNo, 0.0f);
+		list.ScrollToItem(itemIndex, 0.0f);
 	}
 
 	private void SetScoreAndStageText(){
 		stageTitle.Text = DataManager.Instance.GetUITextData(113).Text;
-		((SpriteText)ScoreText.transform.FindChild ("Subject").GetComponent<SpriteText> ()).Text = DataManager.Instance.GetUITextData(114).Text;
+		ScoreText.transform.FindChild ("Subject").GetComponent<SpriteText> ().Text = DataManager.Instance.GetUITextData(114).Text;
 	}
 
 	private bool IsFirstStage(int stageNo){
@@ -199,7 +198,7 @@ public class ScrollController : MonoBehaviour {
 	 *  This Delegate is run when any item has been snapped to the current center.
 	 * 
 	 * @item
-	 *  The item that is attached to the UIScrollableListObject. 
+	 *  The item that is attached to the UIScrollList. 
 	 */
 	
 	
@@ -222,7 +221,7 @@ public class ScrollController : MonoBehaviour {
 		// scores.
 		StageScore score = GameManager.instance.GetStageScore (stageNo, GameManager.instance.GameMode);
 
-		if (GameManager.instance.GameMode == 1) {
+		if (GameManager.instance.GameMode == ModeType.WORLD_RANK) {
 			waveText.Text =  "~";
 		} else {
 			waveText.Text = System.Convert.ToString ((DataManager.Instance.GetWaveDataList(GameManager.instance.StageNo)).Count);

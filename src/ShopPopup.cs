@@ -307,12 +307,12 @@ public class ShopPopup : MonoBehaviour
 	{
 		switch(itemNo)
 		{
-			case 65:
-			case 66:
-			case 67:
-			case 68:
-			case 69:
-			case 70:
+			case ItemNumber.SwordMaster:
+			case ItemNumber.LanceMaster:
+			case ItemNumber.WildShooter:
+			case ItemNumber.Sniper:
+			case ItemNumber.Sorcerer:
+			case ItemNumber.Sage:
 				return true;
 			default :
 				return false;
@@ -325,12 +325,12 @@ public class ShopPopup : MonoBehaviour
 		
 		switch(itemNo)
 		{
-			case 65: 	unitNo = 5; break;
-			case 66: 	unitNo = 3; break;
-			case 67:	unitNo = 10; break;
-			case 68: 	unitNo = 8; break;
-			case 69: 	unitNo = 15; break;
-			case 70:	unitNo = 13; break;
+			case ItemNumber.SwordMaster: 	unitNo = UnitType_.SwordMaster; break;
+			case ItemNumber.LanceMaster: 	unitNo = UnitType_.LanceMaster; break;
+			case ItemNumber.WildShooter:	unitNo = UnitType_.WildShooter; break;
+			case ItemNumber.Sniper: 	unitNo = UnitType_.Sniper; break;
+			case ItemNumber.Sorcerer: 	unitNo = UnitType_.Sorcerer; break;
+			case ItemNumber.Sage:	unitNo = UnitType_.Sage; break;
 		}
 		
 		return unitNo;
@@ -426,7 +426,7 @@ public class ShopPopup : MonoBehaviour
 			{
 				// When the first option type is 3 only the second value is shown, so the text
 				// should use just {0}.
-				if (optionTypes[0] == 3)
+				if (optionTypes[0] == ItemOptionType_.EnchantTargetSkill)
 				{
 					description_args = DescriptionArgs(optionValues[1]);	
 				}

@@ -21,20 +21,16 @@ public class SkillAttackTargetPoint : MonoBehaviour {
 	/// </summary>
 	private void OnTriggerEnter(Collider col) 
 	{
-		string effectType = null;
 		if(col.gameObject.name.Equals("archer_hero_arrow"))
 		{
-			effectType = "archer_hero";
-			
-			Object effect = Resources.Load ("Objects/attacked_effect", typeof (GameObject));
-			attackedEffect = Object.Instantiate(effect) as GameObject;
+			attackedEffect = Object.Instantiate(Resources.Load ("Objects/attacked_effect", typeof (GameObject))) as GameObject;
 			attackedEffect.name = "attacked_effect";
 			attackedEffect.transform.parent = transform;
 			attackedEffect.transform.localPosition = new Vector3(0f, 0f, -1f);
 			PackedSprite attackEffectSprite = attackedEffect.transform.GetComponent<PackedSprite>();
 			attackEffectSprite.Hide(false);
 			attackEffectSprite.SetAnimCompleteDelegate(AttackedEffectCompleteDelegate);
-			attackEffectSprite.DoAnim(effectType);
+			attackEffectSprite.DoAnim("archer_hero");
 		}
 	}
 

@@ -88,7 +88,7 @@ public class StageBottomMenu:MonoBehaviour
 		{
 			// While tutorial step 15 blocks this UI the toggle changes state but the panel is not
 			// moved.
-			if(!TutorialManager.Instance.SearchDisableTouchUI(15))
+			if(!TutorialManager.Instance.SearchDisableTouchUI(TutorialManager.TUTORIAL_STEP.USE_ITEM))
 			{
 				if(m_englishItemButton.StateName.Equals("Hide"))
 				{
@@ -102,7 +102,7 @@ public class StageBottomMenu:MonoBehaviour
 			}
 		}else if(obj == m_chineseItemButton)
 		{
-			if(!TutorialManager.Instance.SearchDisableTouchUI(15))
+			if(!TutorialManager.Instance.SearchDisableTouchUI(TutorialManager.TUTORIAL_STEP.USE_ITEM))
 			{
 				if(m_chineseItemButton.StateName.Equals("Hide"))
 				{
@@ -135,7 +135,7 @@ public class StageBottomMenu:MonoBehaviour
 			}
 		    // Speed change moves the tutorial on while it is not cleared.
 		    if (!GameManager.instance.TutorialCleared)
-				TutorialManager.Instance.OnNextState(13);
+				TutorialManager.Instance.OnNextState(TutorialManager.TUTORIAL_STEP.SPEED);
 		}
 	
 	}
@@ -200,8 +200,8 @@ public class StageBottomMenu:MonoBehaviour
 		
 		newItem.tag = "capsule icon";
 		//기타 속성 설정
-		CapsuleItemIcon capI = newItem.AddComponent<CapsuleItemIcon>();
-		capI.ItemNo = itemNum;
+		CapsuleItemIcon capsuleIcon = newItem.AddComponent<CapsuleItemIcon>();
+		capsuleIcon.ItemNo = itemNum;
 		
 		newItem.GetComponent<UIButton>().AddInputDelegate(this.ItemButtonDelegate);
 		
@@ -223,7 +223,7 @@ public class StageBottomMenu:MonoBehaviour
 				int capsuleType = GameUIManager.Instance.SelectedItem.GetComponent<CapsuleItemIcon>().CapsuleType;
 				// Capsule type 0 is placed by tapping the map; other types use a separate use
 				// button.
-				if(capsuleType == 0)
+				if(capsuleType == CapsuleItemType_.Trap)
 				{
 					GameUIManager.Instance.ShowTapInstallGuideUI();
 				}else
@@ -233,7 +233,7 @@ public class StageBottomMenu:MonoBehaviour
 				
 			}else{
 				int capsuleType = GameUIManager.Instance.SelectedItem.GetComponent<CapsuleItemIcon>().CapsuleType;
-				if(capsuleType == 0)
+				if(capsuleType == CapsuleItemType_.Trap)
 				{
 					GameUIManager.Instance.HideTapInstallGuideUI();
 				}else

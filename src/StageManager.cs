@@ -95,8 +95,8 @@ public class StageManager : MonoBehaviour {
 
 	void Start() {
 		m_stageNo = GameManager.instance.StageNo;
-		AddGoldRate = BoosterValue(29);
-		AddRewardBoxItemRate = BoosterValue(43);
+		AddGoldRate = BoosterValue(ItemNumber.GoldBooster);
+		AddRewardBoxItemRate = BoosterValue(ItemNumber.MidasHands);
 		GameObject bar = GameObject.Find("status_bar");
 		if (bar != null)
 			m_statusBar = new StatusBar(bar.transform);
@@ -179,7 +179,7 @@ public class StageManager : MonoBehaviour {
 			showMode = ResultPopupShowMode.NICE;
 		else if (CurrentGateLife >= 2)
 			showMode = ResultPopupShowMode.NOTBAD;
-		ShowResult(showMode, "ac@20");
+		ShowResult(showMode, AudioClipIDs_.StageClear);
 	}
 
 	/// <summary>Failed (gate life 0): after the stage's fail dialogue, if any, the result.</summary>
@@ -192,9 +192,9 @@ public class StageManager : MonoBehaviour {
 		TotalScore = Score;
 		GameManager.instance.ClearFailCount++;
 		// 무한 모드는 실패로만 끝나며 버틴 웨이브를 기록한다.
-		if (GameManager.instance.GameMode == 1)
-			GameManager.instance.SetMaxClearWaveCount(1, MonsterManager.Instance.CurrentWave - 1);
-		ShowResult(ResultPopupShowMode.FAIL, "ac@21");
+		if (GameManager.instance.GameMode == ModeType.WORLD_RANK)
+			GameManager.instance.SetMaxClearWaveCount(ModeType.WORLD_RANK, MonsterManager.Instance.CurrentWave - 1);
+		ShowResult(ResultPopupShowMode.FAIL, AudioClipIDs_.StageFail);
 	}
 
 	private void EndStage(string fsmEvent) {
@@ -208,9 +208,9 @@ public class StageManager : MonoBehaviour {
 			Gold *= 2;
 		GameManager.instance.TotalGold += Gold + BoxGold;
 		if (AddGoldRate > 0)
-			UseBoosterCharge(29);
+			UseBoosterCharge(ItemNumber.GoldBooster);
 		if (AddRewardBoxItemRate > 0)
-			UseBoosterCharge(43);
+			UseBoosterCharge(ItemNumber.MidasHands);
 	}
 
 	private void UseBoosterCharge(int itemNo) {
@@ -412,7 +412,7 @@ public class StageManager : MonoBehaviour {
 			m_soul.Text = stage.CurrentSoul.ToString();
 			m_mana.Text = stage.CurrentMana.ToString();
 			m_life.Text = stage.CurrentGateLife + " / " + stage.MaxGateLife;
-			m_wave.Text = GameManager.instance.GameMode == 1 ? monsters.CurrentWave.ToString() : monsters.CurrentWave + " / " + monsters.TotalWave;
+			m_wave.Text = GameManager.instance.GameMode == ModeType.WORLD_RANK ? monsters.CurrentWave.ToString() : monsters.CurrentWave + " / " + monsters.TotalWave;
 		}
 	}
 }

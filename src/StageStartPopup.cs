@@ -34,7 +34,7 @@ public class StageStartPopup:MonoBehaviour
 		// "5".
 		stageText.Text = string.Format("{0:D2}",Convert.ToString(GameManager.instance.StageNo));
 		// Game mode 1 hides the wave count.
-		if(GameManager.instance.GameMode == 1){
+		if(GameManager.instance.GameMode == ModeType.WORLD_RANK){
 			waveObject.SetActiveRecursively(false);	
 		}else{
 			waveObject.SetActiveRecursively(true);
@@ -42,7 +42,7 @@ public class StageStartPopup:MonoBehaviour
 		}
 		themeText.Text = DataManager.Instance.GetStageData(GameManager.instance.StageNo).ThemeName;
 		
-		if(DataManager.Instance.GetStageData(GameManager.instance.StageNo).Type == 2)
+		if(DataManager.Instance.GetStageData(GameManager.instance.StageNo).Type == ConstStageType.BOSS)
 		{
 			bossTitle.GetComponent<MeshRenderer>().enabled = true;
 		}else
@@ -65,7 +65,7 @@ public class StageStartPopup:MonoBehaviour
 		InventoryItem searchedItem = null;
 		int itemIndex = 0;
 		
-		searchedItem = GameManager.instance.SearchInventoryItem(29,out itemIndex);
+		searchedItem = GameManager.instance.SearchInventoryItem(ItemNumber.GoldBooster,out itemIndex);
 		string leftChargeText = DataManager.Instance.GetUITextData(40).Text;
 		// A booster row shows only when its rate is above zero; a missing inventory item shows 0
 		// charges.
@@ -85,7 +85,7 @@ public class StageStartPopup:MonoBehaviour
 		
 		
 		
-		searchedItem = GameManager.instance.SearchInventoryItem(43,out itemIndex);
+		searchedItem = GameManager.instance.SearchInventoryItem(ItemNumber.MidasHands,out itemIndex);
 		// Item 43 feeds the reward-box row; the same charge text as the gold booster is reused.
 		if(StageManager.Instance.AddRewardBoxItemRate > 0)
 		{

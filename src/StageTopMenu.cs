@@ -96,7 +96,7 @@ public class StageTopMenu:MonoBehaviour
 			}
 			// Only one option popup at a time, tracked through GameManager.PopupObject.
 			if(GameManager.instance.PopupObject == null){
-				GameManager.instance.PopupObject	= GUIResourceHelper.Instance.OptionPopup(new Vector3(0,0, -60),1).gameObject;
+				GameManager.instance.PopupObject	= GUIResourceHelper.Instance.OptionPopup(new Vector3(0,0, -60),OptionPopupViewMode.STAGE).gameObject;
 			}
 		}
 	
@@ -133,7 +133,7 @@ public class StageTopMenu:MonoBehaviour
 	{	
 		
 		// Tutorial step 11 blocks guide line toggling.
-		if(TutorialManager.Instance.SearchDisableTouchUI(11))
+		if(TutorialManager.Instance.SearchDisableTouchUI(TutorialManager.TUTORIAL_STEP.GUIDE_LINE))
 		{
 			return;
 		}	
@@ -142,15 +142,15 @@ public class StageTopMenu:MonoBehaviour
 		{
 			if(m_guideLineButton.StateName.Equals("Hide"))
 			{
-				foreach(GameObject obj2 in m_guideObjs)
+				foreach(GameObject guideObj in m_guideObjs)
 				{
-					obj2.GetComponent<MeshRenderer>().enabled = false;
+					guideObj.GetComponent<MeshRenderer>().enabled = false;
 				}
 			}else if(m_guideLineButton.StateName.Equals("Show"))
 			{
-				foreach(GameObject obj2 in m_guideObjs)
+				foreach(GameObject guideObj in m_guideObjs)
 				{
-					obj2.GetComponent<MeshRenderer>().enabled = true;
+					guideObj.GetComponent<MeshRenderer>().enabled = true;
 				}
 			}
 		}

@@ -12,13 +12,11 @@ public class Stage_Loading : MonoBehaviour {
 	}
 	// Use this for initialization
 	IEnumerator Start () {
-		AssetBundle bundle = AssetManager.instance.GetAsset("LoadingImages");
-		
-		Texture2D texture = bundle.Load(m_imageNo.ToString(), typeof(Texture2D)) as Texture2D;
+		Texture2D texture = AssetManager.instance.GetAsset("LoadingImages").Load(m_imageNo.ToString(), typeof(Texture2D)) as Texture2D;
 		if (texture) {
 			GameObject image = BoltUtil.CretateSimpleSprite(texture, false).gameObject;
 			
-			image.layer = 9;
+			image.layer = LayerType.FixedUI;
 			image.transform.parent = transform;
 			image.transform.localPosition = new Vector3(0, 0.5f, 0);
 
@@ -30,7 +28,7 @@ public class Stage_Loading : MonoBehaviour {
 		
 		// The flag ensures LoadLevel is issued at most once.
 		if (!m_isLoadCompleted) {
-			ResourceLoadManager.Instance.PreLoadResource(2);
+			ResourceLoadManager.Instance.PreLoadResource(SceneNumber_.Stage);
 			Application.LoadLevel("stage");
 			m_isLoadCompleted=true;
 			

@@ -60,7 +60,7 @@ public class TrapArea : MonoBehaviour {
 			// HP is lowered before ApplyAttackDamage runs, then the hit sound plays on the mob.
 			monster.CurrentHp = monster.CurrentHp - this.AttackPower;
 			monster.ApplyAttackDamage(1);
-			SoundManager.Instance.PlaySoundEffect(mobObject.audio, "ac@13");
+			SoundManager.Instance.PlaySoundEffect(mobObject.audio, AudioClipIDs_.Attacked_Soldier);
 			break;
 		}
 	}

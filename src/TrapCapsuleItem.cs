@@ -16,7 +16,7 @@ public class TrapCapsuleItem : CapsuleItemBase {
 		this.m_collider = this.GetComponent<BoxCollider>();
 		
 		this.m_sprite.Play("idle");
-		SoundManager.Instance.PlaySoundEffect(this.audio, "ac@45");
+		SoundManager.Instance.PlaySoundEffect(this.audio, AudioClipIDs_.Capsule_Install);
 	}
 	
 	
