@@ -56,13 +56,13 @@ public class TutorialPopup:MonoBehaviour
 				return;	
 			}
 			// While tutorial step 10 blocks this UI the popup cannot be closed.
-			if(TutorialManager.Instance.SearchDisableTouchUI(10))
+			if(TutorialManager.Instance.SearchDisableTouchUI(TutorialManager.TUTORIAL_STEP.CLOSE_UI))
 			{
 				return;
 			}
 			// Destroy is deferred to frame end, so OnNextState still runs after it.
 			Destroy(gameObject);	
-			TutorialManager.Instance.OnNextState(10);
+			TutorialManager.Instance.OnNextState(TutorialManager.TUTORIAL_STEP.CLOSE_UI);
 		}
 	}
 	

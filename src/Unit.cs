@@ -174,7 +174,7 @@ public class Unit : BaseObject
 		effect.transform.parent = transform;
 		effect.transform.localPosition = new Vector3(0f, 0f, -1f);
 		effect.GetComponent<LevelUpEffect>().PlayEffect();
-		SoundManager.Instance.PlaySoundEffect(audio, "ac@22");
+		SoundManager.Instance.PlaySoundEffect(audio, AudioClipIDs_.UnitLevelUP);
 	}
 
 	/// <summary>

@@ -95,9 +95,9 @@ public class UnitManager : MonoBehaviour
 	//	InstanceID 찾기
 	public bool SearchUnitInstanceID(int id)
 	{
-		int count = m_unitInstanceIDs.Find (iTmp => iTmp == id);
+		int foundID = m_unitInstanceIDs.Find (instanceID => instanceID == id);
 		
-		if(count == 0)
+		if(foundID == 0)
 		{
 			//	해당 id가 없다
 			return false;
@@ -195,15 +195,13 @@ public class UnitManager : MonoBehaviour
 		GameObject unitObject = null;
 
 		//	z값 설정
-		float tmpZ = target.position.z + 4.0f - 6.0f;
+		float unitZ = target.position.z + 4.0f - 6.0f;
 
 		//	프리팹
-		GameObject unitSource = null;
 		// Variant 1 is the in-game prefab. The gallery preview uses variant 4 of the same unit
 		// type.
 		string resourceKey = ResourceLoadManager.Instance.GetUnitResourceKey(unitType, 1);
-		unitSource = ResourceLoadManager.Instance.GetResourceGameObject(resourceKey);
-		unitObject = (GameObject)Instantiate (unitSource);
+		unitObject = (GameObject)Instantiate (ResourceLoadManager.Instance.GetResourceGameObject(resourceKey));
 	
 		//	유닛 정보
 		UnitData unitData = DataManager.Instance.GetUnitData(unitType);
@@ -227,7 +225,7 @@ public class UnitManager : MonoBehaviour
 		unit.EquipSlot = unitData.EquipSlot;
 
 		unitObject.name = name;
-		unitObject.transform.position = new Vector3(target.position.x, target.position.y, tmpZ);
+		unitObject.transform.position = new Vector3(target.position.x, target.position.y, unitZ);
 		unitObject.tag = "unit";
 		
 		if( unitObject != null)
@@ -247,16 +245,14 @@ public class UnitManager : MonoBehaviour
 		GameObject unitObject = null;
 
 		//	z값 설정
-		float tmpZ = target.position.z + 4.0f - 6.0f;
+		float unitZ = target.position.z + 4.0f - 6.0f;
 		
 		//	프리팹
-		GameObject unitSource = null;
 		string resourceKey = ResourceLoadManager.Instance.GetUnitResourceKey(unitType, 4);
-		unitSource = ResourceLoadManager.Instance.GetResourceGameObject(resourceKey);
-		unitObject = (GameObject)Instantiate (unitSource);
+		unitObject = (GameObject)Instantiate (ResourceLoadManager.Instance.GetResourceGameObject(resourceKey));
 		
 		unitObject.name = name;
-		unitObject.transform.position = new Vector3(target.position.x, target.position.y, tmpZ);
+		unitObject.transform.position = new Vector3(target.position.x, target.position.y, unitZ);
 
 		//	유닛 정보
 		UnitData unitData = DataManager.Instance.GetUnitData(unitType);
@@ -265,17 +261,17 @@ public class UnitManager : MonoBehaviour
 		UpgradeLevelData upgradeLevelData = null;
 
 		float range = 0.0f;
-		if(unitData.AttackType == 1)
+		if(unitData.AttackType == UnitAttackType_.Sword)
 		{
-			upgradeLevelData = DataManager.Instance.GetUpgradeData(1).GetLevelData(upgradeLevel);
+			upgradeLevelData = DataManager.Instance.GetUpgradeData(ConstUnitUpgradeType.Sword).GetLevelData(upgradeLevel);
 		}
-		else if(unitData.AttackType == 2)
+		else if(unitData.AttackType == UnitAttackType_.Bow)
 		{
-			upgradeLevelData = DataManager.Instance.GetUpgradeData(2).GetLevelData(upgradeLevel);
+			upgradeLevelData = DataManager.Instance.GetUpgradeData(ConstUnitUpgradeType.Bow).GetLevelData(upgradeLevel);
 		}
-		else if(unitData.AttackType == 3)
+		else if(unitData.AttackType == UnitAttackType_.Magic)
 		{
-			upgradeLevelData = DataManager.Instance.GetUpgradeData(3).GetLevelData(upgradeLevel);
+			upgradeLevelData = DataManager.Instance.GetUpgradeData(ConstUnitUpgradeType.Magic).GetLevelData(upgradeLevel);
 		}
 		// The upgrade range is a percentage of the level 1 range, for example 200 with 120 gives
 		// 240. A value of 0 or less keeps the base range.
@@ -518,13 +514,13 @@ public class UnitManager : MonoBehaviour
 		
 		// Kind 1 units cap at level 3 and pay in soul. All other kinds cap at level 5 and pay in
 		// mana.
-		if(SelectedUnit.Kind == 1)
+		if(SelectedUnit.Kind == UnitKind_.Normal)
 		{
-			maxLevel = 3;
+			maxLevel = ConstMaxUnitLevel.NORMAL;
 		}
 		else
 		{
-			maxLevel = 5;
+			maxLevel = ConstMaxUnitLevel.HERO;
 		}
 		
 		//	최고 레벨 체크
@@ -571,13 +567,13 @@ public class UnitManager : MonoBehaviour
 	{
 		int maxLevel = 0;
 		
-		if(SelectedUnit.Kind == 1)
+		if(SelectedUnit.Kind == UnitKind_.Normal)
 		{
-			maxLevel = 3;
+			maxLevel = ConstMaxUnitLevel.NORMAL;
 		}
 		else
 		{
-			maxLevel = 5;
+			maxLevel = ConstMaxUnitLevel.HERO;
 		}
 		
 		return maxLevel;

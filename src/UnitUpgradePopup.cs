@@ -234,7 +234,7 @@ public class UnitUpgradePopup : MonoBehaviour
 						// back. Both branches set the shader, so a unit reused from a previous
 						// page state never keeps the wrong look.
 						GetSDUnit (unitNumbers[i]).renderer.material.shader = Shader.Find ("Custom/GrayScale");
-						SetButtonText (unitNumbers[i], 100);						
+						SetButtonText (unitNumbers[i], UITextType.Scout);						
 					}
 					else
 					{
@@ -276,7 +276,7 @@ public class UnitUpgradePopup : MonoBehaviour
 						GetSDUnit (unitNumbers[i]).GetComponent<ScoutUnitButton>().UpdateInfo(textType);
 						
 						GetSDUnit (unitNumbers[i]).renderer.material.shader = Shader.Find ("Custom/GrayScale");
-						SetButtonText (unitNumbers[i], 100);						
+						SetButtonText (unitNumbers[i], UITextType.Scout);						
 					}
 					else
 					{
@@ -290,8 +290,7 @@ public class UnitUpgradePopup : MonoBehaviour
 	
 	private void SetButtonText(int unitNo, int textType)
 	{
-		SpriteText txt = GetSDUnit (unitNo).transform.FindChild ("button").FindChild ("text").GetComponent<SpriteText>();
-		txt.Text = DataManager.Instance.GetUITextData (textType).Text;
+		GetSDUnit (unitNo).transform.FindChild ("button").FindChild ("text").GetComponent<SpriteText>().Text = DataManager.Instance.GetUITextData (textType).Text;
 	}
 	
 	void Awake()
@@ -318,21 +317,21 @@ public class UnitUpgradePopup : MonoBehaviour
 				
 		// Keys are unit numbers 1 to 15, the same numbers Init writes into unitNumbers. A number
 		// with no prefab here gives Instantiate a null.
-		sdUnitPrefabs.Add (6, Resources.Load ("UI/Upgrade/SD Units/archer") as GameObject);
-		sdUnitPrefabs.Add (9, Resources.Load ("UI/Upgrade/SD Units/dualshooter") as GameObject);
-		sdUnitPrefabs.Add (3, Resources.Load ("UI/Upgrade/SD Units/lancemaster") as GameObject);
-		sdUnitPrefabs.Add (2, Resources.Load ("UI/Upgrade/SD Units/lancer") as GameObject);
-		sdUnitPrefabs.Add (11, Resources.Load ("UI/Upgrade/SD Units/mage") as GameObject);
-		sdUnitPrefabs.Add (14, Resources.Load ("UI/Upgrade/SD Units/magician") as GameObject);
-		sdUnitPrefabs.Add (7, Resources.Load ("UI/Upgrade/SD Units/marker") as GameObject);
-		sdUnitPrefabs.Add (13, Resources.Load ("UI/Upgrade/SD Units/sage") as GameObject);
-		sdUnitPrefabs.Add (8, Resources.Load ("UI/Upgrade/SD Units/sniper") as GameObject);
-		sdUnitPrefabs.Add (1, Resources.Load ("UI/Upgrade/SD Units/soldier") as GameObject);
-		sdUnitPrefabs.Add (15, Resources.Load ("UI/Upgrade/SD Units/sorcerer") as GameObject);
-		sdUnitPrefabs.Add (5, Resources.Load ("UI/Upgrade/SD Units/swordmaster") as GameObject);
-		sdUnitPrefabs.Add (4, Resources.Load ("UI/Upgrade/SD Units/warrior") as GameObject);
-		sdUnitPrefabs.Add (10, Resources.Load ("UI/Upgrade/SD Units/wildShooter") as GameObject);
-		sdUnitPrefabs.Add (12, Resources.Load ("UI/Upgrade/SD Units/wizard") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Archer, Resources.Load ("UI/Upgrade/SD Units/archer") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.DualShooter, Resources.Load ("UI/Upgrade/SD Units/dualshooter") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.LanceMaster, Resources.Load ("UI/Upgrade/SD Units/lancemaster") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Lancer, Resources.Load ("UI/Upgrade/SD Units/lancer") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Mage, Resources.Load ("UI/Upgrade/SD Units/mage") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Magician, Resources.Load ("UI/Upgrade/SD Units/magician") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Marker, Resources.Load ("UI/Upgrade/SD Units/marker") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Sage, Resources.Load ("UI/Upgrade/SD Units/sage") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Sniper, Resources.Load ("UI/Upgrade/SD Units/sniper") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Soldier, Resources.Load ("UI/Upgrade/SD Units/soldier") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Sorcerer, Resources.Load ("UI/Upgrade/SD Units/sorcerer") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.SwordMaster, Resources.Load ("UI/Upgrade/SD Units/swordmaster") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Warroir, Resources.Load ("UI/Upgrade/SD Units/warrior") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.WildShooter, Resources.Load ("UI/Upgrade/SD Units/wildShooter") as GameObject);
+		sdUnitPrefabs.Add (UnitType_.Wizard, Resources.Load ("UI/Upgrade/SD Units/wizard") as GameObject);
 		
 		// Indexed by page minus one: Init passes 0, 1 and 2.
 		unitIllustPrefabs[0] = "UI/common/CharacterImg/soldier";
@@ -427,7 +426,7 @@ public class UnitUpgradePopup : MonoBehaviour
 		switch(pageNum)
 		{
 		case 1:
-			unitNumbers[0] = 1; unitNumbers[1] = 4; unitNumbers[2] = 5; unitNumbers[3] = 2; unitNumbers[4] = 3;
+			unitNumbers[0] = UnitType_.Soldier; unitNumbers[1] = UnitType_.Warroir; unitNumbers[2] = UnitType_.SwordMaster; unitNumbers[3] = UnitType_.Lancer; unitNumbers[4] = UnitType_.LanceMaster;
 			
 			// These two fields are assigned the unitNumbers array itself, not a copy. Filling
 			// unitNumbers on a later page therefore also changes what the upgrade and discount
@@ -436,10 +435,10 @@ public class UnitUpgradePopup : MonoBehaviour
 			discountTargetUnits = unitNumbers;
 			// The skill target arrays keep their own two slots and are overwritten in place on
 			// each page.
-			skill1TargetUnits[0] = 4; skill1TargetUnits[1] = 5;
-			skill2TargetUnits[0] = 2; skill2TargetUnits[1] = 3;
+			skill1TargetUnits[0] = UnitType_.Warroir; skill1TargetUnits[1] = UnitType_.SwordMaster;
+			skill2TargetUnits[0] = UnitType_.Lancer; skill2TargetUnits[1] = UnitType_.LanceMaster;
 			
-			upgradeNum = 1;
+			upgradeNum = ConstUnitUpgradeType.Sword;
 			
 			skill1Num = 5; skill2Num = 7;
 			
@@ -449,14 +448,14 @@ public class UnitUpgradePopup : MonoBehaviour
 			
 		case 2:
 			
-			unitNumbers[0] = 6; unitNumbers[1] = 9; unitNumbers[2] = 10; unitNumbers[3] = 7; unitNumbers[4] = 8;
+			unitNumbers[0] = UnitType_.Archer; unitNumbers[1] = UnitType_.DualShooter; unitNumbers[2] = UnitType_.WildShooter; unitNumbers[3] = UnitType_.Marker; unitNumbers[4] = UnitType_.Sniper;
 			
 			upgradeTargetUnits = unitNumbers;
 			discountTargetUnits = unitNumbers;
-			skill1TargetUnits[0] = 9; skill1TargetUnits[1] = 10;
-			skill2TargetUnits[0] = 7; skill2TargetUnits[1] = 8;
+			skill1TargetUnits[0] = UnitType_.DualShooter; skill1TargetUnits[1] = UnitType_.WildShooter;
+			skill2TargetUnits[0] = UnitType_.Marker; skill2TargetUnits[1] = UnitType_.Sniper;
 			
-			upgradeNum = 2;
+			upgradeNum = ConstUnitUpgradeType.Bow;
 			
 			skill1Num = 9; skill2Num = 8;
 					
@@ -465,14 +464,14 @@ public class UnitUpgradePopup : MonoBehaviour
 			break;
 			
 		case 3:
-			unitNumbers[0] = 11; unitNumbers[1] = 14; unitNumbers[2] = 15; unitNumbers[3] = 12; unitNumbers[4] = 13;
+			unitNumbers[0] = UnitType_.Mage; unitNumbers[1] = UnitType_.Magician; unitNumbers[2] = UnitType_.Sorcerer; unitNumbers[3] = UnitType_.Wizard; unitNumbers[4] = UnitType_.Sage;
 			
 			upgradeTargetUnits = unitNumbers;
 			discountTargetUnits = unitNumbers;
-			skill1TargetUnits[0] = 14; skill1TargetUnits[1] = 15;
-			skill2TargetUnits[0] = 12; skill2TargetUnits[1] = 13;
+			skill1TargetUnits[0] = UnitType_.Magician; skill1TargetUnits[1] = UnitType_.Sorcerer;
+			skill2TargetUnits[0] = UnitType_.Wizard; skill2TargetUnits[1] = UnitType_.Sage;
 			
-			upgradeNum = 3;
+			upgradeNum = ConstUnitUpgradeType.Magic;
 			
 			skill1Num = 7; skill2Num = 6;
 					
@@ -520,7 +519,7 @@ public class UnitUpgradePopup : MonoBehaviour
 		upgradeBtnName.Text = DataManager.Instance.GetUpgradeData (upgradeNum).Name;
 		upgradeLevel.Text = "Lv." + Convert.ToString(currentUpgradeLevel);
 				
-		PriceBtnName.Text = DataManager.Instance.GetUpgradeData (4).Name;
+		PriceBtnName.Text = DataManager.Instance.GetUpgradeData (ConstUnitUpgradeType.Discount).Name;
 		PriceLevel.Text = "Lv." + Convert.ToString(currentDiscountLevel);
 		
 		Skill1Name.Text = DataManager.Instance.GetSkillData (skill1Num).Name;
@@ -562,7 +561,7 @@ public class UnitUpgradePopup : MonoBehaviour
 			
 			switch(upgradeNum)
 			{
-			case 1:
+			case ConstUnitUpgradeType.Sword:
 				// The argument count and order must match the placeholders in the upgrade's
 				// Description text. Upgrade 1 takes attack power and speed. Upgrades 2 and 3 add
 				// range as {2}.
@@ -571,8 +570,8 @@ public class UnitUpgradePopup : MonoBehaviour
 					DataManager.Instance.GetUpgradeData (upgradeNum).GetLevelData(currentUpgradeLevel+1).AttackSpeed
 				);
 				break;
-			case 2:
-			case 3:
+			case ConstUnitUpgradeType.Bow:
+			case ConstUnitUpgradeType.Magic:
 				args = DescriptionArgs (
 					DataManager.Instance.GetUpgradeData (upgradeNum).GetLevelData(currentUpgradeLevel+1).AttackPower,
 					DataManager.Instance.GetUpgradeData (upgradeNum).GetLevelData(currentUpgradeLevel+1).AttackSpeed,
@@ -583,7 +582,7 @@ public class UnitUpgradePopup : MonoBehaviour
 			
 			// At level 30 the next-level price is not shown. The notice text 91 and a price of "0"
 			// take its place.
-			if(currentUpgradeLevel == 30)
+			if(currentUpgradeLevel == Constants.MaxUpgradeLimit)
 			{
 				upgradeDescription.Text = DataManager.Instance.GetUITextData (91).Text;
 				upgradePrice.Text = "0";
@@ -617,9 +616,9 @@ public class UnitUpgradePopup : MonoBehaviour
 				GetSDUnit (unitNo).GetComponent<SDUnit>().Selected (true);
 			}
 			
-			upgradeName.Text = DataManager.Instance.GetUpgradeData (4).Name;
+			upgradeName.Text = DataManager.Instance.GetUpgradeData (ConstUnitUpgradeType.Discount).Name;
 			
-			if(currentDiscountLevel == 30)
+			if(currentDiscountLevel == Constants.MaxUpgradeLimit)
 			{
 				upgradeDescription.Text = DataManager.Instance.GetUITextData (91).Text;
 				upgradePrice.Text = "0";
@@ -671,7 +670,7 @@ public class UnitUpgradePopup : MonoBehaviour
 				break;
 			}
 			
-			if(currentSkill1Level == 30)
+			if(currentSkill1Level == Constants.MaxUpgradeLimit)
 			{
 				upgradeDescription.Text = DataManager.Instance.GetUITextData (91).Text;
 				upgradePrice.Text = "0";
@@ -732,7 +731,7 @@ public class UnitUpgradePopup : MonoBehaviour
 
 			upgradeName.Text = DataManager.Instance.GetSkillData (skill2Num).Name;
 			
-			if(currentSkill2Level == 30)
+			if(currentSkill2Level == Constants.MaxUpgradeLimit)
 			{
 				upgradeDescription.Text = DataManager.Instance.GetUITextData (91).Text;
 				upgradePrice.Text = "0";
@@ -896,7 +895,7 @@ public class UnitUpgradePopup : MonoBehaviour
 			}
 			else
 			{
-				PopupNotice(34);
+				PopupNotice(UITextType.NeedGold);
 			}
 		}
 	}
@@ -1023,13 +1022,13 @@ public class UnitUpgradePopup : MonoBehaviour
 					// Notice 36 is shown while the global limit is below the level-30 cap, and 35
 					// once the limit has reached it. Notice 35 is the same one LevelUpChinese
 					// shows at level 30.
-					if(GameManager.instance.UpgradeLimit < 30)
+					if(GameManager.instance.UpgradeLimit < Constants.MaxUpgradeLimit)
 					{
-						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (36).Text);
+						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.LevelLimit).Text);
 					}
 					else
 					{
-						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (35).Text);
+						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.MaxLevel).Text);
 					}
 					return;
 				}
@@ -1048,7 +1047,7 @@ public class UnitUpgradePopup : MonoBehaviour
 			}
 			else
 			{
-				GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (34).Text);
+				GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.NeedGold).Text);
 				return;
 			}
 		}
@@ -1059,13 +1058,13 @@ public class UnitUpgradePopup : MonoBehaviour
 			{
 				if(!CheckUpgradeLimit (DataManager.Instance.GetUnitData (unitNumbers[0]).DiscountLevel))
 				{
-					if(GameManager.instance.UpgradeLimit < 30)
+					if(GameManager.instance.UpgradeLimit < Constants.MaxUpgradeLimit)
 					{
-						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (36).Text);
+						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.LevelLimit).Text);
 					}
 					else
 					{
-						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (35).Text);
+						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.MaxLevel).Text);
 					}
 					return;
 				}
@@ -1081,7 +1080,7 @@ public class UnitUpgradePopup : MonoBehaviour
 			}
 			else
 			{
-				GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (34).Text);
+				GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.NeedGold).Text);
 				return;
 			}
 		}
@@ -1092,13 +1091,13 @@ public class UnitUpgradePopup : MonoBehaviour
 			{
 				if(!CheckUpgradeLimit (DataManager.Instance.GetUnitData (skill1TargetUnits[0]).Skill1Level))
 				{
-					if(GameManager.instance.UpgradeLimit < 30)
+					if(GameManager.instance.UpgradeLimit < Constants.MaxUpgradeLimit)
 					{
-						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (36).Text);
+						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.LevelLimit).Text);
 					}
 					else
 					{
-						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (35).Text);
+						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.MaxLevel).Text);
 					}
 					return;
 				}
@@ -1114,7 +1113,7 @@ public class UnitUpgradePopup : MonoBehaviour
 			}
 			else
 			{
-				GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (34).Text);
+				GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.NeedGold).Text);
 				return;
 			}
 		}
@@ -1125,13 +1124,13 @@ public class UnitUpgradePopup : MonoBehaviour
 			{
 				if(!CheckUpgradeLimit (DataManager.Instance.GetUnitData (skill2TargetUnits[0]).Skill2Level))
 				{
-					if(GameManager.instance.UpgradeLimit < 30)
+					if(GameManager.instance.UpgradeLimit < Constants.MaxUpgradeLimit)
 					{
-						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (36).Text);
+						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.LevelLimit).Text);
 					}
 					else
 					{
-						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (35).Text);
+						GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.MaxLevel).Text);
 					}
 					return;
 				}
@@ -1147,7 +1146,7 @@ public class UnitUpgradePopup : MonoBehaviour
 			}
 			else
 			{
-				GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (34).Text);
+				GUIResourceHelper.Instance.NoticePopup(new Vector3(0f, 0f, -120f), DataManager.Instance.GetUITextData (UITextType.NeedGold).Text);
 				return;
 			}
 		}

@@ -13,7 +13,7 @@ public class StageLoder : MonoBehaviour {
 		// The flag stops LoadLevel from being issued again on later frames while the "stage" level
 		// loads.
 		if (!Application.isLoadingLevel && !m_isLoadCompleted) {
-			ResourceLoadManager.Instance.PreLoadResource(2);
+			ResourceLoadManager.Instance.PreLoadResource(SceneNumber_.Stage);
 			Application.LoadLevel("stage");
 			m_isLoadCompleted=true;
 
