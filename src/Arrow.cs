@@ -27,7 +27,7 @@ public class Arrow : MonoBehaviour {
 		get { return m_power; }
 	}
 	
-	public int ArrowType
+	public int UnitType
 	{
 		get { return m_unitType; }
 	}

@@ -420,7 +420,7 @@ public class Monster : BaseObject {
 			
 			Unit owner = arrow.Owner.gameObject.GetComponent<Unit>();
 
-			unitType = arrow.ArrowType;
+			unitType = arrow.UnitType;
 			atkType = arrow.AttackType;
 			attackPower = arrow.Power;
 			

@@ -68,7 +68,7 @@ public class UnitTests
 			Assert.True(Mobs().All(m => Vector2.Distance(m.transform.position, archer.transform.position) >= distance - 2f));
 			Assert.Equal(archer.transform, arrow.Owner);
 			Assert.Equal(18f, arrow.Power, 3);
-			Assert.Equal(Constant.ARCHER, arrow.ArrowType);
+			Assert.Equal(Constant.ARCHER, arrow.UnitType);
 			Assert.Equal(2, arrow.AttackType);
 		}
 		Assert.InRange(shotTimes[2] - shotTimes[1], 0.7f, 0.77f);
